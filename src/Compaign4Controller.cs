@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Compaign4Controller : MonoBehaviour
+{
+    public GameObject compaign1Levels;
+    public GameObject compaign2Levels;
+    public GameObject compaign3Levels;
+    public Texture2D normalTex;
+    public Texture2D hoverTex;
+    public Texture2D LockedTex;
+    public AudioClip btnClick;
+    bool campaign3Locked = true;
+    
+    // Update is called once per frame
+    void Update()
+    {
+
+        // This uses the same key and the same threshold of more than 20 as Compaign3Controller.
+        if (PlayerPrefs.GetInt("campaign2Completed") > 20)
+        {
+            GetComponent<GUITexture>().texture = normalTex;
+            campaign3Locked = false;
+        }
+        else
+        {
+            GetComponent<GUITexture>().texture = LockedTex;
+        }
+    }
+
+    void OnMouseDown()
+    {
+        if (PlayerPrefs.GetInt("soundfx") == 1)
+        {
+            GetComponent<AudioSource>().PlayOneShot(btnClick, 0.3f);
+        }
+        // The branch swaps to campaign 3's animation, exactly as Compaign3Controller does.
+        if (Compaign1Controller.compaingSelected == 1)
+        {
+            compaign1Animation c1 = compaign1Levels.GetComponent<compaign1Animation>();
+            c1.stopanimation();
+
+            compaign3Animation c3 = compaign3Levels.GetComponent<compaign3Animation>();
+            c3.loadAnimation();
+
+        }
+        else if (Compaign1Controller.compaingSelected == 2)
+        {
+            compaign2Animation c2 = compaign2Levels.GetComponent<compaign2Animation>();
+            c2.stopanimation();
+
+            compaign3Animation c3 = compaign3Levels.GetComponent<compaign3Animation>();
+            c3.loadAnimation();
+        }
+
+        // This sets 3, the same value Compaign3Controller sets, so both buttons select the
+        // campaign 3 levels.
+        Compaign1Controller.compaingSelected = 3;
+
+    }
+}

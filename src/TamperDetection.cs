@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members and adds no state or behaviour.
+/// </summary>
+public class TamperDetection
+{
+}
