@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine: Unity IAP's IStoreController, IExtensionProvider and the store extensions.
+using System;
+
+namespace UnityEngine.Purchasing
+{
+    public interface IStoreController
+    {
+        ProductCollection products { get; }
+        void InitiatePurchase(Product product, string payload);
+        void InitiatePurchase(string productId, string payload);
+        void InitiatePurchase(Product product);
+        void InitiatePurchase(string productId);
+        void ConfirmPendingPurchase(Product product);
+    }
+
+    public interface IExtensionProvider
+    {
+        T GetExtension<T>() where T : IStoreExtension;
+    }
+
+    public interface IStoreExtension { }
+
+    public interface IAppleExtensions : IStoreExtension
+    {
+        /// <summary>Asks the store to replay past purchases; the callback gets whether that worked.</summary>
+        void RestoreTransactions(Action<bool> callback);
+    }
+}
