@@ -3,6 +3,8 @@ using UnityEngine;
 
 public class ChapterButton : MonoBehaviour {
 
+	public enum ButtonState { bs_Normal = 0, bs_Locked = 1 }
+
 	public GameObject normalState, unselectedState, lockedState;
 	public int chapterNumber;
 	public Text fractionText;
@@ -21,6 +23,10 @@ public class ChapterButton : MonoBehaviour {
 		else {
 			lockedState.SetActive (true);
 		}
+	}
+
+	public void SetStateNew(ButtonState state){
+		SetStateNew((int)state);
 	}
 
 	public void SetStateNew(int state){

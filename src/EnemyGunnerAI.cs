@@ -383,7 +383,7 @@ public class EnemyGunnerAI : MonoBehaviour
 
         Vector3 bulletDir = targetPos - shootPointObject.transform.position;
 
-        GameObject bullet = BulletTrailManager.Instance.GetBulletFromPool();
+        GameObject bullet = HelliBulletTrailManager.Instance.GetBulletFromPool();
 
         if (bullet)
         {
@@ -420,7 +420,7 @@ public class EnemyGunnerAI : MonoBehaviour
 
             bullet.GetComponent<Rigidbody>().velocity = (bulletDir + new Vector3(UnityEngine.Random.Range(-0.25f, 0.25f), UnityEngine.Random.Range(0.7f, 0.8f), 0)) * moveFactor;
             // The trail goes back to the pool after 1.5 seconds whether or not it hit anything.
-            BulletTrailManager.Instance.ReturnBulletToPool(bullet, 1.5f);
+            HelliBulletTrailManager.Instance.ReturnBulletToPool(bullet, 1.5f);
         }
 
         // isShooting stays true for fireRate seconds, so Update starts at most one shot per

@@ -400,7 +400,7 @@ public class GrenadeScript : MonoBehaviour {
 				angle = -angle;
 			}
 
-			if (GameState.GetInstance.currentMission != GameState.AllMissions.k_JungleDay_First) {
+			if (GameState.GetInstance.currentMission != GameState.AllMissions.k_JungleDay_Easy) {
 				CanvasGrenadeEffects.Instance.EnableIndicator (angle);
 			}
 		}

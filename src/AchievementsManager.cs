@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// SHELL: to be written
+namespace Achievements
+{
+	public class AchievementsManager
+	{
+	}
+}

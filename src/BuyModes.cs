@@ -1,0 +1,5 @@
+// SHELL: to be written
+public enum BuyModes
+{
+	k_Standard,
+}

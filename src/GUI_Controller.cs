@@ -1,0 +1,4 @@
+// SHELL: to be written
+public static class GUI_Controller
+{
+}

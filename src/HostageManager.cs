@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// SHELL: to be written
+public class HostageManager : MonoBehaviour
+{
+}

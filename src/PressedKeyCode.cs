@@ -1,0 +1,4 @@
+// SHELL: to be written
+public enum PressedKeyCode
+{
+}

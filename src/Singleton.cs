@@ -1,0 +1,4 @@
+// SHELL: to be written
+public class Singleton<T> where T : new()
+{
+}
