@@ -1,6 +1,14 @@
 using UnityEngine;
 
-// SHELL: to be written
+/// <summary>
+/// A hanging object (fruit) that drops when shot.
+/// </summary>
 public class AppleFall : MonoBehaviour
 {
+	public void ApplyDamage(float damage)
+	{
+		Rigidbody rb = GetComponent<Rigidbody>();
+		rb.isKinematic = false;
+		rb.useGravity = true;
+	}
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// SHELL: to be written
+/// <summary>
+/// A point of a patrol or escort route. A route is the waypoints under one parent, in order.
+/// </summary>
 public class AutoWayPoint : MonoBehaviour
 {
 }

@@ -922,7 +922,7 @@ public class EnemyAINew : MonoBehaviour
 								{
 									lastGrenadeTime = 0.0f;
 									//fire grenade on target
-									grenadeThrowScript.ThrowGrenade(target, grenadeConfig.damageRadius, grenadeConfig.damageRadius);
+									grenadeThrowScript.ThrowGrenade(target, grenadeConfig.damageRadius, grenadeConfig.dmg);
 								}
 								else
 								{
@@ -1121,7 +1121,7 @@ public class EnemyAINew : MonoBehaviour
 								{
 									lastGrenadeTime = 0.0f;
 									//fire grenade on target
-									grenadeThrowScript.ThrowGrenade(target, grenadeConfig.damageRadius, grenadeConfig.damageRadius);
+									grenadeThrowScript.ThrowGrenade(target, grenadeConfig.damageRadius, grenadeConfig.dmg);
 								}
 								else
 								{

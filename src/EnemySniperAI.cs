@@ -1,6 +1,253 @@
 using UnityEngine;
+using System.Collections;
 
-// SHELL: to be written
+/// <summary>
+/// A sniper at a fixed post: once its target is within shootRange and in sight it turns to it and
+/// fires one aimed shot every fireRate seconds. Its own hit points take the damage; its death is
+/// counted as EnemyGunnerAI counts a gunner's.
+/// </summary>
 public class EnemySniperAI : MonoBehaviour
 {
+	public Transform target;
+	public Transform shootPointObject;
+	public GameState.EnemyDifficulty enemyDifficulty = GameState.EnemyDifficulty.Sniper1;
+	public Animator animator;
+	public string targetTag = "Player";
+	public float viewAngle = 360f;
+	public float rotationSpeed = 3f;
+
+	public float hitPoints = 100f;
+	public float damage = 30f;
+	public float damageX = 15f;
+	public float fireRate = 3f;
+	public float accuracy = 50f;
+	public float shootRange = 60f;
+
+	public AudioClip dieSound;
+
+	public int hitHeadShotCount;
+	public int hitBodyShotCount;
+	public float timeTakenToKillFromFirstHit;
+
+	// Sight is blocked by layers 10 and 19; shots stop at walls and hit players (11, 20),
+	// characters (13) and targets (29).
+	LayerMask searchMask = (1 << 10 | 1 << 19);
+	LayerMask hitMask = (1 << 10 | 1 << 11 | 1 << 13 | 1 << 19 | 1 << 20 | 1 << 29);
+
+	float lastShotTime;
+	float startTime = -1;
+	bool dead;
+
+	void Start()
+	{
+		if (targetTag == "Player")
+		{
+			target = Camera.main.transform.GetComponent<CameraKick>().playerObj.transform;
+		}
+		else if (GameObject.FindGameObjectWithTag(targetTag))
+		{
+			target = GameObject.FindGameObjectWithTag(targetTag).transform;
+		}
+		// The first shot comes one fireRate after the target is first seen.
+		lastShotTime = -1f;
+	}
+
+	void Update()
+	{
+		if (dead || target == null)
+		{
+			return;
+		}
+
+		if (targetTag == "Player" && target.GetComponent<FPSPlayer>().hitPoints < 1)
+		{
+			animator.SetInteger("state", 0);
+			return;
+		}
+
+		if (Vector3.Distance(transform.position, target.position) > shootRange || !CanSeeTarget())
+		{
+			animator.SetInteger("state", 0);
+			lastShotTime = -1f;
+			return;
+		}
+
+		animator.SetInteger("state", 10);
+
+		Vector3 lookDiff = target.position - transform.position;
+		lookDiff.y = 0f;
+		if (lookDiff.magnitude > 0.1f)
+		{
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(lookDiff), Mathf.Min(rotationSpeed * Time.deltaTime, 1f));
+		}
+
+		if (lastShotTime < 0f)
+		{
+			lastShotTime = Time.time;
+		}
+		else if (Time.time - lastShotTime >= fireRate)
+		{
+			lastShotTime = Time.time;
+			Shoot();
+		}
+	}
+
+	bool CanSeeTarget()
+	{
+		if (Physics.Linecast(shootPointObject.position, target.position, searchMask))
+		{
+			return false;
+		}
+		Vector3 lookDiff = transform.position - target.position;
+		return Vector3.Angle(transform.forward, lookDiff) > (360 - viewAngle) / 2;
+	}
+
+	void Shoot()
+	{
+		float targetWidth = 1f;
+		if (target.GetComponent<BoxCollider>())
+		{
+			targetWidth = target.GetComponent<BoxCollider>().size.x;
+		}
+		// As EnemyGunnerAI: accuracy percent of the shots fall within the target's width.
+		float inAccuracyFactor = ((targetWidth / (accuracy / 100f) - targetWidth) / 2) + targetWidth / 2;
+
+		Vector3 origin = shootPointObject.position;
+		Vector3 direction = target.position - origin;
+		Vector3 side = Vector3.Cross(Vector3.up, direction).normalized;
+		direction += side * Random.Range(-inAccuracyFactor, inAccuracyFactor);
+
+		RaycastHit hit;
+		if (!Physics.Raycast(origin, direction, out hit, shootRange, hitMask.value))
+		{
+			return;
+		}
+
+		float damageY = (1 - Vector3.Distance(origin, hit.point) / shootRange) * (damageX / 100);
+		float damageZ = damage * (1 + damageY);
+
+		GameObject hitObject = hit.collider.gameObject;
+
+		if (hitObject.GetComponent<FPSPlayer>())
+		{
+			hitObject.GetComponent<FPSPlayer>().ApplyDamage(damageZ, false);
+		}
+		else if (hitObject.GetComponent<LeanColliderDamage>())
+		{
+			hitObject.GetComponent<LeanColliderDamage>().ApplyDamage(damageZ);
+		}
+		else if (hitObject.GetComponentInParent<CharacterDamage>())
+		{
+			hitObject.GetComponentInParent<CharacterDamage>().ApplyDamage(damageZ, direction.normalized, transform.position, false);
+		}
+		else if (hitObject.GetComponent<TargetScript>())
+		{
+			hitObject.GetComponent<TargetScript>().ApplyDamage(0);
+		}
+	}
+
+	public void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, bool isHeadShot)
+	{
+		if (hitPoints <= 0 || dead)
+		{
+			return;
+		}
+
+		if (hitPoints - damage > 0)
+			hitPoints -= damage;
+		else
+			hitPoints = 0;
+
+		// Knife hits count as body shots, as for the other enemies.
+		if (isHeadShot && GameState.GetInstance.currentWeapon != GameState.AllGuns.Knife)
+		{
+			hitHeadShotCount++;
+		}
+		else
+		{
+			hitBodyShotCount++;
+		}
+
+		if (startTime == -1)
+			startTime = Time.time;
+
+		if (hitPoints <= 0)
+		{
+			timeTakenToKillFromFirstHit = Time.time - startTime;
+			dead = true;
+			Invoke("Die", 0.25f);
+		}
+	}
+
+	void DieStats()
+	{
+		GameStatisticsManager.Instance.killsCurrentLevel++;
+
+		Achievements.AchievementsManager.GetInstance.UpdateTotalKills();
+		Achievements.AchievementsManager.GetInstance.UpdateWeaponKills();
+
+		if (hitHeadShotCount > hitBodyShotCount)
+		{
+			GameStatisticsManager.Instance.headKillsCurrentLevel++;
+
+			Achievements.AchievementsManager.GetInstance.UpdateHeadKills();
+
+			GameStatisticsManager.Instance.GiveKillPoints(50, true);
+		}
+		else if (timeTakenToKillFromFirstHit < 5f)
+		{
+			GameStatisticsManager.Instance.GiveKillPoints(25, false);
+		}
+
+		GameStatisticsManager.Instance.UpdateCurrentLevelAccuracy();
+
+		if (target)
+		{
+			float dist = Vector3.Distance(transform.position, target.position);
+
+			if (dist > GameStatisticsManager.Instance.longestShotDistanceCurrentLevel)
+			{
+				GameStatisticsManager.Instance.longestShotDistanceCurrentLevel = dist;
+				Achievements.AchievementsManager.GetInstance.UpdateLongestDistanceShot(dist);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Counts the kill, alerts the soldiers within their deathRange, and leaves the body to the
+	/// physics under DeadBodies.
+	/// </summary>
+	public void Die()
+	{
+		dead = true;
+
+		DieStats();
+
+		if (dieSound && PlayerPrefs.GetInt("soundfx") == 1)
+		{
+			AudioSource.PlayClipAtPoint(dieSound, transform.position);
+		}
+
+		foreach (EnemyAI enemy in FindObjectsOfType<EnemyAI>())
+		{
+			if (enemy.enemyState != EnemyAI.EnemyState.Attack && enemy.deathRange > Vector3.Distance(transform.position, enemy.transform.position))
+			{
+				enemy.LookingAround();
+			}
+		}
+
+		GUI_Controller.KilledAnimals++;
+		GUIManagerInGame.KilledAnimals++;
+
+		GameController.waveIndexCounter++;
+
+		animator.enabled = false;
+		foreach (Rigidbody rig in GetComponentsInChildren<Rigidbody>())
+		{
+			rig.isKinematic = false;
+		}
+
+		animator.transform.parent = GameObject.FindWithTag("DeadBodies").transform;
+		Destroy(transform.parent.gameObject);
+	}
 }

@@ -2734,7 +2734,9 @@ public class GUIManagerInGame : MonoBehaviour
 	}
 
 	public void WatchVideoForGiftBox(){
-
+		giftBoxVideoAvailed = true;
+		AdsManagerRG.Instance.UnityShowRewardedAd(GameState.AdRewardType.none,"rewardedVideo",0);
+		TrigGift();
 	}
 
 	//Injection
@@ -2805,9 +2807,11 @@ public class GUIManagerInGame : MonoBehaviour
 	}
 
 	public void AnimateLowHealth(){
+		healthCounter.GetComponent<Animator>().enabled = true;
 	}
 
 	public void DeAnimateLowHealth(){
+		healthCounter.GetComponent<Animator>().enabled = false;
 	}
 
 	/// <summary>
@@ -2830,8 +2834,8 @@ public class GUIManagerInGame : MonoBehaviour
 			gamePlayPanelObj.SetActive(false);
 			if(tankControllerUI){
 				tankControllerUI.SetActive(false);
-				laserDesignatorScope.GetComponent<LaserDesignator>().OpenDesignator();
 			}
+			laserDesignatorScope.GetComponent<LaserDesignator>().OpenDesignator();
 			fpsPlayer.weaponCamera.GetComponent<Camera>().enabled = false;
 		}
 	}

@@ -285,7 +285,7 @@ public class GameController : MonoBehaviour
 
 					if(nearestSector ==null)
 						nearestSector = sd;
-					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player.transform.position,sd.cornerPosition) )
+					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player.transform.position,sd.cornerPosition) )
 						{nearestSector = sd;
 						Debug.Log("Sector"+ nearestSectorInt);
 						}
@@ -334,7 +334,7 @@ public class GameController : MonoBehaviour
 					player.transform.position = GameState.GetInstance.overridePlayerPosition; 
 					for(int i=0;i<currentWaveIndex;i++)
 					{
-						GUIManagerInGame.KilledAnimals += (enemyWaves[currentWaveIndex] as ArrayList).Count;
+						GUIManagerInGame.KilledAnimals += (enemyWaves[i] as ArrayList).Count;
 
 						// On this mission a lab repository belongs to each pair of waves. Every
 						// second skipped wave destroys one.
@@ -1505,7 +1505,7 @@ public class GameController : MonoBehaviour
 					{
 						if(nearestSector ==null)
 							nearestSector = sd;
-						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player1.transform.position,sd.cornerPosition) )
+						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player1.transform.position,sd.cornerPosition) )
 							nearestSector = sd;
 					}
 

@@ -74,6 +74,8 @@ public class GameState
     public string appleAppStoreURL = "https://apps.store.example/app/id0000000000";
     public string otherURL = "https://apps.store.example/app/id0000000000";
     public string supportEmail = "support@games.example";
+    public string leaderboardServerURL = "http://203.0.113.10:8090/LeaderBoard/";
+    public string downloadServerURL = "https://downloads.example/LeaderBoard/";
 
     /// <summary>
     /// SceneName, SceneHash and ResourcesHash take these as ints, and k_Tutorial is 0. Inserting a

@@ -223,7 +223,7 @@ public class GameStatisticsManager : MonoBehaviour
 		if (hash.ContainsKey ("totalKillPoints"))
 		{
 			int totalKillPoints = int.Parse(hash["totalKillPoints"].ToString());
-			PlayerPrefs.SetInt("StatstotalKillPoints", totalKillPoints);
+			PlayerPrefs.SetFloat("StatstotalKillPoints", totalKillPoints);
 		}
 
 		if (hash.ContainsKey ("longestShotDistance"))
@@ -235,7 +235,7 @@ public class GameStatisticsManager : MonoBehaviour
 		if (hash.ContainsKey ("totalTimePlayed"))
 		{
 			int totalTimePlayed = int.Parse(hash["totalTimePlayed"].ToString());
-			PlayerPrefs.SetInt("StatstotalTimePlayed",totalTimePlayed);
+			PlayerPrefs.SetFloat("StatstotalTimePlayed",totalTimePlayed);
 		}
 
 		if (hash.ContainsKey ("totalKills"))

@@ -80,7 +80,7 @@ public class GetLeaderboardWebService : MonoBehaviour
     {
         userFBusedIDis = string.Empty;
         userFBchangedIDis = string.Empty;
-        string url = "http://203.0.113.10:8090/LeaderBoard/getTopUserRankings";
+        string url = GameState.GetInstance.leaderboardServerURL + "getTopUserRankings";
         Hashtable form = new Hashtable();
         form.Add("gameMode", "TGRBasic");
 
@@ -471,10 +471,12 @@ public class GetLeaderboardWebService : MonoBehaviour
 
     public void ShowFBGamePlayPanel()
     {
+        fBGamePlayPanel.SetActive(true);
     }
 
     public void HideFBGamePlayPanel()
     {
+        fBGamePlayPanel.SetActive(false);
     }
 
     public void SwitchList(int tabValue)

@@ -70,7 +70,7 @@ public class GooglePlayServicesManager : MonoBehaviour
             Debug.Log("AUTHENTICATED!");
             if (success)
             {
-                string namiss = PlayerPrefs.GetString("userNameGooglePlay");
+                string namiss = Social.Active.localUser.userName;
                 string nameis = namiss;
                 string name_enc = namiss + SystemInfo.deviceUniqueIdentifier;
                 string email_is = PlayerPrefs.GetString("userEmailTGR");

@@ -1,6 +1,10 @@
 using UnityEngine;
 
-// SHELL: to be written
+/// <summary>
+/// The gunner's nest: the tripod and the gun, hidden when the gunner dies with gunRigidbodiesOnDie.
+/// </summary>
 public class GunnerGear : MonoBehaviour
 {
+	public GameObject Tripod;
+	public GameObject Gun;
 }

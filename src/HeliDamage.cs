@@ -18,9 +18,9 @@ public class HeliDamage : MonoBehaviour {
 	public void ApplyDamage(float damage = 10f){
         
 		health -= damage;
-		// This is true only on the hit that takes health from positive to below zero; for example,
-		// health 5 and damage 10 gives -5, which lies in (-10, 0).
-		if (health < 0f && health > -damage){
+		// This is true only on the hit that takes health from positive to zero or below; for example,
+		// health 5 and damage 10 gives -5, which lies in (-10, 0].
+		if (health <= 0f && health > -damage){
 			healthSlider.gameObject.SetActive(false);
 			GetComponent<GrenadeScript>().ExplodeCar();
 			// -9999 keeps later hits outside the window above, so the death runs once.

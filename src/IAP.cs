@@ -114,6 +114,10 @@ public class IAP : MonoBehaviour, IStoreListener
    //BUY PRODUCT
    public void BuyProductID(string productId)
    {
+      // The store takes the payment; only its ProcessPurchase grants, after receipt validation.
+      m_StoreController.InitiatePurchase(productId);
+      return;
+
       if (string.Equals(productId, "com.dorradex.thegreatarmy.medals.small", System.StringComparison.Ordinal)
          || string.Equals(productId, "com.dorradex.thegloriousresolve.medals.small", System.StringComparison.Ordinal))
       {

@@ -715,10 +715,41 @@ public class LevelManager : MonoBehaviour
 
 	public void Reset()
 	{
+		// Back to the plain mission list: no pick in progress, no briefing or hat shown.
+		startingLevel = false;
+		lastSelectedMission = -1;
+		for (int i = 0; i < BtnDescription.Length; i++)
+		{
+			BtnDescription[i].SetActive(value: false);
+		}
+		for (int j = 0; j < MissionHat.Length; j++)
+		{
+			MissionHat[j].SetActive(value: false);
+		}
 	}
 
 	public void CheckMissionLocksCompletedRewards()
 	{
+		missionsCompleted = PlayerPrefs.GetInt("MissionsCompleted", 0);
+		for (int c = 0; c < progressBar.Count; c++)
+		{
+			for (int i = 0; i < MissionDetails.GetInstance.chaptersList[c].Count; i++)
+			{
+				// Missions are numbered across chapters; seq is the 0-based global number.
+				int seq = MissionDetails.GetInstance.GetSequenceNumber(c, i);
+				// Each mission button holds its loading bar (under "Progress", shown while loading)
+				// and its star image; they are taken once, in chapter order.
+				if (progressBar[c].Count == i)
+				{
+					progressBar[c].Add(levelButtons[seq].transform.Find("Progress/Bar").GetComponent<Image>());
+					rewardStars[c].Add(levelButtons[seq].transform.Find("Stars").GetComponent<Image>());
+				}
+				// Same rule as SetMissionButton: playable once every earlier mission is done.
+				levelLocks[seq].SetActive(value: seq > missionsCompleted);
+				completedMissions[seq].SetActive(value: PlayerPrefs.GetInt("MissionUnlockedNumber" + (seq + 1), 0) == 1);
+			}
+		}
+		CalculateAndShowStars();
 	}
 
 	public void CheckMissionLocksCompletedRewardsLegendary()
@@ -793,6 +824,26 @@ public class LevelManager : MonoBehaviour
 
 	public void PlayLevelLegendary(int missionNum)
 	{
+		if (PlayerPrefs.GetInt("soundfx") == 1)
+		{
+			GetComponent<AudioSource>().PlayOneShot(btnClick);
+		}
+		if (GameState.GetInstance.CheckIsGameDownloaded(missionNum))
+		{
+			startingLevel = true;
+			levelname = GameState.GetInstance.SceneName(missionNum);
+			if (TimeEvents.instance != null)
+			{
+				TimeEvents.instance.AddMissionNum(missionNum);
+			}
+			GameState.GetInstance.currentMission = (GameState.AllMissions)missionNum;
+			GameState.GetInstance.currentMissionTitle = MissionDetails.GetInstance.missionsList[missionNum - 1].title;
+			int missionNumberFromEnum = MissionDetails.GetInstance.GetMissionNumberFromEnum(GameState.GetInstance.currentMission);
+			// Legendary levels are numbered after the heroic ones, as the mission end screen
+			// counts MissionsCompletedLegendary.
+			PlayerPrefs.SetInt("currentLevel", missionNumberFromEnum + GameState.GetInstance.totalMissionsHeroic);
+			StartCoroutine(LoadRoutineLegendary(missionNumberFromEnum));
+		}
 	}
 
 	private IEnumerator LoadRoutineLegendary(int num)
@@ -811,6 +862,15 @@ public class LevelManager : MonoBehaviour
 
 	public void CalculateAndShowStars()
 	{
+		// Each star image shows the best result of its mission in the current mode, out of 3.
+		for (int c = 0; c < rewardStars.Count; c++)
+		{
+			for (int i = 0; i < rewardStars[c].Count; i++)
+			{
+				int stars = PlayerPrefs.GetInt("rewards" + GameState.GetInstance.currentGameMode + (MissionDetails.GetInstance.GetSequenceNumber(c, i) + 1), 0);
+				rewardStars[c][i].fillAmount = (float)stars / 3f;
+			}
+		}
 	}
 
 	public void OpenMissionStatement(int num)
@@ -981,6 +1041,15 @@ public class LevelManager : MonoBehaviour
 
 	public void GunSetup(int num)
 	{
+		// Same stepping as GunSetupLegendary. levelList has a blank entry at each end, so
+		// levelIndex 1 is the first mission.
+		if ((num == -1 && levelIndex >= 2) || (num == 1 && levelIndex < levelList.Length - 2) || num > 1)
+		{
+			levelIndex += num;
+		}
+		contentLevels.anchoredPosition = new Vector2(-levelList[levelIndex].anchoredPosition.x, contentLevels.anchoredPosition.y);
+		prevBtnGun.SetActive(value: levelIndex > 1);
+		nextBtnGun.SetActive(value: levelIndex < levelList.Length - 2);
 	}
 
 	public void GunSetupLegendary(int num)
@@ -1087,14 +1156,39 @@ public class LevelManager : MonoBehaviour
 
 	public void SwitchToLegendary()
 	{
+		GameState.GetInstance.currentGameMode = GameState.GameMode.Legendary.ToString();
+		legendarySelected = true;
+		heroicPanel.SetActive(value: false);
+		legendaryPanel.SetActive(value: true);
+		// Chapter locks count the stars of the current mode.
+		CheckAndUpdateChapterLockState();
 	}
 
 	public void SwitchToHeroic()
 	{
+		GameState.GetInstance.currentGameMode = GameState.GameMode.Heroic.ToString();
+		legendarySelected = false;
+		legendaryPanel.SetActive(value: false);
+		heroicPanel.SetActive(value: true);
+		CheckAndUpdateChapterLockState();
+		CheckMissionLocksCompletedRewards();
 	}
 
 	public void SelectChapter(int ch)
 	{
+		// Remembered for the next visit; Start reopens this chapter.
+		selectedChapter = ch;
+		chapterIndex = ch;
+		GameState.GetInstance.lastSelectedChapter = ch;
+		PlayerPrefs.SetInt("lastSelectedChapter", ch);
+		for (int i = 0; i < chapters.Length; i++)
+		{
+			chapters[i].SetActive(value: i == ch);
+		}
+		for (int j = 0; j < chapterBGImage.Length; j++)
+		{
+			chapterBGImage[j].SetActive(value: j == ch);
+		}
 	}
 
 	public bool ChapterCheckLockedWarning(int ch)

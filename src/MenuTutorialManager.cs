@@ -5,7 +5,7 @@ using I2.Loc;
 
 /// <summary>
 /// Moves the menu through tutorial steps by reordering sibling transforms, which changes which
-/// panel draws on top. Progress is read from the PlayerPrefs keys ShopTut, TrainingDone and
+/// panel draws on top. Progress is read from the PlayerPrefs keys ShopTutorial, TrainingDone and
 /// TutorialComplete.
 /// </summary>
 public class MenuTutorialManager : MonoBehaviour {
@@ -52,7 +52,7 @@ public class MenuTutorialManager : MonoBehaviour {
 		GameState.GetInstance.isInTutorial = false;
 		// Missing keys read as 0, so a new player starts at step 1. Each later step is reached
 		// only after the earlier flags are set.
-		ShopTut = PlayerPrefs.GetInt ("ShopTut");
+		ShopTut = PlayerPrefs.GetInt ("ShopTutorial");
 		trainTut = PlayerPrefs.GetInt ("TrainingDone");
 		compTut = PlayerPrefs.GetInt ("TutorialComplete");
 
@@ -78,7 +78,7 @@ public class MenuTutorialManager : MonoBehaviour {
 
 	public void ShopTutorialDone(){
 		
-		ShopTut = PlayerPrefs.GetInt ("ShopTut");
+		ShopTut = PlayerPrefs.GetInt ("ShopTutorial");
 		nextTrans.gameObject.SetActive (true);
 		
 
@@ -156,9 +156,9 @@ public class MenuTutorialManager : MonoBehaviour {
 			int tempIndex = mp5.GetSiblingIndex ();
 			mp5.SetSiblingIndex (pistol.GetSiblingIndex ());
 			pistol.SetSiblingIndex (tempIndex);
-			// Needs a ShopManager component on this same object, besides the ClickCheck found in
+			// Needs a ShopManagerNew component on this same object, besides the ClickCheck found in
 			// Start.
-			GetComponent <ShopManager>().EquipGun(0);
+			GetComponent <ShopManagerNew>().EquipGun(0);
 			SwapPrimSec(1);
 			primaryImage.enabled = true;
 			primaryTrans.SetSiblingIndex(1);
@@ -166,7 +166,7 @@ public class MenuTutorialManager : MonoBehaviour {
 
 		} else if(eventBehave == 4){
 
-			GetComponent <ShopManager>().EquipGun(1);
+			GetComponent <ShopManagerNew>().EquipGun(1);
 			secondaryImage.enabled = true;
 			SwapPrimSec(2);
 			eventNumber++;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// SHELL: to be written
 public class MissionScrollerMultiple : MonoBehaviour
 {
 }

@@ -6,7 +6,7 @@ public class PELDADOR_DownloadingScreen : MonoBehaviour
 	private AssetBundleDownloader resourceDownloader;
 	private string fileName;
 	public float downloadBarScaleX;
-	private string baseUrl = "https://downloads.example/LeaderBoard/downloadFile";
+	private string baseUrl { get { return GameState.GetInstance.downloadServerURL + "downloadFile"; } }
 
 
 	/// <summary>

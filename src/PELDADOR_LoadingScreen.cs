@@ -57,6 +57,7 @@ public class PELDADOR_LoadingScreen : MonoBehaviour
 	{
 		// Loads the mission scene by its GameState name without waiting for any bundle events.
 		string sceneName =  GameState.GetInstance.SceneName((int) GameState.GetInstance.currentMission);
+		PlayerPrefs.SetInt("FirstPlay", 1);
 		SceneManager.LoadScene(sceneName);
 	}
 

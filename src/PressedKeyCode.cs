@@ -1,4 +1,14 @@
-// SHELL: to be written
+/// <summary>
+/// A helicopter control key held down, as ControlPanel reports it.
+/// </summary>
 public enum PressedKeyCode
 {
+	SpeedUpPressed,
+	SpeedDownPressed,
+	ForwardPressed,
+	BackPressed,
+	LeftPressed,
+	RightPressed,
+	TurnLeftPressed,
+	TurnRightPressed
 }

@@ -67,7 +67,7 @@ public class PushStatsWebService : MonoBehaviour
 		Dictionary<string,string> headers = new Dictionary<string,string> ();
 		headers.Add ("Content-Type", "application/json");
 		
-		string url = "http://203.0.113.10:8090/LeaderBoard/addLeaderBoard";
+		string url = GameState.GetInstance.leaderboardServerURL + "addLeaderBoard";
 		WWW www = new WWW (url, pData, headers);
 		yield return www;
 		if (!string.IsNullOrEmpty (www.error)) {

@@ -929,8 +929,8 @@ public class ShopManagerNew : MonoBehaviour
             // confirm before SelectSecondary, since SelectSecondary only runs in
             // secondary_confirmed or shop_closed. It then finishes the tutorial. Outside the
             // tutorial, buying a weapon equips it as primary.
-            if (tutorialState == TutorialState.primary_selected) { UpdateTutorialStateTo(TutorialState.primary_confirmed); SelectPrimary(); }
-            else if (tutorialState == TutorialState.secondary_selected) { UpdateTutorialStateTo(TutorialState.secondary_confirmed); SelectSecondary(); UpdateTutorialStateTo(TutorialState.shop_closed); }
+            if (tutorialState == TutorialState.primary_selected) { UpdateTutorialStateTo(TutorialState.primary_confirmed); SelectPrimary(); PlayerPrefs.SetInt("weapon0", 1); }
+            else if (tutorialState == TutorialState.secondary_selected) { UpdateTutorialStateTo(TutorialState.secondary_confirmed); SelectSecondary(); PlayerPrefs.SetInt("weapon1", 1); UpdateTutorialStateTo(TutorialState.shop_closed); }
             else if (tutorialState == TutorialState.shop_closed && previewType == PreviewType.weapon) SelectPrimary();
         }
 
@@ -1398,6 +1398,14 @@ public class ShopManagerNew : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Equips the selected weapon in slot 0 (primary) or 1 (secondary), as the menu tutorial asks.
+    /// </summary>
+    public void EquipGun(int slot)
+    {
+        if (slot == 0) SelectPrimary(); else SelectSecondary();
+    }
+
     public void SelectPrimary()
     {
         if (tutorialState != TutorialState.primary_confirmed && tutorialState != TutorialState.shop_closed) { return; }
@@ -1636,7 +1644,7 @@ public class ShopManagerNew : MonoBehaviour
             PlayerPrefs.SetInt("ShopTutorial", 1);
             PlayerPrefs.Save();
 
-            this.GetComponent<Tutorial>().isShopTutorialDone();
+            this.GetComponent<MenuTutorialManager>().ShopTutorialDone();
 
             storeButton.interactable = true;
         }
@@ -1658,7 +1666,7 @@ public class ShopManagerNew : MonoBehaviour
         if (previousState == TutorialState.secondary_confirmed && tState == TutorialState.shop_closed)
         {
             // tutorial over
-            this.GetComponent<Tutorial>().RunTutorial();
+            this.GetComponent<MenuTutorialManager>().RunTutorial();
         }
     }
 

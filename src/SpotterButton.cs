@@ -15,5 +15,6 @@ public class SpotterButton : MonoBehaviour {
 	public void SpotterAnim(){
 	}
 	public void EnableSpotter(){
+		GameController.Instance.EnableSpotter();
 	}
 }

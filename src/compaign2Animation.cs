@@ -1,6 +1,18 @@
 using UnityEngine;
 
-// SHELL: to be written
+/// <summary>
+/// The level list of campaign 2 on the legacy campaign tabs: shown when its tab is picked, hidden
+/// when another tab takes over.
+/// </summary>
 public class compaign2Animation : MonoBehaviour
 {
+	public void loadAnimation ()
+	{
+		gameObject.SetActive (true);
+	}
+
+	public void stopanimation ()
+	{
+		gameObject.SetActive (false);
+	}
 }

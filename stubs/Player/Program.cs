@@ -1,5 +1,7 @@
 // Stand-in for the Unity player: starts at a scene, runs frames, and reads typed commands from standard input.
 //   dotnet run --project stubs/Player [-- <scene>]
+// The game's leaderboard and download servers are the stand-in (stubs/LeaderboardServer) at LEADERBOARD_URL,
+// by default http://127.0.0.1:8090/LeaderBoard/.
 using System;
 using System.Globalization;
 using System.IO;
@@ -16,7 +18,8 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        Player.Start(args.Length > 0 ? args[0] : "SplashScene", Environment.GetEnvironmentVariable("PLAYER_DATA") ?? Path.Combine(Environment.CurrentDirectory, "PlayerData"));
+        Player.Start(args.Length > 0 ? args[0] : "SplashScene", Environment.GetEnvironmentVariable("PLAYER_DATA") ?? Path.Combine(Environment.CurrentDirectory, "PlayerData"),
+            Environment.GetEnvironmentVariable("LEADERBOARD_URL") ?? "http://127.0.0.1:8090/LeaderBoard/");
         Host.RunFrames(StartFrames);
         string line;
         while ((line = Console.In.ReadLine()) != null)
@@ -35,13 +38,16 @@ public static class Program
 /// <summary>What the Unity player sets up before the first scene: folders, the scene table, the first scene.</summary>
 public static class Player
 {
-    public static void Start(string scene, string dataFolder)
+    /// <summary>The server is the base address (ending in /LeaderBoard/) the game's leaderboard and download requests go to.</summary>
+    public static void Start(string scene, string dataFolder, string server)
     {
         Host.Reset();
         Application.dataPath = AppContext.BaseDirectory;
         Application.persistentDataPath = dataFolder;
         PlayerPrefs.Reload();
         SceneTable.Install();
+        GameState.GetInstance.leaderboardServerURL = server;
+        GameState.GetInstance.downloadServerURL = server;
         SceneManager.LoadScene(scene);
     }
 }
@@ -69,18 +75,33 @@ public static class Commands
 
     static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
-    /// <summary>What a UI button's persistent call does: the public method of the active instance of a component.</summary>
+    /// <summary>What a UI button's persistent call does: the public method of the active instance of a component,
+    /// run during a frame as the event system runs it. An "@Path" argument is a scene object: passed to a method
+    /// that takes an object, else selected in the event system before the call, as the click on it does.</summary>
     public static object Call(string target, string argument)
     {
         int dot = target.LastIndexOf('.');
         Type type = SceneTable.FindType(target.Substring(0, dot)) ?? throw new ArgumentException("no component " + target.Substring(0, dot));
         Object instance = Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + type.Name);
         string name = target.Substring(dot + 1);
+        GameObject picked = argument != null && argument.StartsWith("@") ? SceneTable.FindPath(argument.Substring(1)) ?? throw new ArgumentException("no object " + argument) : null;
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (argument == null ? 0 : 1))
+            .Where(m => m.Name == name).OrderBy(m => m.GetParameters().Length)
+            .FirstOrDefault(m => m.GetParameters().Length == (argument == null || (picked != null && m.GetParameters().Length == 0) ? 0 : 1))
             ?? throw new ArgumentException(type.Name + " has no public " + name);
-        object[] args = argument == null ? null : new[] { Parse(argument, method.GetParameters()[0].ParameterType) };
-        return method.Invoke(instance, args);
+        Type parameter = method.GetParameters().Length == 1 ? method.GetParameters()[0].ParameterType : null;
+        object[] args = parameter == null ? null : new[] { picked != null ? (parameter == typeof(GameObject) ? picked : (object)picked.GetComponent(parameter)) : Parse(argument, parameter) };
+        object result = null;
+        Exception error = null;
+        Action press = () =>
+        {
+            if (picked != null && parameter == null) UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(picked);
+            try { result = method.Invoke(instance, args); }
+            catch (TargetInvocationException e) { error = e.InnerException; }
+        };
+        if (Host.InFrame) press(); else Host.Frame(press);
+        if (error != null) throw error;
+        return result;
     }
 
     static object Parse(string s, Type type)

@@ -49,7 +49,8 @@ namespace UnityEngine
             do Frame(); while (Time.time < end && Time.timeScale > 0f);
         }
 
-        public static void Frame()
+        /// <summary>Runs one frame; input, if given, runs before the scripts' Update, where the event system delivers clicks.</summary>
+        public static void Frame(Action input = null)
         {
             InFrame = true;
             Time.BeginFrame(FrameTime);
@@ -68,6 +69,7 @@ namespace UnityEngine
                 RunCoroutines(Phase.Fixed);
             }
 
+            input?.Invoke();
             EachStarted("Update");
             foreach (Object o in FindObjects(typeof(IEngineTick), false))
                 if (!(o is Behaviour b) || b.enabled) ((IEngineTick)o).Tick(Time.deltaTime);
@@ -168,7 +170,7 @@ namespace UnityEngine
                 if (!go.m_Destroyed && !go.isPrefab) yield return go;
         }
 
-        internal static List<Object> FindObjects(Type type, bool includeInactive)
+        public static List<Object> FindObjects(Type type, bool includeInactive)
         {
             var list = new List<Object>();
             foreach (GameObject go in SceneObjects())

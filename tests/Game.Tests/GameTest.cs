@@ -29,6 +29,8 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.Reload();
         Input.ResetInputAxes();
         SceneTable.Install();
+        // As the player does: the game's servers are the stand-in on this machine, never the addresses the code names.
+        GameState.GetInstance.leaderboardServerURL = GameState.GetInstance.downloadServerURL = "http://127.0.0.1:9/LeaderBoard/";
     }
 
     public void Dispose()

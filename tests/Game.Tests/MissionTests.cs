@@ -1,0 +1,202 @@
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// A mission as the menu starts it (GameState.currentMission, then its scene from the player's table), and the
+/// player's shots and hits on what its waves spawn. The player wears armor enough that the waves' fire cannot end a
+/// test early; tests about the player's own health take it off.
+/// </summary>
+public static class Mission
+{
+	public static void Start(GameState.AllMissions mission, int frames = 2)
+	{
+		GameState.GetInstance.currentMission = mission;
+		GameState.GetInstance.isInTutorial = mission == GameState.AllMissions.k_Tutorial;
+		SceneManager.LoadScene(GameState.GetInstance.isInTutorial ? "Tutorial" : GameState.GetInstance.SceneName((int)mission));
+		Host.RunFrames(1);
+		Player.armorPoints = 1000000f;
+		Host.RunFrames(frames - 1);
+	}
+
+	public static GameObject At(string path) { return SceneTable.FindPath(path); }
+
+	public static bool Shows(string path) { return At(path).activeInHierarchy; }
+
+	public static string Text(string path) { return At(path).GetComponent<Text>().text; }
+
+	public static FPSPlayer Player { get { return GameObject.FindWithTag("Player").GetComponent<FPSPlayer>(); } }
+
+	public static int WaveSize(GameState.AllMissions mission, int wave)
+	{
+		return ((ArrayList)((ArrayList)GameState.GetInstance.GetLevelData(mission.ToString())["Terrorists"])[wave]).Count;
+	}
+
+	public static int Alive()
+	{
+		return Object.FindObjectsOfType<CharacterDamage>().Count(c => c.hitPoints > 0)
+			+ Object.FindObjectsOfType<EnemyGunnerAI>().Count(g => g.hitPoints > 0)
+			+ Object.FindObjectsOfType<EnemySniperAI>().Count(s => s.hitPoints > 0);
+	}
+
+	/// <summary>Shoots every living enemy dead, then lets the deaths and the next wave come.</summary>
+	public static void KillWave()
+	{
+		foreach (CharacterDamage c in Object.FindObjectsOfType<CharacterDamage>().Where(c => c.hitPoints > 0))
+			c.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+		foreach (EnemyGunnerAI g in Object.FindObjectsOfType<EnemyGunnerAI>().Where(g => g.hitPoints > 0))
+			g.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+		foreach (EnemySniperAI s in Object.FindObjectsOfType<EnemySniperAI>().Where(s => s.hitPoints > 0))
+			s.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+		Host.RunFrames(30);
+	}
+}
+
+public class MissionTests : GameTest
+{
+	[Theory]
+	[InlineData(GameState.AllMissions.k_Peochar_M2)]
+	[InlineData(GameState.AllMissions.k_Peochar_M3)]
+	[InlineData(GameState.AllMissions.k_Peochar_M4)]
+	[InlineData(GameState.AllMissions.k_Sherdil_M1)]
+	[InlineData(GameState.AllMissions.k_Sherdil_M3)]
+	[InlineData(GameState.AllMissions.k_Sherdil_M4)]
+	[InlineData(GameState.AllMissions.k_Ladha_M1)]
+	[InlineData(GameState.AllMissions.k_Ladha_M2)]
+	[InlineData(GameState.AllMissions.k_Tutorial)]
+	public void EachMissionSceneBeginsWithItsFirstConfiguredWave(GameState.AllMissions mission)
+	{
+		Mission.Start(mission);
+
+		Assert.True(GameController.Instance.missionBegun);
+		Assert.Equal(Mission.WaveSize(mission, 0), Mission.Alive());
+		Assert.Equal(GUIManagerInGame.GamePlayState.GAME, GUIManagerInGame.Instance.stateGame);
+	}
+
+	[Fact]
+	public void ClearedWavesBringTheNextAndTheLastKillWinsTheMission()
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2, 100);
+		Assert.Equal("0 / 12", Mission.Text("HUD/GamePlayPanel/KillCounter"));
+
+		Mission.KillWave();
+		Assert.Equal(1, GameController.Instance.currentWaveIndex);
+		Assert.Equal(3, Mission.Alive());
+		Assert.Equal("3 / 12", Mission.Text("HUD/GamePlayPanel/KillCounter"));
+
+		Mission.KillWave();
+		Mission.KillWave();
+		// Clearing wave 2 is the mission's first objective: it is ticked in the map.
+		ObjectivesManager.MissionObjective first = ObjectivesManager.Instance.missionObjectives[0];
+		Assert.True(first.completed);
+		Assert.Equal(Color.green, first.inMapObjective.color);
+		Mission.KillWave();
+		Host.RunSeconds(3.5f);
+
+		Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, GUIManagerInGame.Instance.stateGame);
+		Assert.True(ObjectivesManager.Instance.missionObjectives[4].completed);
+		Assert.True(Mission.Shows("HUD/SuccessFailedPanel/SuccessPanel/Title"));
+		Assert.False(Mission.Shows("HUD/SuccessFailedPanel/FailedPanel"));
+		Assert.False(Mission.Shows("HUD/GamePlayPanel"));
+	}
+
+	[Fact]
+	public void ThePlayersDeathFailsTheMissionEvenIfTheEnemiesDieAfter()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Mission.Player.armorPoints = 0f;
+
+		Mission.Player.ApplyDamage(Mission.Player.maximumHitPoints);
+		Host.RunSeconds(2.5f);
+		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
+		Assert.True(Mission.Shows("HUD/SuccessFailedPanel/FailedPanel/Title"));
+
+		for (int i = 0; i < 3; i++) Mission.KillWave();
+		Host.RunSeconds(4f);
+		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
+		Assert.False(Mission.Shows("HUD/SuccessFailedPanel/SuccessPanel"));
+	}
+
+	[Fact]
+	public void NoticesShowAfterTheirDelayOneAfterTheOther()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		ObjectivesManager objectives = ObjectivesManager.Instance;
+
+		objectives.ShowNotificiationAlert("Approach the next lab", 1f);
+		objectives.ShowNotificiationAlert("Destroy all enemy ammunition supplies", 1f);
+		Host.RunSeconds(0.5f);
+		Assert.False(Mission.Shows("HUD/Notification"));
+		Host.RunSeconds(0.6f);
+		Assert.Equal("Approach the next lab", Mission.Text("HUD/Notification/Text"));
+		Host.RunSeconds(objectives.notificationTime);
+		Assert.Equal("Destroy all enemy ammunition supplies", Mission.Text("HUD/Notification/Text"));
+		Host.RunSeconds(objectives.notificationTime);
+		Assert.False(Mission.Shows("HUD/Notification"));
+	}
+
+	[Fact]
+	public void PauseFreezesTheMissionAndResumeGoesOn()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2, 100);
+
+		GUIManagerInGame.Instance.PauseBtn();
+		Host.RunFrames(2);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Mission.Shows("HUD/PausePanel/Hint"));
+		Assert.NotEqual("", Mission.Text("HUD/PausePanel/Hint"));
+		Assert.False(Mission.Shows("HUD/GamePlayPanel"));
+
+		GUIManagerInGame.Instance.Resume();
+		Host.RunFrames(2);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Mission.Shows("HUD/PausePanel"));
+		Assert.True(Mission.Shows("HUD/GamePlayPanel"));
+	}
+
+	[Fact]
+	public void RetryFromTheSavedWaveCountsTheSkippedWavesKills()
+	{
+		// Ladha mission 2 has waves of 3, 3 and 4 enemies.
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Mission.KillWave();
+		Mission.KillWave();
+		Assert.Equal(2, GameController.Instance.currentWaveIndex);
+
+		GUIManagerInGame.Instance.RetrySaved();
+		Host.RunFrames(100);
+
+		Assert.Equal("LadhaScene2", SceneManager.GetActiveScene().name);
+		Assert.Equal(2, GameController.Instance.currentWaveIndex);
+		Assert.Equal(4, Mission.Alive());
+		Assert.Equal("6 / 10", Mission.Text("HUD/GamePlayPanel/KillCounter"));
+
+		GUIManagerInGame.Instance.Retry();
+		Host.RunFrames(2);
+		Assert.Equal(0, GameController.Instance.currentWaveIndex);
+		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
+	}
+
+	[Fact]
+	public void TheStartCameraEndsInAFadeFromBlackThatBeginsTheMission()
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2, 20);
+		// The helicopter mission's start camera, as its animation state ends.
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+		Animator startCam = new GameObject("StartCam").AddComponent<Animator>();
+
+		ScriptableObject.CreateInstance<StartCameraAnimationEnd>().OnStateExit(startCam, default(AnimatorStateInfo), 0);
+		GameObject fade = GameObject.FindWithTag("fadein");
+		Host.RunFrames(1);
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M2;
+
+		Assert.False(startCam.enabled);
+		Assert.True(GameController.Instance.disablePlayerMovement);
+		Assert.True(fade.GetComponent<LevelLoadFade>().fadeImage.color.a > 0.9f);
+		Host.RunSeconds(1.2f);
+		Assert.False(fade);
+	}
+}

@@ -1,0 +1,206 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Analytics;
+using UnityEngine.Purchasing;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+/// <summary>The menu's store, starter pack, rewarded-ad offer and sign-in, run through the menu's own buttons.</summary>
+public class StoreTests : GameTest
+{
+    const string Medals = "com.dorradex.thegreatarmy.medals.small";
+    const string Bucks = "com.dorradex.thegreatarmy.bucks.xxl";
+    const string StarterPack = "com.dorradex.thegreatarmy.starterpack";
+
+    static IAP Store { get { return Object.FindObjectOfType<IAP>(); } }
+    static GameStatisticsManager Stats { get { return GameStatisticsManager.Instance; } }
+
+    static void LoadMenu()
+    {
+        StoreService.Reset();
+        AdService.Reset();
+        SignInService.Reset();
+        Load("Menu 1", 2);
+    }
+
+    [Fact]
+    public void TheStoreShowsTheStoresPricesAndAPurchaseButtonOnlyAsksTheStore()
+    {
+        LoadMenu();
+        Assert.Equal(0.99m.ToString() + "  USD", Store.medalsSmall.text);
+
+        Commands.Call("IAP.PurchaseItemButton", Medals);
+
+        Assert.True(Store.purchaseFailedObj.activeSelf);
+        Assert.Equal("Purchase Failed!", Store.purchaseFailedText.text);
+        Assert.Equal(7, Stats.totalMedals);
+    }
+
+    [Theory]
+    [InlineData(Medals)]
+    [InlineData(Bucks)]
+    [InlineData(StarterPack)]
+    public void NoPurchaseGrantsWithoutAReceiptTheValidatorAccepts(string product)
+    {
+        LoadMenu();
+
+        Commands.Call("IAP.PurchaseItemButton", product);
+        StoreService.ActiveController.CompletePurchaseForTest(product);
+        Host.RunFrames(1);
+
+        Assert.Equal("Validation Error!", Store.purchaseFailedText.text);
+        Assert.Equal(7, PlayerPrefs.GetInt("StatstotalMedals"));
+        Assert.Equal(350, PlayerPrefs.GetInt("StatstotalCash"));
+        Assert.Equal(3, PlayerPrefs.GetInt("Grenades"));
+        Assert.Equal(0, PlayerPrefs.GetInt("WeaponPurchasedM1911S"));
+        Assert.Equal(0, PlayerPrefs.GetInt("StarterPack"));
+    }
+
+    [Theory]
+    [InlineData(RuntimePlatform.Android, false)]
+    [InlineData(RuntimePlatform.IPhonePlayer, true)]
+    public void RestoreIsOfferedOnIPhoneOnlyAndRestoresNothingUnpaid(RuntimePlatform platform, bool offered)
+    {
+        Application.platform = platform;
+        LoadMenu();
+
+        Commands.Call("IAP.RestorePurchases", null);
+        Host.RunFrames(1);
+
+        Assert.Equal(offered, Store.restoreButton.activeSelf);
+        Assert.Equal(7, Stats.totalMedals);
+        Assert.Equal(350, Stats.totalCash);
+    }
+
+    [Fact]
+    public void TheStarterPackCountsDownUntilClosedAndThenStaysHidden()
+    {
+        LoadMenu();
+        var pack = Object.FindObjectOfType<StarterPackManager>();
+        Assert.StartsWith("2 Days 23:59:", pack.expTimer.text);
+
+        Commands.Call("StarterPackManager.starterBtnClick", "true");
+        Assert.True(pack.starterDialogue.activeSelf);
+        Commands.Call("StarterPackManager.Close", null);
+        Host.RunFrames(1);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("StarterPack"));
+        Load("Menu 1", 2);
+        Assert.False(Object.FindObjectOfType<StarterPackManager>().starterBtn.activeSelf);
+    }
+
+    [Fact]
+    public void AStarterPackOfferFoundExpiredAtLoadIsMarkedSeen()
+    {
+        PlayerPrefs.SetInt("StarterPackTime", 1);
+        PlayerPrefs.SetString("ExpiryDate", System.DateTime.Now.AddMinutes(-1).ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+        LoadMenu();
+
+        Assert.Equal(1, PlayerPrefs.GetInt("StarterPack"));
+        Assert.False(Object.FindObjectOfType<StarterPackManager>().starterBtn.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(true, ShowResult.Finished, 365)]
+    [InlineData(true, ShowResult.Skipped, 350)]
+    [InlineData(false, ShowResult.Finished, 350)]
+    public void AWatchedAdCreditsTheCashAWeaponTooDearLacks(bool ready, ShowResult result, int cash)
+    {
+        LoadMenu();
+        AdService.SetReady("rewardedVideo", ready);
+        AdService.SetResult("rewardedVideo", result);
+        Commands.Call("ShopManagerNew.ShowShopMenu", null);
+        Commands.Call("ShopManagerNew.NextWeapon", null);
+        Commands.Call("ShopManagerNew.NextWeapon", null);
+        Commands.Call("ShopManagerNew.ConfirmPurchasePopup", "0");
+        var notEnough = Object.FindObjectOfType<ShopManagerNew>().notEnoughMedals;
+        Assert.True(notEnough.activeSelf);
+
+        Commands.Call("ShopManagerNew.ShowRewardedAdIfAvailable", null);
+
+        Assert.Equal(cash, Stats.totalCash);
+        Assert.Equal(cash, PlayerPrefs.GetInt("StatstotalCash"));
+        Assert.Equal(!ready, notEnough.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(GameState.AdRewardType.low_currency_medals, 2, 9, 350)]
+    [InlineData(GameState.AdRewardType.low_currency_cash, 15, 7, 365)]
+    [InlineData(GameState.AdRewardType.none, 0, 7, 350)]
+    public void AFinishedRewardedAdCreditsWhatItsRewardTypeNames(GameState.AdRewardType type, int amount, int medals, int cash)
+    {
+        LoadMenu();
+        AdService.SetReady("rewardedVideo", true);
+        AdService.SetResult("rewardedVideo", ShowResult.Finished);
+
+        AdsManagerRG.Instance.UnityShowRewardedAd(type, "rewardedVideo", amount);
+
+        Assert.Equal(new[] { "rewardedVideo" }, AdService.Shown);
+        Assert.Equal(medals, PlayerPrefs.GetInt("StatstotalMedals"));
+        Assert.Equal(cash, PlayerPrefs.GetInt("StatstotalCash"));
+    }
+
+    [Theory]
+    [InlineData("ConfirmPurchasePopup", "4", "Weapon Buy")]
+    [InlineData("ConfirmGrenadeUpgrade", null, "Weapon Upgrade")]
+    public void BuyingOrUpgradingAGrenadeSendsItsAnalyticsEvent(string button, string argument, string eventName)
+    {
+        LoadMenu();
+        Analytics.SentEvents.Clear();
+        Commands.Call("ShopManagerNew.ShowShopMenu", null);
+        Commands.Call("ShopManagerNew.PreviewSelectedGrenade", null);
+        Commands.Call("ShopManagerNew." + button, argument);
+
+        Commands.Call("ShopManagerNew.Purchase", null);
+
+        var sent = Assert.Single(Analytics.SentEvents);
+        Assert.Equal(eventName, sent.name);
+        Assert.Equal("Grenade", sent.data["Item"]);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SigningInSavesTheSignedInPlayersNameForTheLeaderboard(bool signedIn)
+    {
+        LoadMenu();
+        SignInService.Outcome = signedIn;
+        SignInService.UserName = "Alice";
+
+        Commands.Call("GooglePlayServicesManager.Login", "false");
+
+        Assert.Equal(signedIn ? "Alice" : "", PlayerPrefs.GetString("userNameGooglePlay"));
+        Assert.Equal(signedIn ? 1 : 0, PlayerPrefs.GetInt("InputNameUser"));
+        Assert.Equal(signedIn ? "Alice" + SystemInfo.deviceUniqueIdentifier : "", PlayerPrefs.GetString(TournamentManager.userID));
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SigningUpForTheTournamentSavesItsIdOrShowsTheConnectionError(bool signedIn)
+    {
+        LoadMenu();
+        SignInService.Outcome = signedIn;
+
+        Commands.Call("GooglePlayServicesManager.LoginTournament", null);
+
+        TournamentManager tournament = TournamentManager.Instance;
+        Assert.Equal(signedIn ? "Endless" : "", PlayerPrefs.GetString(TournamentManager.tournamentID));
+        Assert.Equal(signedIn, tournament.participatedObj.activeSelf);
+        Assert.Equal(!signedIn, tournament.connectionErrorObj.activeSelf);
+        Assert.False(tournament.loadingObj.activeSelf);
+    }
+
+    [Fact]
+    public void TheServersKillPointsAndTimePlayedReadBackIntoTheTotals()
+    {
+        LoadMenu();
+
+        Stats.SaveStatsFromWebService(new Hashtable { { "totalKillPoints", 1234 }, { "totalTimePlayed", 3600 } });
+
+        Assert.Equal(1234f, Stats.totalKillPoints);
+        Assert.Equal(3600f, Stats.totalTimePlayed);
+    }
+}

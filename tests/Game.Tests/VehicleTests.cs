@@ -1,0 +1,166 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The helicopter mission (k_Peochar_M1, PeocharScene) and the tank mission (k_Sherdil_M2, SherdilScene2),
+/// started and played the way the player does it.
+/// </summary>
+public class VehicleTests : GameTest
+{
+    // ---- helicopter ----
+
+    /// <summary>Loads the helicopter mission, picks the joystick and takes off (after the intro's pause, as the player does).</summary>
+    static HelicopterController FlyCobra()
+    {
+        GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+        Load("PeocharScene", 100);
+        Commands.Call("GUIManagerInGame.JoyStickSelected", null);
+        Commands.Call("GUIManagerInGame.LetsFly", null);
+        Host.RunFrames(60);
+        return GameObject.FindWithTag("Target2").GetComponent<HelicopterController>();
+    }
+
+    [Fact]
+    public void StickFliesTheCobraForwardAndTurnsIt()
+    {
+        HelicopterController heli = FlyCobra();
+        Vector3 start = heli.transform.position;
+        Quaternion rotor = heli.MainRotorController.transform.localRotation;
+
+        Input.SetAxis("Vertical", 1f);
+        Host.RunSeconds(3f);
+        Input.SetAxis("Vertical", 0f);
+        Input.SetAxis("Horizontal", 1f);
+        Host.RunSeconds(1f);
+
+        Assert.True(heli.transform.position.z - start.z > 1f, "moved " + (heli.transform.position - start));
+        Assert.InRange(heli.transform.position.y, 10f, 30f);
+        Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, heli.transform.eulerAngles.y)) > 5f, "heading " + heli.transform.eulerAngles.y);
+        Assert.NotEqual(rotor, heli.MainRotorController.transform.localRotation);
+    }
+
+    /// <summary>The stick's last push keeps the Cobra going; a held control key eases it back to a hover.</summary>
+    [Theory]
+    [InlineData(false, 0.9f, 10f)]
+    [InlineData(true, -0.1f, 0.1f)]
+    public void ControlPanelKeysEaseTheCobraBackToAHover(bool holdKey, float minSpeed, float maxSpeed)
+    {
+        HelicopterController heli = FlyCobra();
+        Input.SetAxis("Vertical", 1f);
+        Host.RunSeconds(1f);
+        Input.SetAxis("Vertical", 0f);
+        float released = heli.HelicopterModel.velocity.z;
+
+        Input.SetKey(KeyCode.W, holdKey);
+        Host.RunSeconds(6f);
+
+        Assert.InRange(heli.HelicopterModel.velocity.z / released, minSpeed, maxSpeed);
+    }
+
+    [Theory]
+    [InlineData("HelicopterController.ShootPressed", 8)]
+    [InlineData("HelicopterController.ShootMissilePressed", 7)]
+    public void GunsAndRocketsDestroyTheStronghold(string fire, int rocketsLeft)
+    {
+        HelicopterController heli = FlyCobra();
+        DestroyableHouse stronghold = GameObject.Find("Stronghold").GetComponent<DestroyableHouse>();
+
+        Commands.Call(fire, null);
+        Host.RunSeconds(0.25f);
+        Commands.Call("HelicopterController.ShootPointerUp", null);
+        Commands.Call("HelicopterController.ShootMissilePointerUp", null);
+        Host.RunSeconds(3f);
+
+        Assert.Equal(-999f, stronghold.health);
+        Assert.True(ObjectivesManager.Instance.missionObjectives[1].completed);
+        Assert.Equal(rocketsLeft, heli.NoOfRocketsLeft);
+        Assert.Equal(rocketsLeft.ToString(), heli.ThirdPersonRocketText.text);
+    }
+
+    [Fact]
+    public void ShotDownCobraFallsWatchedByItsCameraAndFailsTheMission()
+    {
+        HelicopterController heli = FlyCobra();
+        Transform rig = heli.ThirdPersonCamera.transform.parent;
+        float height = heli.transform.position.y;
+
+        heli.GetComponent<HeliDamage>().ApplyDamage(600f);
+        Assert.False(heli.IsDeaad);
+        heli.GetComponent<HeliDamage>().ApplyDamage(600f);
+        Vector3 rigAt = rig.position;
+        Host.RunSeconds(3.5f);
+
+        Assert.True(heli.IsDeaad);
+        Assert.True(heli.transform.position.y < height - 5f);
+        Assert.Equal(rigAt, rig.position);
+        Assert.True(Vector3.Angle(rig.forward, heli.transform.position - rig.position) < 1f);
+        Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
+    }
+
+    // ---- tank ----
+
+    /// <summary>Loads the tank mission and closes its help screen, as the player does.</summary>
+    static TankManager EnterTank()
+    {
+        GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
+        Load("SherdilScene2", 10);
+        Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
+        Host.RunFrames(10);
+        return TankManager.tankManagerInstance;
+    }
+
+    /// <summary>A finger dragged across the right half of the screen, the aiming area, by dx pixels.</summary>
+    static void Drag(float dx)
+    {
+        Vector2 at = new Vector2(900f, 300f);
+        foreach (var (phase, x) in new[] { (TouchPhase.Began, 0f), (TouchPhase.Moved, 10f), (TouchPhase.Moved, 10f + dx), (TouchPhase.Ended, 10f + dx) })
+        {
+            Input.SetTouches(new[] { new Touch { fingerId = 1, phase = phase, position = at + new Vector2(x, 0f) } });
+            Host.RunFrames(1);
+        }
+        Input.SetTouches(null);
+    }
+
+    [Theory]
+    [InlineData("CoaxialCamera", false)]
+    [InlineData("AntiAirCraftCamera", true)]
+    public void DragTurnsTheTurretOfTheGunInUse(string mode, bool antiAir)
+    {
+        TankManager tank = EnterTank();
+        Commands.Call("TankManager." + mode, null);
+        Host.RunFrames(1);
+        RTCTankGunController inUse = antiAir ? tank.TankAtniAirControl : tank.TankMissileControl;
+        RTCTankGunController idle = antiAir ? tank.TankMissileControl : tank.TankAtniAirControl;
+
+        Drag(300f);
+        Host.RunSeconds(2f);
+
+        Assert.True(inUse.enabled);
+        Assert.False(idle.enabled);
+        Assert.Equal(30f, inUse.turret.localEulerAngles.y, 0);
+        Assert.Equal(0f, idle.turret.localEulerAngles.y, 0);
+    }
+
+    [Theory]
+    [InlineData(false, true)]
+    [InlineData(true, false)]
+    public void GunFireHitsTheStronghold(bool antiAir, bool destroyed)
+    {
+        TankManager tank = EnterTank();
+        RTCTankGunController gun = antiAir ? tank.TankAtniAirControl : tank.TankMissileControl;
+        if (antiAir)
+            Commands.Call("TankManager.AntiAirCraftCamera", null);
+        Host.RunFrames(1);
+        DestroyableHouse stronghold = GameObject.Find("Stronghold").GetComponent<DestroyableHouse>();
+
+        gun.Fire();
+        gun.Fire();
+        Host.RunFrames(1);
+        Assert.Single(Object.FindObjectsOfType<RTCTankBullet>());
+        Host.RunSeconds(1f);
+
+        Assert.Equal(destroyed, stronghold.health < 0f);
+        Assert.Equal(destroyed ? 1 : 0, TankTargetManager.Instance.destroyedargets);
+        Assert.Equal(destroyed, GameState.GetInstance.shouldFinishLevel);
+    }
+}
