@@ -20,7 +20,7 @@ public static class Program
     {
         Player.Start(args.Length > 0 ? args[0] : "SplashScene", Environment.GetEnvironmentVariable("PLAYER_DATA") ?? Path.Combine(Environment.CurrentDirectory, "PlayerData"),
             Environment.GetEnvironmentVariable("LEADERBOARD_URL") ?? "http://127.0.0.1:8090/LeaderBoard/");
-        Host.RunFrames(StartFrames);
+        Commands.Frames(StartFrames);
         string line;
         while ((line = Console.In.ReadLine()) != null)
         {
@@ -59,7 +59,7 @@ public static class Commands
         string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         switch (parts[0])
         {
-            case "frames": Host.RunFrames(int.Parse(parts[1])); break;
+            case "frames": Frames(int.Parse(parts[1])); break;
             case "call": Call(parts[1], parts.Length > 2 ? parts[2] : null); break;
             case "load": SceneManager.LoadScene(line.Substring(5).Trim()); break;
             case "prefs":
@@ -70,6 +70,17 @@ public static class Commands
                     Console.WriteLine(PathOf(t.transform) + ": " + t.text);
                 break;
             default: Console.WriteLine("unknown command " + parts[0]); break;
+        }
+    }
+
+    /// <summary>Frames run at once here, while an answer from a server takes real time: each frame waits
+    /// (up to 10 s) for the requests in flight, as frames of a real player would pass meanwhile.</summary>
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Host.Frame();
+            for (int w = 0; w < 1000 && WWW.AnyPending; w++) System.Threading.Thread.Sleep(10);
         }
     }
 

@@ -21,6 +21,11 @@ namespace UnityEngine
             AutomaticDecompression = System.Net.DecompressionMethods.All
         });
 
+        static int s_Pending;
+
+        /// <summary>For the host: whether any request is still waiting for its answer.</summary>
+        public static bool AnyPending { get { return Volatile.Read(ref s_Pending) > 0; } }
+
         readonly string m_Url;
         readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         volatile bool m_IsDone;
@@ -47,6 +52,7 @@ namespace UnityEngine
             HttpRequestMessage request;
             try { request = MakeRequest(m_Url, postData, headers); }
             catch (Exception e) { Finish(null, e.Message); return; }
+            Interlocked.Increment(ref s_Pending);
             Task.Run(() => Send(request));
         }
 
@@ -250,6 +256,7 @@ namespace UnityEngine
             {
                 Finish(null, string.IsNullOrEmpty(e.Message) ? e.GetType().Name : e.Message);
             }
+            finally { Interlocked.Decrement(ref s_Pending); }
         }
 
         void Finish(byte[] body, string err)

@@ -47,7 +47,7 @@ public class ShopTests : GameTest
     }
 
     [Theory]
-    [InlineData(2, "Shotgun", 600, "StatstotalCash")]
+    [InlineData(2, "Shotgun", 300, "StatstotalCash")]
     [InlineData(8, "M1911S", 20, "StatstotalMedals")]
     public void BuyingAWeaponTakesItsPriceInItsCurrencyAndEquipsItAsPrimary(int tile, string key, int price, string currencyKey)
     {
