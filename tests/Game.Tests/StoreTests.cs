@@ -112,8 +112,7 @@ public class StoreTests : GameTest
         AdService.SetReady("rewardedVideo", ready);
         AdService.SetResult("rewardedVideo", result);
         Commands.Call("ShopManagerNew.ShowShopMenu", null);
-        Commands.Call("ShopManagerNew.NextWeapon", null);
-        Commands.Call("ShopManagerNew.NextWeapon", null);
+        for (int i = 0; i < 3; i++) Commands.Call("ShopManagerNew.NextWeapon", null);
         Commands.Call("ShopManagerNew.ConfirmPurchasePopup", "0");
         var notEnough = Object.FindObjectOfType<ShopManagerNew>().notEnoughMedals;
         Assert.True(notEnough.activeSelf);
