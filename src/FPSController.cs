@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// First-person look, on the "Player" object: Mouse X turns the player and Mouse Y tilts the main
-/// camera, scaled by the "Sensitivity" setting. GUIManagerInGame disables it on the end screens.
+/// First-person look, on the "Player" object (the rig; InputControl sits on its body): Mouse X
+/// turns the player and Mouse Y tilts the main camera, scaled by the "Sensitivity" setting.
+/// GUIManagerInGame disables it on the end screens.
 /// </summary>
 public class FPSController : MonoBehaviour
 {
@@ -14,7 +15,7 @@ public class FPSController : MonoBehaviour
 
 	void Start()
 	{
-		inputControl = GetComponent<InputControl>();
+		inputControl = GetComponentInChildren<InputControl>();
 		cameraTransform = GameObject.FindWithTag("MainCamera").transform;
 	}
 

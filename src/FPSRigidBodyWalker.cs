@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Walks the "Player" object's Rigidbody along its facing from the joystick axes at walkSpeed. The
-/// mission's GameController.disablePlayerMovement holds it still.
+/// Walks the "Player" object's Rigidbody along its facing from the joystick axes (the body's
+/// InputControl) at walkSpeed. The mission's GameController.disablePlayerMovement holds it still.
 /// </summary>
 public class FPSRigidBodyWalker : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
 
 	void Start()
 	{
-		inputControl = GetComponent<InputControl>();
+		inputControl = GetComponentInChildren<InputControl>();
 		body = GetComponent<Rigidbody>();
 	}
 

@@ -2,8 +2,9 @@ using UnityEngine;
 using CnControls;
 
 /// <summary>
-/// The player's input, on the "Player" object: the HUD's fire button holds the trigger between
-/// FireDown and FireUp; the on-screen joystick's axes move and the Mouse X/Y axes look.
+/// The player's input, on the "Player"-tagged body ("!!!FPS Player") of the rig: the HUD's fire
+/// button holds the trigger between FireDown and FireUp; the on-screen joystick's axes move and the
+/// Mouse X/Y axes look.
 /// </summary>
 public class InputControl : MonoBehaviour
 {

@@ -132,6 +132,31 @@ public class MissionSystemsTests : GameTest
 		Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, State);
 	}
 
+	/// <summary>
+	/// Sherdil 4 shows its first storage at the start. The mouse turns the player to it and the joystick walks the
+	/// player's body ("!!!FPS Player") in: the storage is destroyed and the notice counts it out of the mission's four.
+	/// </summary>
+	[Fact]
+	public void WalkingIntoAStorageDestroysItAndCountsItOutOfFour()
+	{
+		Mission.Start(GameState.AllMissions.k_Sherdil_M4);
+		Transform body = Mission.Player.transform;
+		Vector3 to = Mission.At("Storage0").transform.position - body.position;
+
+		// A frame's turn is Mouse X times the saved sensitivity, in degrees.
+		Input.SetAxis("Mouse X", Vector3.SignedAngle(body.forward, new Vector3(to.x, 0f, to.z), Vector3.up) / PlayerPrefs.GetFloat("Sensitivity"));
+		Host.RunFrames(1);
+		Input.SetAxis("Mouse X", 0f);
+		Input.SetAxis("Vertical", 1f);
+		for (int i = 0; i < 600 && Mission.At("Storage0"); i++) Host.RunFrames(1);
+		Input.SetAxis("Vertical", 0f);
+
+		Assert.Null(Mission.At("Storage0"));
+		Host.RunSeconds(1.5f);
+		Assert.Equal("Ammunition Storages Destroyed: 1/4", Mission.Text("HUD/Notification/Text"));
+		Assert.False(GameState.GetInstance.shouldFinishLevel);
+	}
+
 	[Fact]
 	public void ATimedCheckpointShownByTheGPSArrowLetsTheLevelFinishWhenReached()
 	{

@@ -120,6 +120,26 @@ public class MissionTests : GameTest
 		Assert.False(Mission.Shows("HUD/SuccessFailedPanel/SuccessPanel"));
 	}
 
+	/// <summary>
+	/// The tutorial, started as the menu starts it, ends as a mission does: either end screen rates the player's health
+	/// against the tutorial's own player health in the mission details; 10 of 100 left, or none, earns the golden stripe.
+	/// </summary>
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheTutorialsEndScreensRateThePlayersHealth(bool won)
+	{
+		Mission.Start(GameState.AllMissions.k_Tutorial);
+		for (int i = 0; won && i < 2; i++) Mission.KillWave();
+		Mission.Player.armorPoints = 0f;
+
+		Mission.Player.ApplyDamage(won ? 90f : 100f);
+		Host.RunSeconds(4f);
+
+		Assert.Equal(won ? GUIManagerInGame.GamePlayState.SUCCESS : GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
+		Assert.Equal(1, (int)GameState.GetInstance.GetRewards()["GoldenStripe"]);
+	}
+
 	[Fact]
 	public void NoticesShowAfterTheirDelayOneAfterTheOther()
 	{

@@ -130,6 +130,22 @@ public class PlayerTests : GameTest
 		Assert.Equal(Player.hitPoints / 100f, GUIManagerInGame.Instance.healthCounter.value, 3);
 	}
 
+	/// <summary>The mission's gunner aims at the player's body by the width of its BoxCollider, and its fire lands.</summary>
+	[Fact]
+	public void AGunnerAimsAtThePlayersBodyAndHitsIt()
+	{
+		LoadMission(GameState.AllMissions.k_Ladha_M2, true);
+		Player.armorPoints = 0f;
+		GameObject nest = Object.Instantiate(GameController.Instance.terrorists[5], Player.transform.position + new Vector3(0f, 0f, 15f), Quaternion.Euler(0f, 180f, 0f));
+		nest.GetComponentInChildren<EnemyGunnerAI>().accuracy = 100;
+
+		for (int i = 0; i < 600 && Player.hitPoints == Player.maximumHitPoints; i++)
+			Host.RunFrames(1);
+
+		Assert.Equal(1f, nest.GetComponentInChildren<EnemyGunnerAI>().targetWidth);
+		Assert.True(Player.hitPoints < Player.maximumHitPoints);
+	}
+
 	/// <summary>Armor at level 1 of 4 holds a quarter of the maximum health: 25 points.</summary>
 	[Fact]
 	public void ArmorTakesDamageFirstAndHealingStopsAtTheMaximum()
@@ -183,7 +199,7 @@ public class PlayerTests : GameTest
 		Assert.Equal(0f, GUIManagerInGame.health);
 		Assert.True(GUIManagerInGame.missionfailed);
 		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
-		Assert.False(Player.GetComponent<FPSController>().enabled);
+		Assert.False(GameObject.Find("Player").GetComponent<FPSController>().enabled);
 	}
 
 	[Fact]

@@ -39,6 +39,24 @@ public class VehicleTests : GameTest
         Assert.NotEqual(rotor, heli.MainRotorController.transform.localRotation);
     }
 
+    /// <summary>
+    /// The HUD's settings panel (hidden at the start, then opened and closed) keeps the saved sensitivities within its
+    /// sliders' ranges, the menu's: the Cobra flies with the first engine power (12) and gyro sensitivity (50).
+    /// </summary>
+    [Fact]
+    public void TheSettingsPanelKeepsTheCobrasEnginePowerAndGyroSensitivity()
+    {
+        HelicopterController heli = FlyCobra();
+        Commands.Call("GUIManagerInGame.SettingsButton", null);
+        Commands.Call("GUIManagerInGame.SettingDone", null);
+        Host.RunFrames(1);
+
+        Assert.Equal(12f, heli.ForwardForce);
+        Assert.Equal(50f, heli.HellicopterSpeedMultiplyerForJoyStick);
+        Assert.Equal(12f, PlayerPrefs.GetFloat("enginePowerSensitivity"));
+        Assert.Equal(2.5f, PlayerPrefs.GetFloat("Sensitivity"));
+    }
+
     /// <summary>The stick's last push keeps the Cobra going; a held control key eases it back to a hover.</summary>
     [Theory]
     [InlineData(false, 0.9f, 10f)]
