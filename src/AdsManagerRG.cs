@@ -28,12 +28,10 @@ public class AdsManagerRG : MonoBehaviour
 	/// </summary>
 	public void AdmobShowBanner()
 	{
-		Debug.Log("AdMob banner: show");
 	}
 
 	public void AdmobHideBanner()
 	{
-		Debug.Log("AdMob banner: hide");
 	}
 
 	/// <summary>
@@ -75,7 +73,6 @@ public class AdsManagerRG : MonoBehaviour
 	{
 		if (result != ShowResult.Finished)
 		{
-			Debug.Log("Rewarded ad " + result + ": no reward");
 			return;
 		}
 

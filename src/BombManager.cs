@@ -22,7 +22,7 @@ public class BombManager : MonoBehaviour
 	/// </summary>
 	public float bombTime = 120f;
 
-	public List<BombScript[]> bombs = new List<BombScript[]>();
+	List<BombScript[]> bombs = new List<BombScript[]>();
 	int currentWave;
 
 	void Awake()

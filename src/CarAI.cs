@@ -9,12 +9,12 @@ public class CarAI : MonoBehaviour
 	public Transform[] waypoints;
 	public float speed = 5f;
 	public bool stop;
-	public int currentWaypoint;
 
 	public GameObject gunner;
 	public GameObject gunnerGun;
 	public GameObject gunnerTripod;
 	public CarSpawner carSpawner;
+	int currentWaypoint;
 
 	void Update()
 	{

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class Checkpoint : MonoBehaviour
 {
-	public bool isEnabled;
-	public bool reached;
-	public float timerValue = -1f;
+	bool isEnabled;
+	bool reached;
+	float timerValue;
 	bool timerEnabled;
 
 	public void Enable()

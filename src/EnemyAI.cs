@@ -92,7 +92,6 @@ public class EnemyAI : MonoBehaviour
 
 	[Header("-Grenade Capability-")]
 	public GrenadeConfig grenadeConfig = new GrenadeConfig();
-	public float lastGrenadeTime;
 
 	public float rotationSpeed = 5f;
 	public float delayShootTime = 0.2f;
@@ -108,6 +107,7 @@ public class EnemyAI : MonoBehaviour
 	int routeIndex;
 	AutoWayPoint homeWayPoint;
 
+	float lastGrenadeTime;
 	float lastSearchTime;
 	float lookAroundTime;
 	float delay;
@@ -144,14 +144,7 @@ public class EnemyAI : MonoBehaviour
 		if (doPatrol && firstWayPoint)
 		{
 			// The route is the waypoints under the first waypoint's parent, from the first one on.
-			if (firstWayPoint.transform.parent)
-			{
-				route = firstWayPoint.transform.parent.GetComponentsInChildren<AutoWayPoint>();
-			}
-			else
-			{
-				route = new AutoWayPoint[] { firstWayPoint };
-			}
+			route = firstWayPoint.transform.parent.GetComponentsInChildren<AutoWayPoint>();
 			routeIndex = System.Array.IndexOf(route, firstWayPoint);
 
 			if (enemyState == EnemyState.Idle)
@@ -490,7 +483,7 @@ public class EnemyAI : MonoBehaviour
 	/// </summary>
 	bool HearsTarget()
 	{
-		if (!targetPlayer || PlayerWeaponsComponent == null)
+		if (!targetPlayer)
 		{
 			return false;
 		}
@@ -502,7 +495,7 @@ public class EnemyAI : MonoBehaviour
 
 		WeaponBehavior weapon = PlayerWeaponsComponent.CurrentWeaponBehaviorComponent;
 
-		return weapon && weapon.shooting && !weapon.silentShots && GameState.GetInstance.currentWeapon != GameState.AllGuns.M1911S;
+		return weapon.shooting && !weapon.silentShots && GameState.GetInstance.currentWeapon != GameState.AllGuns.M1911S;
 	}
 
 	void RotateTowards(Vector3 position)
@@ -519,7 +512,7 @@ public class EnemyAI : MonoBehaviour
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}
 
-	public void GoToIdle()
+	void GoToIdle()
 	{
 		if (agent)
 		{
@@ -605,21 +598,29 @@ public class EnemyAI : MonoBehaviour
 			agent.speed = 0f;
 		}
 
+		CountKill(hitHeadShotCount, hitBodyShotCount, timeTakenToKillFromFirstHit, transform.position, target);
+	}
+
+	/// <summary>
+	/// Counts a kill as EnemyGunnerAI.DieStats does: a headshot kill when head hits outnumber body
+	/// hits, otherwise the speed bonus for a kill within 5 seconds of the first hit. EnemySniperAI
+	/// counts its kills here too.
+	/// </summary>
+	public static void CountKill(int headShots, int bodyShots, float timeTakenToKill, Vector3 position, Transform target)
+	{
 		GameStatisticsManager.Instance.killsCurrentLevel++;
 
 		AchievementsManager.GetInstance.UpdateTotalKills();
 		AchievementsManager.GetInstance.UpdateWeaponKills();
 
-		// As EnemyGunnerAI: a headshot kill when head hits outnumber body hits, otherwise the
-		// speed bonus for a kill within 5 seconds of the first hit.
-		if (hitHeadShotCount > hitBodyShotCount)
+		if (headShots > bodyShots)
 		{
 			GameStatisticsManager.Instance.headKillsCurrentLevel++;
 			AchievementsManager.GetInstance.UpdateHeadKills();
 
 			GameStatisticsManager.Instance.GiveKillPoints(50, true);
 		}
-		else if (timeTakenToKillFromFirstHit < 5f)
+		else if (timeTakenToKill < 5f)
 		{
 			GameStatisticsManager.Instance.GiveKillPoints(25, false);
 		}
@@ -628,7 +629,7 @@ public class EnemyAI : MonoBehaviour
 
 		if (target)
 		{
-			float distance = Vector3.Distance(transform.position, target.position);
+			float distance = Vector3.Distance(position, target.position);
 
 			if (distance > GameStatisticsManager.Instance.longestShotDistanceCurrentLevel)
 			{

@@ -29,10 +29,8 @@ public class EnemySniperAI : MonoBehaviour
 	public int hitBodyShotCount;
 	public float timeTakenToKillFromFirstHit;
 
-	// Sight is blocked by layers 10 and 19; shots stop at walls and hit players (11, 20),
-	// characters (13) and targets (29).
+	// Sight is blocked by layers 10 and 19.
 	LayerMask searchMask = (1 << 10 | 1 << 19);
-	LayerMask hitMask = (1 << 10 | 1 << 11 | 1 << 13 | 1 << 19 | 1 << 20 | 1 << 29);
 
 	float lastShotTime;
 	float startTime = -1;
@@ -88,7 +86,7 @@ public class EnemySniperAI : MonoBehaviour
 		else if (Time.time - lastShotTime >= fireRate)
 		{
 			lastShotTime = Time.time;
-			Shoot();
+			NPCAttack.ShootAt(target, target.position, shootPointObject.position, transform.position, damage, damageX, accuracy, shootRange);
 		}
 	}
 
@@ -100,50 +98,6 @@ public class EnemySniperAI : MonoBehaviour
 		}
 		Vector3 lookDiff = transform.position - target.position;
 		return Vector3.Angle(transform.forward, lookDiff) > (360 - viewAngle) / 2;
-	}
-
-	void Shoot()
-	{
-		float targetWidth = 1f;
-		if (target.GetComponent<BoxCollider>())
-		{
-			targetWidth = target.GetComponent<BoxCollider>().size.x;
-		}
-		// As EnemyGunnerAI: accuracy percent of the shots fall within the target's width.
-		float inAccuracyFactor = ((targetWidth / (accuracy / 100f) - targetWidth) / 2) + targetWidth / 2;
-
-		Vector3 origin = shootPointObject.position;
-		Vector3 direction = target.position - origin;
-		Vector3 side = Vector3.Cross(Vector3.up, direction).normalized;
-		direction += side * Random.Range(-inAccuracyFactor, inAccuracyFactor);
-
-		RaycastHit hit;
-		if (!Physics.Raycast(origin, direction, out hit, shootRange, hitMask.value))
-		{
-			return;
-		}
-
-		float damageY = (1 - Vector3.Distance(origin, hit.point) / shootRange) * (damageX / 100);
-		float damageZ = damage * (1 + damageY);
-
-		GameObject hitObject = hit.collider.gameObject;
-
-		if (hitObject.GetComponent<FPSPlayer>())
-		{
-			hitObject.GetComponent<FPSPlayer>().ApplyDamage(damageZ, false);
-		}
-		else if (hitObject.GetComponent<LeanColliderDamage>())
-		{
-			hitObject.GetComponent<LeanColliderDamage>().ApplyDamage(damageZ);
-		}
-		else if (hitObject.GetComponentInParent<CharacterDamage>())
-		{
-			hitObject.GetComponentInParent<CharacterDamage>().ApplyDamage(damageZ, direction.normalized, transform.position, false);
-		}
-		else if (hitObject.GetComponent<TargetScript>())
-		{
-			hitObject.GetComponent<TargetScript>().ApplyDamage(0);
-		}
 	}
 
 	public void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, bool isHeadShot)
@@ -179,40 +133,6 @@ public class EnemySniperAI : MonoBehaviour
 		}
 	}
 
-	void DieStats()
-	{
-		GameStatisticsManager.Instance.killsCurrentLevel++;
-
-		Achievements.AchievementsManager.GetInstance.UpdateTotalKills();
-		Achievements.AchievementsManager.GetInstance.UpdateWeaponKills();
-
-		if (hitHeadShotCount > hitBodyShotCount)
-		{
-			GameStatisticsManager.Instance.headKillsCurrentLevel++;
-
-			Achievements.AchievementsManager.GetInstance.UpdateHeadKills();
-
-			GameStatisticsManager.Instance.GiveKillPoints(50, true);
-		}
-		else if (timeTakenToKillFromFirstHit < 5f)
-		{
-			GameStatisticsManager.Instance.GiveKillPoints(25, false);
-		}
-
-		GameStatisticsManager.Instance.UpdateCurrentLevelAccuracy();
-
-		if (target)
-		{
-			float dist = Vector3.Distance(transform.position, target.position);
-
-			if (dist > GameStatisticsManager.Instance.longestShotDistanceCurrentLevel)
-			{
-				GameStatisticsManager.Instance.longestShotDistanceCurrentLevel = dist;
-				Achievements.AchievementsManager.GetInstance.UpdateLongestDistanceShot(dist);
-			}
-		}
-	}
-
 	/// <summary>
 	/// Counts the kill, alerts the soldiers within their deathRange, and leaves the body to the
 	/// physics under DeadBodies.
@@ -221,7 +141,7 @@ public class EnemySniperAI : MonoBehaviour
 	{
 		dead = true;
 
-		DieStats();
+		EnemyAI.CountKill(hitHeadShotCount, hitBodyShotCount, timeTakenToKillFromFirstHit, transform.position, target);
 
 		if (dieSound && PlayerPrefs.GetInt("soundfx") == 1)
 		{

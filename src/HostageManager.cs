@@ -21,10 +21,10 @@ public class HostageManager : MonoBehaviour
 	/// Seconds to free the hostages of a wave from its activation.
 	/// </summary>
 	public float rescueTime = 180f;
-	public float timerValue;
 	public string currentTimerString = "00:00";
 
 	public List<HostageScript[]> hostages = new List<HostageScript[]>();
+	float timerValue;
 
 	void Awake()
 	{

@@ -19,7 +19,7 @@ public class NPCAttack : MonoBehaviour
 
 	// Walls (10, 19) stop a shot; players (11, 20), characters (13) and vehicles or targets (29)
 	// take it.
-	LayerMask hitMask = (1 << 10 | 1 << 11 | 1 << 13 | 1 << 19 | 1 << 20 | 1 << 29);
+	static LayerMask hitMask = (1 << 10 | 1 << 11 | 1 << 13 | 1 << 19 | 1 << 20 | 1 << 29);
 	bool bursting;
 
 	public void Fire()
@@ -84,8 +84,16 @@ public class NPCAttack : MonoBehaviour
 			return;
 		}
 
-		// As EnemyGunnerAI: a sideways spread so that a share of accuracy percent of the shots
-		// falls within the target's width.
+		ShootAt(target, aimPoint, shootPointObject.position, transform.position, damage, damageX, accuracy, range);
+	}
+
+	/// <summary>
+	/// One shot from origin at aimPoint, spread sideways as EnemyGunnerAI spreads its shots so that
+	/// accuracy percent of them fall within the target's width. What it hits within range takes
+	/// damage, up to damageX percent more at point-blank range. EnemySniperAI shoots this way too.
+	/// </summary>
+	public static void ShootAt(Transform target, Vector3 aimPoint, Vector3 origin, Vector3 shooterPosition, float damage, float damageX, float accuracy, float range)
+	{
 		float targetWidth = 1f;
 		if (target.GetComponent<BoxCollider>())
 		{
@@ -93,10 +101,9 @@ public class NPCAttack : MonoBehaviour
 		}
 		float inAccuracyFactor = ((targetWidth / (accuracy / 100f) - targetWidth) / 2) + targetWidth / 2;
 
-		Vector3 origin = shootPointObject.position;
 		Vector3 direction = aimPoint - origin;
 		Vector3 side = Vector3.Cross(Vector3.up, direction).normalized;
-		direction = aimPoint + side * Random.Range(-inAccuracyFactor, inAccuracyFactor) - origin;
+		direction += side * Random.Range(-inAccuracyFactor, inAccuracyFactor);
 
 		RaycastHit hit;
 		if (!Physics.Raycast(origin, direction, out hit, range, hitMask.value))
@@ -120,11 +127,7 @@ public class NPCAttack : MonoBehaviour
 		}
 		else if (hitObject.GetComponentInParent<CharacterDamage>())
 		{
-			hitObject.GetComponentInParent<CharacterDamage>().ApplyDamage(damageZ, direction.normalized, transform.position, false);
-		}
-		else if (hitObject.GetComponentInParent<HostageScript>())
-		{
-			hitObject.GetComponentInParent<HostageScript>().Die();
+			hitObject.GetComponentInParent<CharacterDamage>().ApplyDamage(damageZ, direction.normalized, shooterPosition, false);
 		}
 		else if (hitObject.GetComponent<TargetScript>())
 		{

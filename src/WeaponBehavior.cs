@@ -19,10 +19,10 @@ public class WeaponBehavior : MonoBehaviour
 	public float fireRate = 0.1f;
 	public float reloadTime = 1.5f;
 	public int bulletsPerClip = 30;
-	public int bulletsLeft;
 	public int ammo = 120;
 
 	InputControl inputControl;
+	int bulletsLeft;
 	Transform cameraTransform;
 	float nextFireTime;
 	float reloadEndTime;
