@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         const int MaxManifestBytes = 64 * 1024;
 
-        [NonSerialized] readonly byte[] m_Bytes;
         [NonSerialized] readonly string[] m_Lines;
         [NonSerialized] readonly List<Object> m_Loaded = new List<Object>();
 
@@ -24,12 +23,8 @@ namespace UnityEngine
         internal AssetBundle(string name, byte[] bytes)
         {
             this.name = name ?? "";
-            m_Bytes = bytes ?? new byte[0];
-            m_Lines = ReadManifest(m_Bytes);
+            m_Lines = ReadManifest(bytes ?? new byte[0]);
         }
-
-        /// <summary>The bundle's raw bytes (stand-in only).</summary>
-        internal byte[] bytes { get { return m_Bytes; } }
 
         /// <summary>The scene paths the manifest lists; an empty array when the bundle is not a manifest.</summary>
         public string[] GetAllScenePaths()
@@ -39,8 +34,6 @@ namespace UnityEngine
         }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-
-        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
 
         /// <summary>The TextAsset of the manifest line whose path, file name, or file name without extension is the name (any case); else null.</summary>
         public Object LoadAsset(string name, Type type)
@@ -53,14 +46,9 @@ namespace UnityEngine
             return null;
         }
 
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-
-        public T[] LoadAllAssets<T>() where T : Object { return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o); }
-
-        public Object[] LoadAllAssets(Type type)
+        public Object[] LoadAllAssets()
         {
-            if (type == null) throw new NullReferenceException("The input type cannot be null.");
-            if (!Usable("LoadAllAssets") || !type.IsAssignableFrom(typeof(TextAsset))) return new Object[0];
+            if (!Usable("LoadAllAssets")) return new Object[0];
             var all = new Object[m_Lines.Length];
             for (int i = 0; i < all.Length; i++) all[i] = Make(m_Lines[i]);
             return all;

@@ -18,23 +18,11 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
         public float spatialBlend { get; set; }
-        public float panStereo { get; set; }
-        public float dopplerLevel { get; set; } = 1f;
-        public int priority { get; set; } = 128;
-        public bool ignoreListenerPause { get; set; }
         public bool playOnAwake { get; set; } = true;
 
         /// <summary>Playing: after Play until Stop, Pause or the clip's end, or while a one-shot lasts. Play restarts the clip.</summary>
         public bool isPlaying { get { Wake(); return !m_Paused && (m_Playing || m_OneShots.Count > 0); } }
-
-        /// <summary>The playback position in seconds.</summary>
-        public float time
-        {
-            get { Wake(); return m_Time; }
-            set { m_Time = Math.Max(0f, value); }
-        }
 
         public void Play()
         {
@@ -44,9 +32,6 @@ namespace UnityEngine
             m_Paused = false;
             m_Time = 0f;
         }
-
-        public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
 
         public void Stop()
         {
@@ -60,12 +45,6 @@ namespace UnityEngine
         {
             Wake();
             if (m_Playing || m_OneShots.Count > 0) m_Paused = true;
-        }
-
-        public void UnPause()
-        {
-            Wake();
-            m_Paused = false;
         }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }

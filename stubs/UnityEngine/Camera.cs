@@ -27,8 +27,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public float aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; } }
 
         /// <summary>A ray from the near plane through the viewport point (0..1 on each axis, 0.5 the centre).</summary>
@@ -39,12 +37,6 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 onNear = t.rotation * (local * nearClipPlane);
             return new Ray(t.position + onNear, t.rotation * local);
-        }
-
-        /// <summary>A ray through the screen pixel (origin bottom-left, Screen.width by Screen.height).</summary>
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            return ViewportPointToRay(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
         }
     }
 }

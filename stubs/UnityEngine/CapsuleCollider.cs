@@ -10,12 +10,6 @@ namespace UnityEngine
 
         protected CapsuleCollider() { }
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
-        /// <summary>The capsule's axis: 0 = x, 1 = y, 2 = z.</summary>
-        public int direction { get { return m_Direction; } set { m_Direction = value; } }
-
         internal override PhysicsShape GetShape()
         {
             return PhysicsShape.Capsule(transform, m_Center, m_Radius, m_Height, m_Direction);

@@ -8,25 +8,18 @@ namespace UnityEngine
         [SerializeField] Vector3 m_Center = Vector3.zero;
         [SerializeField] float m_Radius = 0.5f;
         [SerializeField] float m_Height = 2f;
-        [SerializeField] float m_GroundHeight;
         [NonSerialized] bool m_IsGrounded;
         [NonSerialized] Vector3 m_Velocity;
-        [NonSerialized] CollisionFlags m_Flags;
 
         protected CharacterController() { }
 
         public Vector3 center { get { return m_Center; } set { m_Center = value; } }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
-
-        /// <summary>Not in the engine: the world height of the flat ground the transform stands on (no terrain here).</summary>
-        public float groundHeight { get { return m_GroundHeight; } set { m_GroundHeight = value; } }
 
         public bool isGrounded { get { return m_IsGrounded; } }
         public Vector3 velocity { get { return m_Velocity; } }
-        public CollisionFlags collisionFlags { get { return m_Flags; } }
 
-        /// <summary>Moves the transform by motion; its y never goes below groundHeight, and reaching it is "grounded".</summary>
+        /// <summary>Moves the transform by motion; its y never goes below the ground (y = 0), and reaching it is "grounded".</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             if (!isLive)
@@ -37,12 +30,11 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 from = t.position, to = from + motion;
             CollisionFlags flags = CollisionFlags.None;
-            if (to.y <= m_GroundHeight) { to.y = m_GroundHeight; flags |= CollisionFlags.Below; }
+            if (to.y <= 0f) { to.y = 0f; flags |= CollisionFlags.Below; }
             t.position = to;
             m_IsGrounded = (flags & CollisionFlags.Below) != 0;
             float dt = Time.deltaTime;
             m_Velocity = dt > 0f ? (to - from) / dt : Vector3.zero;
-            m_Flags = flags;
             return flags;
         }
 

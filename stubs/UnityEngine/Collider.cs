@@ -37,16 +37,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 ClosestPoint(Vector3 position) { return GetShape().ClosestPoint(position); }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = default(RaycastHit);
-            if (!GetShape().Raycast(ray.origin, ray.direction, 0f, out float t, out Vector3 n) || t > maxDistance) return false;
-            hitInfo = new RaycastHit(this, ray.origin + ray.direction * t, n, t);
-            return true;
-        }
-
         /// <summary>The world-space shape; a plain collider is the object's unit box.</summary>
         internal virtual PhysicsShape GetShape()
         {

@@ -1,9 +1,7 @@
-// Stand-in for the Unity engine: Handheld, the phone's full-screen movie player and vibration. The movie is logged, not played.
+// Stand-in for the Unity engine: Handheld, the phone's full-screen movie player. The movie is logged, not played.
 namespace UnityEngine
 {
     public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
-
-    public enum FullScreenMovieScalingMode { None = 0, AspectFit = 1, AspectFill = 2, Fill = 3 }
 
     public sealed class Handheld
     {
@@ -12,18 +10,12 @@ namespace UnityEngine
         /// <summary>The path of the last movie asked for (for the host and tests), or null.</summary>
         public static string lastMoviePath { get; private set; }
 
-        public static bool PlayFullScreenMovie(string path) { return PlayFullScreenMovie(path, Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit); }
-        public static bool PlayFullScreenMovie(string path, Color bgColor) { return PlayFullScreenMovie(path, bgColor, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit); }
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return PlayFullScreenMovie(path, bgColor, controlMode, FullScreenMovieScalingMode.AspectFit); }
-
         /// <summary>Logs the movie it plays and returns true; the movie takes no time here.</summary>
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
+        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
         {
             lastMoviePath = path;
             Debug.Log("Handheld.PlayFullScreenMovie " + path + " (" + controlMode + ")");
             return true;
         }
-
-        public static void Vibrate() { }
     }
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
         /// <summary>Given a scene name, the action that builds that scene's objects, or null when no such scene is in the build.</summary>
         public static Func<string, Action> SceneBuilder;
 
-        internal enum Phase { Fixed, Update, EndOfFrame }
+        internal enum Phase { Fixed, Update }
 
         internal sealed class InvokeEntry
         {
@@ -77,7 +77,6 @@ namespace UnityEngine
             RunCoroutines(Phase.Update);
             EachStarted("LateUpdate");
             EachStarted("OnGUI");
-            RunCoroutines(Phase.EndOfFrame);
             RunDestroys(false);
             InFrame = false;
             if (pendingScene != null) { string s = pendingScene; pendingScene = null; DoLoadScene(s); }

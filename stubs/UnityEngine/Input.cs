@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: Input, fed by the host or a test through its Set* methods. A key, button or
-// wheel change made between frames is seen by the next frame; made during a frame, by that frame. Down and Up
-// are true only in that one frame.
+// Stand-in for the Unity engine: Input, fed by the host or a test through its Set* methods. A key change made
+// between frames is seen by the next frame; made during a frame, by that frame. Down and Up are true only in
+// that one frame.
 using System;
 using System.Collections.Generic;
 
@@ -11,13 +11,8 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_HeldKeys = new HashSet<KeyCode>();
         static readonly Dictionary<KeyCode, int> s_KeyDownFrame = new Dictionary<KeyCode, int>();
         static readonly Dictionary<KeyCode, int> s_KeyUpFrame = new Dictionary<KeyCode, int>();
-        static readonly HashSet<string> s_HeldButtons = new HashSet<string>();
-        static readonly Dictionary<string, int> s_ButtonDownFrame = new Dictionary<string, int>();
-        static readonly Dictionary<string, int> s_ButtonUpFrame = new Dictionary<string, int>();
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         static Touch[] s_Touches = new Touch[0];
-        static Vector2 s_ScrollDelta;
-        static int s_ScrollFrame = -1;
         static readonly Dictionary<string, KeyCode> s_KeyNames = MakeKeyNames();
 
         /// <summary>The frame a change made now is seen in.</summary>
@@ -34,44 +29,20 @@ namespace UnityEngine
             (down ? s_KeyDownFrame : s_KeyUpFrame)[key] = ChangeFrame;
         }
 
-        public static void SetKey(string name, bool down) { SetKey(KeyOf(name), down); }
-
-        public static void SetMouseButton(int button, bool down) { SetKey(MouseKey(button), down); }
-
-        /// <summary>Presses or releases a virtual button (as named in the input settings, e.g. "Fire1").</summary>
-        public static void SetButton(string buttonName, bool down)
-        {
-            if (down ? !s_HeldButtons.Add(buttonName) : !s_HeldButtons.Remove(buttonName)) return;
-            (down ? s_ButtonDownFrame : s_ButtonUpFrame)[buttonName] = ChangeFrame;
-        }
-
         /// <summary>Sets an axis ("Horizontal", "Mouse X"...); it keeps the value until set again.</summary>
         public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
-
-        public static void SetMousePosition(Vector3 position) { mousePosition = position; }
-
-        /// <summary>The wheel's movement for one frame.</summary>
-        public static void SetMouseScrollDelta(Vector2 delta) { s_ScrollDelta = delta; s_ScrollFrame = ChangeFrame; }
-
-        public static void SetAcceleration(Vector3 value) { acceleration = value; }
 
         /// <summary>The fingers on the screen; they stay until set again.</summary>
         public static void SetTouches(Touch[] touches) { s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone(); }
 
-        /// <summary>Releases every key, button, axis, touch and the wheel.</summary>
+        /// <summary>Releases every key, axis and touch.</summary>
         public static void ResetInputAxes()
         {
             s_HeldKeys.Clear();
             s_KeyDownFrame.Clear();
             s_KeyUpFrame.Clear();
-            s_HeldButtons.Clear();
-            s_ButtonDownFrame.Clear();
-            s_ButtonUpFrame.Clear();
             s_Axes.Clear();
             s_Touches = new Touch[0];
-            s_ScrollDelta = Vector2.zero;
-            s_ScrollFrame = -1;
-            acceleration = Vector3.zero;
         }
 
         // ---- read by the scripts ----
@@ -80,32 +51,18 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return FrameOf(s_KeyDownFrame, key) == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return FrameOf(s_KeyUpFrame, key) == Time.frameCount; }
 
-        public static bool GetKey(string name) { return GetKey(KeyOf(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(KeyOf(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyOf(name)); }
 
-        public static bool GetMouseButton(int button) { return GetKey(MouseKey(button)); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(MouseKey(button)); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(MouseKey(button)); }
 
-        public static bool GetButton(string buttonName) { return s_HeldButtons.Contains(buttonName); }
-        public static bool GetButtonDown(string buttonName) { return FrameOf(s_ButtonDownFrame, buttonName) == Time.frameCount; }
-        public static bool GetButtonUp(string buttonName) { return FrameOf(s_ButtonUpFrame, buttonName) == Time.frameCount; }
-
         /// <summary>The axis's value as the host set it (no smoothing here); an axis never set reads 0.</summary>
         public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
-        public static Vector3 mousePosition { get; private set; }
-        public static Vector2 mouseScrollDelta { get { return s_ScrollFrame == Time.frameCount ? s_ScrollDelta : Vector2.zero; } }
-        public static Vector3 acceleration { get; private set; }
-        public static bool mousePresent { get { return true; } }
-        public static bool touchSupported { get { return true; } }
-        public static bool multiTouchEnabled { get; set; } = true;
+        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
+        public static Vector3 acceleration { get { return Vector3.zero; } }
 
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
-        public static int touchCount { get { return s_Touches.Length; } }
-        public static Touch GetTouch(int index) { return s_Touches[index]; }
 
         static KeyCode MouseKey(int button)
         {

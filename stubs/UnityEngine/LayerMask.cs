@@ -51,25 +51,5 @@ namespace UnityEngine
             }
             return -1;
         }
-
-        // The layer's name, or "" when it has none.
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer > 31) return "";
-            lock (s_LayerNames) return s_LayerNames[layer] ?? "";
-        }
-
-        // The mask of the named layers; unknown names are left out.
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null) throw new ArgumentNullException("layerNames");
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 }

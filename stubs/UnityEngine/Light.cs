@@ -1,18 +1,8 @@
 // Stand-in for the Unity engine: Light, kept as settings; nothing is lit.
 namespace UnityEngine
 {
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
-
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public float range { get; set; } = 10f;
-        public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-        public float spotAngle { get; set; } = 30f;
-        public LightShadows shadows { get; set; } = LightShadows.None;
-        public Flare flare { get; set; }
     }
 }

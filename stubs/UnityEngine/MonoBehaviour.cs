@@ -12,8 +12,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] internal readonly List<Host.InvokeEntry> m_Invokes = new List<Host.InvokeEntry>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -43,13 +41,6 @@ namespace UnityEngine
             foreach (Coroutine c in m_Coroutines.ToArray()) if (c.methodName == methodName) c.Stop();
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray()) if (c.root == routine) c.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-
         public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
@@ -63,8 +54,6 @@ namespace UnityEngine
             foreach (var e in m_Invokes.ToArray()) if (e.method == methodName) { e.cancelled = true; m_Invokes.Remove(e); }
         }
 
-        public bool IsInvoking() { return m_Invokes.Count > 0; }
-
         public bool IsInvoking(string methodName) { return m_Invokes.Exists(e => e.method == methodName); }
     }
 
@@ -76,16 +65,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -95,25 +75,10 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     /// <summary>A running coroutine: a stack of iterators and what the top one waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal readonly string methodName;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object waitingFor;
@@ -123,7 +88,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             this.owner = owner;
-            root = routine;
             this.methodName = methodName;
             m_Stack.Push(routine);
         }
@@ -142,7 +106,6 @@ namespace UnityEngine
                 case null: return phase == Host.Phase.Update;
                 case WaitForSeconds _: return phase == Host.Phase.Update && Time.time >= resumeTime;
                 case WaitForFixedUpdate _: return phase == Host.Phase.Fixed;
-                case WaitForEndOfFrame _: return phase == Host.Phase.EndOfFrame;
                 case Coroutine c: return phase == Host.Phase.Update && c.finished;
                 case AsyncOperation op: return phase == Host.Phase.Update && op.isDone;
                 default: return phase == Host.Phase.Update;
@@ -173,7 +136,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

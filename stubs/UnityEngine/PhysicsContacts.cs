@@ -29,22 +29,14 @@ namespace UnityEngine
             public Rigidbody body;
             public bool hasBody, dynamic, isStatic;
 
-            public Vector3 velocity
-            {
-                get
-                {
-                    if (body != null) return body.velocity;
-                    return collider is CharacterController cc ? cc.velocity : Vector3.zero;
-                }
-            }
+            public Vector3 velocity { get { return Velocity(collider); } }
         }
 
         struct Contact
         {
-            public Pair pair;
             public bool trigger;
-            public Collider self, other; // self = the pair's side the normal points towards
-            public Vector3 relativeVelocity, point, normal;
+            public Collider self, other;
+            public Vector3 relativeVelocity;
         }
 
         /// <summary>Pairs touching after the last step; the value says whether it is a trigger pair.</summary>
@@ -83,14 +75,7 @@ namespace UnityEngine
                     var key = new Pair(A.collider, B.collider);
                     now[key] = trigger;
                     if (!s_Touching.ContainsKey(key))
-                    {
-                        Vector3 n = Normal(A, B, pa, pb, out float _);
-                        enters.Add(new Contact
-                        {
-                            pair = key, trigger = trigger, self = A.collider, other = B.collider,
-                            relativeVelocity = B.velocity - A.velocity, normal = n, point = pb + n * B.shape.radius
-                        });
-                    }
+                        enters.Add(new Contact { trigger = trigger, self = A.collider, other = B.collider, relativeVelocity = B.velocity - A.velocity });
                     if (trigger) continue;
                     if (A.dynamic && B.isStatic) PushOut(A, B, pa, pb);
                     else if (B.dynamic && A.isStatic) PushOut(B, A, pb, pa);
@@ -126,8 +111,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(c.self, "OnCollisionEnter", new Collision(c.self, c.other, c.relativeVelocity, c.point, c.normal));
-                    Send(c.other, "OnCollisionEnter", new Collision(c.other, c.self, -c.relativeVelocity, c.point, -c.normal));
+                    Send(c.self, "OnCollisionEnter", new Collision(c.other, c.relativeVelocity));
+                    Send(c.other, "OnCollisionEnter", new Collision(c.self, -c.relativeVelocity));
                 }
             }
         }

@@ -50,15 +50,6 @@ namespace UnityEngine
             return ClosestOnSegment(a, b, p);
         }
 
-        /// <summary>The nearest point of the solid to p (p itself when inside).</summary>
-        public Vector3 ClosestPoint(Vector3 p)
-        {
-            Vector3 c = ClosestCore(p);
-            Vector3 d = p - c;
-            float m = d.magnitude;
-            return m <= radius ? p : c + d / m * radius;
-        }
-
         /// <summary>Distance from p to the surface; 0 inside.</summary>
         public float Distance(Vector3 p) { return Math.Max((p - ClosestCore(p)).magnitude - radius, 0f); }
 

@@ -13,12 +13,7 @@ namespace UnityEngine
 
         public static int GetQualityLevel() { return s_Level; }
 
-        public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-
         /// <summary>Selects a level; an index out of range is clamped to the levels there are.</summary>
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-        {
-            s_Level = Math.Max(0, Math.Min(index, names.Length - 1));
-        }
+        public static void SetQualityLevel(int index) { s_Level = Math.Max(0, Math.Min(index, names.Length - 1)); }
     }
 }

@@ -9,12 +9,6 @@ namespace UnityEngine
         static System.Random s_Rng = new System.Random();
         static readonly object s_Lock = new object();
 
-        // Reseeds the generator so a run's sequence repeats.
-        public static void InitState(int seed)
-        {
-            lock (s_Lock) s_Rng = new System.Random(seed);
-        }
-
         // min inclusive, max exclusive; min when they are equal; (max, min] when max < min.
         public static int Range(int min, int max)
         {

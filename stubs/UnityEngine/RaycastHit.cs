@@ -5,17 +5,15 @@ namespace UnityEngine
     {
         Collider m_Collider;
         Vector3 m_Point;
-        Vector3 m_Normal;
         float m_Distance;
 
-        internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
+        internal RaycastHit(Collider collider, Vector3 point, float distance)
         {
-            m_Collider = collider; m_Point = point; m_Normal = normal; m_Distance = distance;
+            m_Collider = collider; m_Point = point; m_Distance = distance;
         }
 
         public Collider collider { get { return m_Collider; } }
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
         public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 

@@ -11,19 +11,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
-        /// <summary>Whether a camera would see it: here, an enabled renderer on an active object.</summary>
-        public bool isVisible { get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; } }
-
-        /// <summary>The object's box in world space: its position, sized by its scale (a unit mesh).</summary>
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-            }
-        }
-
         /// <summary>The materials as assigned, shared with every renderer that uses them. A renderer given none has the default material.</summary>
         public Material[] sharedMaterials
         {
@@ -39,17 +26,7 @@ namespace UnityEngine
             }
         }
 
-        public Material sharedMaterial
-        {
-            get { Material[] m = sharedMaterials; return m.Length > 0 ? m[0] : null; }
-            set
-            {
-                Material[] m = sharedMaterials;
-                if (m.Length == 0) m = new Material[1];
-                m[0] = value;
-                sharedMaterials = m;
-            }
-        }
+        public Material sharedMaterial { get { Material[] m = sharedMaterials; return m.Length > 0 ? m[0] : null; } }
 
         /// <summary>This renderer's own copies of its materials, made on first use, as the engine does.</summary>
         public Material[] materials

@@ -23,11 +23,9 @@ namespace UnityEngine
         protected Rigidbody() { }
 
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
-        public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 1e-7f); } }
+        public float mass { get { return m_Mass; } }
         public float drag { get { return m_Drag; } set { m_Drag = Math.Max(value, 0f); } }
         public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = Math.Max(value, 0f); } }
-        public float maxAngularVelocity { get { return m_MaxAngularVelocity; } set { m_MaxAngularVelocity = Math.Max(value, 0f); } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
@@ -48,30 +46,12 @@ namespace UnityEngine
         public Vector3 centerOfMass { get { return m_CenterOfMass; } set { m_CenterOfMass = value; } }
         public Vector3 worldCenterOfMass { get { return transform.position + transform.rotation * m_CenterOfMass; } }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: m_Acceleration += force / m_Mass; break;
-                case ForceMode.Acceleration: m_Acceleration += force; break;
-                case ForceMode.Impulse: m_VelocityChange += force / m_Mass; break;
-                default: m_VelocityChange += force; break;
-            }
-        }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { Add(force, mode, ref m_Acceleration, ref m_VelocityChange); }
 
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 
         /// <summary>Torque about the centre of mass; the inertia is taken as the mass about every axis.</summary>
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: m_AngularAcceleration += torque / m_Mass; break;
-                case ForceMode.Acceleration: m_AngularAcceleration += torque; break;
-                case ForceMode.Impulse: m_AngularVelocityChange += torque / m_Mass; break;
-                default: m_AngularVelocityChange += torque; break;
-            }
-        }
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { Add(torque, mode, ref m_AngularAcceleration, ref m_AngularVelocityChange); }
 
         public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
 
@@ -94,6 +74,18 @@ namespace UnityEngine
             dir = dir.sqrMagnitude > 1e-12f ? dir.normalized : Vector3.up;
             float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
             AddForce(dir * (explosionForce * falloff), mode);
+        }
+
+        /// <summary>A pending force or torque by its mode: a rate (Force, Acceleration) or a change at once (Impulse, VelocityChange), per unit mass or not.</summary>
+        void Add(Vector3 f, ForceMode mode, ref Vector3 rate, ref Vector3 change)
+        {
+            switch (mode)
+            {
+                case ForceMode.Force: rate += f / m_Mass; break;
+                case ForceMode.Acceleration: rate += f; break;
+                case ForceMode.Impulse: change += f / m_Mass; break;
+                default: change += f; break;
+            }
         }
 
         /// <summary>One fixed step: pending forces, gravity, drag, constraints, then the move.</summary>

@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-
     public sealed class SleepTimeout
     {
         public const int NeverSleep = -1;
@@ -17,9 +15,6 @@ namespace UnityEngine
 
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; } = true;
-        public static float dpi { get; set; } = 320f;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 
         /// <summary>Seconds of no input before the screen dims, or NeverSleep / SystemSetting.</summary>
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
@@ -33,14 +28,6 @@ namespace UnityEngine
                 Cursor.lockState = value ? CursorLockMode.Locked : CursorLockMode.None;
                 Cursor.visible = !value;
             }
-        }
-
-        /// <summary>Sets the screen size (the host's way to set it too).</summary>
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 }

@@ -12,8 +12,6 @@ namespace UnityEngine
         /// <summary>The render queue the shader asks for: Geometry (2000).</summary>
         public int renderQueue { get; set; } = 2000;
 
-        public bool isSupported { get { return true; } }
-
         /// <summary>The shader of that name; every name is known here, and the same name gives the same shader.</summary>
         public static Shader Find(string name)
         {

@@ -14,7 +14,5 @@ namespace UnityEngine
             get { return s_Active ?? (s_Active = new Local()); }
             set { s_Active = value; }
         }
-
-        public static ILocalUser localUser { get { return Active.localUser; } }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 
         protected SphereCollider() { }
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
         internal override PhysicsShape GetShape()

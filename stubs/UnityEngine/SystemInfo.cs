@@ -28,9 +28,6 @@ namespace UnityEngine
         }
 
         public static string deviceModel { get; set; } = "Headless Device";
-        public static string deviceName { get; set; } = Environment.MachineName;
         public static string operatingSystem { get; set; } = RuntimeInformation.OSDescription;
-        public static int systemMemorySize { get; set; } = 4096;
-        public static int processorCount { get; set; } = Environment.ProcessorCount;
     }
 }

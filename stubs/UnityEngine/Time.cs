@@ -10,14 +10,11 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedTime { get { return time; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static bool inFixedTimeStep { get; internal set; }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         public static float deltaTime { get { return inFixedTimeStep ? s_FixedDeltaTime : s_DeltaTime; } }
         public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = value; } }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public float z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0F; }
 
         public float this[int index]
         {
@@ -40,33 +39,24 @@ namespace UnityEngine
             }
         }
 
-        public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-
         public static Vector3 zero { get { return new Vector3(0F, 0F, 0F); } }
         public static Vector3 one { get { return new Vector3(1F, 1F, 1F); } }
         public static Vector3 up { get { return new Vector3(0F, 1F, 0F); } }
-        public static Vector3 down { get { return new Vector3(0F, -1F, 0F); } }
         public static Vector3 left { get { return new Vector3(-1F, 0F, 0F); } }
         public static Vector3 right { get { return new Vector3(1F, 0F, 0F); } }
         public static Vector3 forward { get { return new Vector3(0F, 0F, 1F); } }
-        public static Vector3 back { get { return new Vector3(0F, 0F, -1F); } }
-        public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
-        public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public Vector3 normalized { get { return Normalize(this); } }
 
         public static float Magnitude(Vector3 vector) { return vector.magnitude; }
-        public static float SqrMagnitude(Vector3 vector) { return vector.sqrMagnitude; }
 
         public static Vector3 Normalize(Vector3 value)
         {
             float mag = Magnitude(value);
             return mag > kEpsilon ? value / mag : zero;
         }
-
-        public void Normalize() { this = Normalize(this); }
 
         public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
 
@@ -141,32 +131,6 @@ namespace UnityEngine
             return MoveTowards(current, target, maxMagnitudeDelta);
         }
 
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
-        {
-            float lhsMag = a.magnitude;
-            float rhsMag = b.magnitude;
-            if (lhsMag < kEpsilon || rhsMag < kEpsilon) return LerpUnclamped(a, b, t);
-            float lerpedMagnitude = Mathf.LerpUnclamped(lhsMag, rhsMag, t);
-            float dot = Dot(a, b) / (lhsMag * rhsMag);
-            if (dot > 1F - kEpsilon) return LerpUnclamped(a, b, t);
-            Vector3 lhsNorm = a / lhsMag;
-            Vector3 axis;
-            float angle;
-            if (dot < -1F + kEpsilon)
-            {
-                axis = OrthoNormal(lhsNorm);
-                angle = Mathf.PI * t;
-            }
-            else
-            {
-                axis = Normalize(Cross(a, b));
-                angle = (float)Math.Acos(dot) * t;
-            }
-            return (Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * lhsNorm) * lerpedMagnitude;
-        }
-
         static float ClampedMove(float lhs, float rhs, float clampedDelta)
         {
             float delta = rhs - lhs;
@@ -189,41 +153,7 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sqrMag = Dot(onNormal, onNormal);
-            if (sqrMag < Mathf.Epsilon) return zero;
-            float dot = Dot(vector, onNormal);
-            return onNormal * dot / sqrMag;
-        }
-
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-        {
-            float sqrMag = Dot(planeNormal, planeNormal);
-            if (sqrMag < Mathf.Epsilon) return vector;
-            float dot = Dot(vector, planeNormal);
-            return vector - planeNormal * dot / sqrMag;
-        }
-
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-        {
-            float factor = -2F * Dot(inNormal, inDirection);
-            return new Vector3(factor * inNormal.x + inDirection.x, factor * inNormal.y + inDirection.y, factor * inNormal.z + inDirection.z);
-        }
-
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
-
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sqrmag = vector.sqrMagnitude;
-            if (sqrmag > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sqrmag);
-                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
-            }
-            return vector;
-        }
 
         public static Vector3 Min(Vector3 lhs, Vector3 rhs) { return new Vector3(Math.Min(lhs.x, rhs.x), Math.Min(lhs.y, rhs.y), Math.Min(lhs.z, rhs.z)); }
         public static Vector3 Max(Vector3 lhs, Vector3 rhs) { return new Vector3(Math.Max(lhs.x, rhs.x), Math.Max(lhs.y, rhs.y), Math.Max(lhs.z, rhs.z)); }

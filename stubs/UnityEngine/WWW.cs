@@ -40,9 +40,6 @@ namespace UnityEngine
         /// <summary>GET the URL.</summary>
         public WWW(string url) : this(url, (byte[])null, null) { }
 
-        /// <summary>POST the data (Content-Type application/x-www-form-urlencoded), or GET when it is null.</summary>
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         /// <summary>POST the data with the given headers, or GET with them when the data is null.</summary>
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -55,8 +52,6 @@ namespace UnityEngine
             Interlocked.Increment(ref s_Pending);
             Task.Run(() => Send(request));
         }
-
-        public string url { get { return m_Url; } }
 
         public bool isDone { get { return m_IsDone; } }
 
@@ -120,15 +115,13 @@ namespace UnityEngine
         }
 
         /// <summary>Escapes the text for a URL: spaces become '+', other reserved characters %xx of their UTF-8 bytes.</summary>
-        public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-
-        public static string EscapeURL(string s, Encoding e)
+        public static string EscapeURL(string s)
         {
             if (s == null) return null;
             if (s.Length == 0) return "";
             const string hex = "0123456789abcdef";
             var sb = new StringBuilder(s.Length * 2);
-            foreach (byte b in (e ?? Encoding.UTF8).GetBytes(s))
+            foreach (byte b in Encoding.UTF8.GetBytes(s))
             {
                 char c = (char)b;
                 if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || "-_.!*'()".IndexOf(c) >= 0)
@@ -141,34 +134,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-
-        public static string UnEscapeURL(string s, Encoding e)
-        {
-            if (string.IsNullOrEmpty(s)) return s;
-            var bytes = new List<byte>(s.Length);
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '+') bytes.Add((byte)' ');
-                else if (c == '%' && i + 2 < s.Length && Uri.IsHexDigit(s[i + 1]) && Uri.IsHexDigit(s[i + 2]))
-                {
-                    bytes.Add((byte)Convert.ToInt32(s.Substring(i + 1, 2), 16));
-                    i += 2;
-                }
-                else bytes.AddRange(Encoding.UTF8.GetBytes(c.ToString()));
-            }
-            return (e ?? Encoding.UTF8).GetString(bytes.ToArray());
-        }
-
-        /// <summary>Fetches a bundle. No cache is kept here: every call reads the URL anew, whatever the version.</summary>
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url); }
-
-        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) { return new WWW(url); }
 
         // ---- the request ----
 

@@ -9,11 +9,9 @@ namespace UnityEngine.AI
         [SerializeField] float m_Acceleration = 8f;
         [SerializeField] float m_AngularSpeed = 120f;
         [SerializeField] float m_StoppingDistance;
-        [SerializeField] bool m_UpdateRotation = true;
 
         [NonSerialized] Vector3 m_Destination;
-        [NonSerialized] bool m_HasPath, m_IsStopped;
-        [NonSerialized] Vector3 m_Velocity;
+        [NonSerialized] bool m_HasPath;
         [NonSerialized] NavMeshPathStatus m_PathStatus = NavMeshPathStatus.PathComplete;
 
         NavMeshAgent() { }
@@ -21,36 +19,15 @@ namespace UnityEngine.AI
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         /// <summary>Kept as a setting; the agent here moves at full speed at once.</summary>
         public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
-        /// <summary>Degrees per second the agent turns towards its motion.</summary>
-        public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
         public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
-        public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
 
         public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-        public bool hasPath { get { return m_HasPath; } }
-        public bool pathPending { get { return false; } }
         public NavMeshPathStatus pathStatus { get { return m_PathStatus; } }
-        public bool isStopped { get { return m_IsStopped; } set { m_IsStopped = value; } }
-        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 
         public Vector3 destination
         {
             get { return m_HasPath ? m_Destination : transform.position; }
             set { SetDestination(value); }
-        }
-
-        /// <summary>Straight-line distance left to the destination (0 without a path).</summary>
-        public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
-
-        public NavMeshPath path
-        {
-            get
-            {
-                var p = new NavMeshPath();
-                if (m_HasPath) { p.SetStraight(transform.position, m_Destination); p.m_Status = m_PathStatus; }
-                return p;
-            }
-            set { SetPath(value); }
         }
 
         public bool SetDestination(Vector3 target)
@@ -80,18 +57,7 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath()
-        {
-            m_HasPath = false;
-            m_Velocity = Vector3.zero;
-        }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            ResetPath();
-            return true;
-        }
+        public void ResetPath() { m_HasPath = false; }
 
         bool Placed(string method)
         {
@@ -102,8 +68,7 @@ namespace UnityEngine.AI
 
         void IEngineTick.Tick(float deltaTime)
         {
-            m_Velocity = Vector3.zero;
-            if (!m_HasPath || m_IsStopped || deltaTime <= 0f) return;
+            if (!m_HasPath || deltaTime <= 0f) return;
             Transform t = transform;
             Vector3 pos = t.position, to = m_Destination - pos;
             float dist = to.magnitude;
@@ -111,9 +76,8 @@ namespace UnityEngine.AI
             if (travel <= 0f || dist < 1e-5f) return;
             Vector3 dir = to / dist;
             t.position = pos + dir * travel;
-            m_Velocity = dir * (travel / deltaTime);
             Vector3 flat = new Vector3(dir.x, 0f, dir.z);
-            if (m_UpdateRotation && flat.sqrMagnitude > 1e-8f)
+            if (flat.sqrMagnitude > 1e-8f)
                 t.rotation = Quaternion.RotateTowards(t.rotation, Quaternion.LookRotation(flat), m_AngularSpeed * deltaTime);
         }
     }

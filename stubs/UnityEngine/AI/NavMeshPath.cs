@@ -10,7 +10,6 @@ namespace UnityEngine.AI
 
         public NavMeshPath() { }
 
-        public Vector3[] corners { get { return (Vector3[])m_Corners.Clone(); } }
         public NavMeshPathStatus status { get { return m_Status; } }
 
         internal void SetStraight(Vector3 from, Vector3 to)

@@ -11,11 +11,8 @@ namespace UnityEngine.Advertisements
         static readonly Dictionary<string, ShowResult> s_Results = new Dictionary<string, ShowResult>();
         static readonly List<string> s_Shown = new List<string>();
 
-        /// <summary>The placement that Advertisement.IsReady() and Show() without a placement mean.</summary>
-        public static string DefaultPlacement { get; set; } = "video";
-
-        /// <summary>Whether Unity Ads counts as initialized before any Initialize call (as when the Services window enables it). Default true.</summary>
-        public static bool InitializeOnStartup { get; set; } = true;
+        /// <summary>The placement that Advertisement.IsReady and Show mean by a null placement.</summary>
+        internal const string DefaultPlacement = "video";
 
         /// <summary>How a shown ad ends when its placement has no result of its own. Default Skipped.</summary>
         public static ShowResult DefaultResult { get; set; } = ShowResult.Skipped;
@@ -43,14 +40,12 @@ namespace UnityEngine.Advertisements
 
         internal static void RecordShown(string placementId) { s_Shown.Add(placementId); }
 
-        /// <summary>Back to the defaults: nothing ready, Skipped, nothing shown, not initialized by a call.</summary>
+        /// <summary>Back to the defaults: nothing ready, Skipped, nothing shown.</summary>
         public static void Reset()
         {
             s_Ready.Clear();
             s_Results.Clear();
             s_Shown.Clear();
-            DefaultPlacement = "video";
-            InitializeOnStartup = true;
             DefaultResult = ShowResult.Skipped;
             Advertisement.ResetState();
         }

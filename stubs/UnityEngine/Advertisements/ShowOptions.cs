@@ -9,6 +9,5 @@ namespace UnityEngine.Advertisements
     {
         /// <summary>Called with how the ad ended.</summary>
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 }

@@ -31,13 +31,6 @@ namespace UnityEngine.Analytics
 
         public static bool enabled { get; set; } = true;
 
-        public static AnalyticsResult CustomEvent(string customEventName) { return CustomEvent(customEventName, (IDictionary<string, object>)null); }
-
-        public static AnalyticsResult CustomEvent(string customEventName, Vector3 position)
-        {
-            return CustomEvent(customEventName, new Dictionary<string, object> { { "x", position.x }, { "y", position.y }, { "z", position.z } });
-        }
-
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             if (!enabled) return AnalyticsResult.AnalyticsDisabled;

@@ -22,15 +22,12 @@ namespace UnityEngine.Purchasing
 
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 
-        /// <summary>The products added, each id once.</summary>
-        public HashSet<ProductDefinition> products { get { return new HashSet<ProductDefinition>(m_Products); } }
-
         internal IList<ProductDefinition> ProductList { get { return m_Products.AsReadOnly(); } }
 
         /// <summary>Adds a product; an id already added is kept as first given.</summary>
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            var d = new ProductDefinition(id, type);
+            var d = new ProductDefinition(id);
             if (!string.IsNullOrEmpty(id) && !m_Products.Contains(d)) m_Products.Add(d);
             return this;
         }

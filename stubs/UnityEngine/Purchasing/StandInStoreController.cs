@@ -11,7 +11,6 @@ namespace UnityEngine.Purchasing
     {
         readonly IStoreListener m_Listener;
         readonly ProductCollection m_Products;
-        readonly List<Product> m_Pending = new List<Product>();
         int m_NextTransaction = 1;
 
         internal StandInStoreController(IStoreListener listener, IList<ProductDefinition> definitions)
@@ -21,54 +20,25 @@ namespace UnityEngine.Purchasing
             for (int i = 0; i < products.Length; i++)
             {
                 ProductDefinition d = definitions[i];
-                var metadata = new ProductMetadata(StoreService.PriceString, d.id, "", StoreService.CurrencyCode, StoreService.PlaceholderPrice);
-                products[i] = new Product(d, metadata, true);
+                products[i] = new Product(d, new ProductMetadata(StoreService.CurrencyCode, StoreService.PlaceholderPrice));
             }
             m_Products = new ProductCollection(products);
         }
 
         public ProductCollection products { get { return m_Products; } }
 
-        /// <summary>The purchases the listener left Pending and nothing has confirmed yet.</summary>
-        public IList<Product> PendingPurchases { get { return m_Pending.AsReadOnly(); } }
-
-        public void InitiatePurchase(Product product, string payload)
-        {
-            if (product == null)
-            {
-                Debug.LogError("Trying to purchase null Product");
-                return;
-            }
-            Product known = m_Products.WithID(product.definition.id);
-            if (known == null || !known.availableToPurchase)
-            {
-                m_Listener.OnPurchaseFailed(known ?? product, PurchaseFailureReason.ProductUnavailable);
-                return;
-            }
-            Debug.Log("Store: purchase of " + known.definition.id + " declined (no payment in the stand-in store)");
-            m_Listener.OnPurchaseFailed(known, PurchaseFailureReason.PaymentDeclined);
-        }
-
-        public void InitiatePurchase(string productId, string payload)
+        public void InitiatePurchase(string productId)
         {
             Product p = m_Products.WithID(productId);
             if (p == null)
             {
                 Debug.LogError("Unable to purchase unknown product with id: " + productId);
-                m_Listener.OnPurchaseFailed(new Product(new ProductDefinition(productId ?? "", ProductType.Consumable), new ProductMetadata(), false),
+                m_Listener.OnPurchaseFailed(new Product(new ProductDefinition(productId ?? ""), new ProductMetadata("", 0m)),
                     PurchaseFailureReason.ProductUnavailable);
                 return;
             }
-            InitiatePurchase(p, payload);
-        }
-
-        public void InitiatePurchase(Product product) { InitiatePurchase(product, ""); }
-
-        public void InitiatePurchase(string productId) { InitiatePurchase(productId, ""); }
-
-        public void ConfirmPendingPurchase(Product product)
-        {
-            if (product != null) m_Pending.Remove(product);
+            Debug.Log("Store: purchase of " + p.definition.id + " declined (no payment in the stand-in store)");
+            m_Listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
         }
 
         public T GetExtension<T>() where T : IStoreExtension
@@ -91,11 +61,8 @@ namespace UnityEngine.Purchasing
             Product p = m_Products.WithID(productId);
             if (p == null) throw new ArgumentException("No product with id '" + productId + "' in the store", nameof(productId));
             string transaction = "standin-" + (m_NextTransaction++);
-            p.transactionID = transaction;
             p.receipt = "{\"Store\":\"StandInStore\",\"TransactionID\":\"" + transaction + "\",\"Payload\":\"\"}";
-            PurchaseProcessingResult result = m_Listener.ProcessPurchase(new PurchaseEventArgs(p));
-            if (result == PurchaseProcessingResult.Pending && !m_Pending.Contains(p)) m_Pending.Add(p);
-            return result;
+            return m_Listener.ProcessPurchase(new PurchaseEventArgs(p));
         }
     }
 }

@@ -2,8 +2,6 @@
 // Only the host or a test sets these: the placeholder price every product shows, and whether
 // initialization fails. The store answers unpaid: a purchase the game starts is always declined, and
 // only a test's own StandInStoreController.CompletePurchaseForTest may complete one.
-using System.Globalization;
-
 namespace UnityEngine.Purchasing
 {
     public static class StoreService
@@ -19,16 +17,6 @@ namespace UnityEngine.Purchasing
 
         /// <summary>The controller the last successful UnityPurchasing.Initialize handed out, or null.</summary>
         public static StandInStoreController ActiveController { get; internal set; }
-
-        /// <summary>The price as the store would print it, e.g. "$0.99" or "0.99 EUR".</summary>
-        public static string PriceString
-        {
-            get
-            {
-                string amount = PlaceholderPrice.ToString("0.00", CultureInfo.InvariantCulture);
-                return CurrencyCode == "USD" ? "$" + amount : amount + " " + CurrencyCode;
-            }
-        }
 
         /// <summary>Back to the defaults: 0.99 USD, initialization succeeds, no controller.</summary>
         public static void Reset()

@@ -22,7 +22,5 @@ namespace UnityEngine.Purchasing
             StoreService.ActiveController = controller;
             listener.OnInitialized(controller, controller);
         }
-
-        public static void ClearTransactionLog() { }
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine.SocialPlatforms
             SignInService.Authenticate(ok => { m_Authenticated = ok; if (callback != null) callback(ok); });
         }
 
-        public bool authenticated { get { return m_Authenticated; } }
         public string userName { get { return m_Authenticated ? SignInService.UserName : ""; } }
-        public string id { get { return m_Authenticated ? SignInService.UserId : ""; } }
     }
 }

@@ -11,30 +11,23 @@ namespace UnityEngine.SocialPlatforms
         /// <summary>What every Authenticate answers. Default false: the sign-in fails.</summary>
         public static bool Outcome { get; set; }
 
-        /// <summary>The name and id of the signed-in user.</summary>
+        /// <summary>The name of the signed-in user.</summary>
         public static string UserName { get; set; } = "Player";
-        public static string UserId { get; set; } = "1";
-
-        /// <summary>How many sign-ins were asked for since the last Reset.</summary>
-        public static int AuthenticateCalls { get; private set; }
 
         /// <summary>Answers a sign-in with Outcome: marks the user and calls the callback at once.</summary>
         public static bool Authenticate(Action<bool> callback)
         {
-            AuthenticateCalls++;
             bool ok = Outcome;
             Debug.Log("Social: sign-in " + (ok ? "succeeded as " + UserName : "failed"));
             if (callback != null) callback(ok);
             return ok;
         }
 
-        /// <summary>Back to the defaults: not signed in, "Player"/"1", no calls counted, the default platform active.</summary>
+        /// <summary>Back to the defaults: not signed in, "Player", the default platform active.</summary>
         public static void Reset()
         {
             Outcome = false;
             UserName = "Player";
-            UserId = "1";
-            AuthenticateCalls = 0;
             Social.Active = null;
         }
     }

@@ -1,11 +1,10 @@
-// Stand-in for the Unity engine: the UI Button, whose onClick the host invokes for a click.
+// Stand-in for the Unity engine: the UI Button and its onClick event.
 using System;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
@@ -14,22 +13,7 @@ namespace UnityEngine.UI
 
         protected Button() { }
 
-        /// <summary>The click event: persistent calls (the Inspector's list, see UnityEventBase.AddPersistentListener) then runtime listeners.</summary>
+        /// <summary>The click event and its runtime listeners.</summary>
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
-
-        void Press()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            m_OnClick.Invoke();
-        }
-
-        /// <summary>A click (left button or null data): raises onClick when the button is active and interactable.</summary>
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
-            Press();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 }

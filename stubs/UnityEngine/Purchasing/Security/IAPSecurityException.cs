@@ -5,13 +5,11 @@ namespace UnityEngine.Purchasing.Security
 {
     public class IAPSecurityException : Exception
     {
-        public IAPSecurityException() { }
         public IAPSecurityException(string message) : base(message) { }
     }
 
     public class InvalidSignatureException : IAPSecurityException
     {
-        public InvalidSignatureException() { }
         public InvalidSignatureException(string message) : base(message) { }
     }
 }
