@@ -129,6 +129,14 @@ public class NPCAttack : MonoBehaviour
 		{
 			hitObject.GetComponentInParent<CharacterDamage>().ApplyDamage(damageZ, direction.normalized, shooterPosition, false);
 		}
+		else if (hitObject.GetComponentInParent<EnemyGunnerAI>())
+		{
+			hitObject.GetComponentInParent<EnemyGunnerAI>().ApplyDamage(damageZ, direction.normalized, shooterPosition, false);
+		}
+		else if (hitObject.GetComponentInParent<EnemySniperAI>())
+		{
+			hitObject.GetComponentInParent<EnemySniperAI>().ApplyDamage(damageZ, direction.normalized, shooterPosition, false);
+		}
 		else if (hitObject.GetComponent<TargetScript>())
 		{
 			hitObject.GetComponent<TargetScript>().ApplyDamage(0);

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
-        public static float Sign(float f) { return f >= 0F ? 1F : -1F; }
 
         public static float Clamp(float value, float min, float max)
         {

@@ -53,8 +53,6 @@ namespace UnityEngine
         {
             foreach (var e in m_Invokes.ToArray()) if (e.method == methodName) { e.cancelled = true; m_Invokes.Remove(e); }
         }
-
-        public bool IsInvoking(string methodName) { return m_Invokes.Exists(e => e.method == methodName); }
     }
 
     public class YieldInstruction { }

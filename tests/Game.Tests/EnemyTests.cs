@@ -1,97 +1,62 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The enemies and allies of scenes/Enemies.json against a player rig: soldiers, bombers, gunners,
-/// snipers, the boss and allies. The mission's managers stand as bare components.
+/// The enemies and allies of the missions' waves, as GameController spawns them with their presets: each test starts the
+/// mission whose wave holds the enemy and stands the rest of that wave aside, so what the player meets is that enemy's.
+/// The player wears Mission.Start's armor: a hit shows as armor lost.
 /// </summary>
 public class EnemyTests : GameTest
 {
-	readonly FPSPlayer player;
+	static FPSPlayer Player { get { return Mission.Player; } }
 
-	public EnemyTests()
+	static bool PlayerHit { get { return Player.armorPoints < Mission.Armor; } }
+
+	/// <summary>The living enemy of the wave that carries T and matches, the rest of the wave switched off.</summary>
+	static T Only<T>(System.Func<T, bool> match = null) where T : Component
 	{
-		Load("Enemies");
-		new GameObject("GameController").AddComponent<GameController>().enabled = false;
-		GUIManagerInGame gui = new GameObject("GUI").AddComponent<GUIManagerInGame>();
-		gui.enabled = false;
-		gui.suicideAttackWarning = new GameObject("SuicideWarning");
-		gui.attackWarning = new GameObject("AttackWarning");
-		gui.rangeWarning = new GameObject("RangeWarning");
-		GameObject blood = new GameObject("Blood");
-		blood.SetActive(false);
-		CanvasBloodEffects effects = blood.AddComponent<CanvasBloodEffects>();
-		effects.hitIndicator = new GameObject("HitIndicator");
-		effects.knifeKillEffect = new GameObject("KnifeKill");
-		blood.SetActive(true);
-		GameStatisticsManager statistics = new GameObject("Statistics").AddComponent<GameStatisticsManager>();
-		statistics.killPointsObj = new GameObject("KillPoints");
-		statistics.killPointsHeadObj = new GameObject("HeadKillPoints");
-
-		GameObject body = new GameObject("Player") { tag = "Player", layer = 11 };
-		body.transform.position = new Vector3(0, 1, 0);
-		body.AddComponent<BoxCollider>().size = new Vector3(0.6f, 2f, 0.6f);
-		player = body.AddComponent<FPSPlayer>();
-		GameObject weapons = new GameObject("Weapons");
-		WeaponBehavior gun = new GameObject("M4").AddComponent<WeaponBehavior>();
-		gun.enabled = false;
-		weapons.AddComponent<PlayerWeapons>().CurrentWeaponBehaviorComponent = gun;
-		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
-		camera.AddComponent<Camera>();
-		CameraKick kick = camera.AddComponent<CameraKick>();
-		kick.playerObj = body;
-		kick.weaponObj = weapons;
-		Host.RunFrames(1);
-		player.maximumHitPoints = player.hitPoints = 1000f;
+		T enemy = Object.FindObjectsOfType<T>().First(e => match == null || match(e));
+		foreach (GameObject other in Object.FindObjectsOfType<CharacterDamage>().Select(c => c.gameObject)
+			.Concat(Object.FindObjectsOfType<EnemyGunnerAI>().Select(g => g.transform.parent.gameObject))
+			.Concat(Object.FindObjectsOfType<EnemySniperAI>().Select(s => s.transform.parent.gameObject)))
+			if (!enemy.transform.IsChildOf(other.transform)) other.SetActive(false);
+		return enemy;
 	}
 
-	static GameObject Spawn(string prefab, float z)
+	static void RunUntil(System.Func<bool> done, float seconds)
 	{
-		var prefabs = (Dictionary<string, GameObject>)typeof(SceneTable).GetField("prefabs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		return (GameObject)Object.Instantiate(prefabs[prefab], new Vector3(0, 0, z), Quaternion.identity);
+		for (int frame = 0; frame < seconds * 60 && !done(); frame++) Host.RunFrames(1);
 	}
 
 	[Fact]
-	public void SoldierThatSeesThePlayerFiresBurstsThatLowerHisHitPoints()
+	public void ASoldierThatSpotsThePlayerFiresBurstsAtHimAndHisDeathIsCounted()
 	{
-		GameObject soldier = Spawn("Soldier", 12);
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAI soldier = Only<EnemyAI>(e => !e.isStaticEnemy);
 		soldier.GetComponent<NPCAttack>().accuracy = 100;
 
-		Host.RunSeconds(3);
+		RunUntil(() => PlayerHit, 5);
+		Assert.Equal(EnemyAI.EnemyState.Shoot, soldier.enemyState);
+		Assert.True(PlayerHit);
 
-		Assert.Equal(EnemyAI.EnemyState.Shoot, soldier.GetComponent<EnemyAI>().enemyState);
-		Assert.True(player.hitPoints < 1000f);
-	}
-
-	[Fact]
-	public void SoldierAndPlayerTradeFireUntilTheSoldierDies()
-	{
-		GameObject soldier = Spawn("Soldier", 12);
-		CharacterDamage damage = soldier.GetComponent<CharacterDamage>();
-		Host.RunSeconds(2);
-
-		for (int i = 0; i < 5 && soldier; i++)
-		{
-			damage.ApplyDamage(30, Vector3.forward, player.transform.position, false);
-			Host.RunSeconds(1);
-		}
+		soldier.GetComponent<CharacterDamage>().ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
+		Host.RunSeconds(1);
 
 		Assert.False(soldier);
-		Assert.Equal(1, GUI_Controller.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
 		Assert.Equal(1, GameStatisticsManager.Instance.killsCurrentLevel);
-		Assert.True(player.hitPoints < 1000f);
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<RagdollManager>().transform.parent);
 	}
 
+	/// <summary>A soldier of the scene's prefab on a two-point route, far from the player: he walks it once or round and round.</summary>
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
 	public void SoldierPatrolsHisWaypointsInOrder(bool patrolOnce)
 	{
-		player.transform.position = new Vector3(0, 1, -200);
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		GameController.Instance.player.transform.position = new Vector3(0, 0, -200);
 		Transform route = new GameObject("Route").transform;
 		AutoWayPoint first = new GameObject("A").AddComponent<AutoWayPoint>();
 		first.transform.SetParent(route);
@@ -99,7 +64,7 @@ public class EnemyTests : GameTest
 		AutoWayPoint second = new GameObject("B").AddComponent<AutoWayPoint>();
 		second.transform.SetParent(route);
 		second.transform.position = new Vector3(10, 0, 10);
-		EnemyAI soldier = Spawn("Soldier", 0).GetComponent<EnemyAI>();
+		EnemyAI soldier = Object.Instantiate(GameController.Instance.terrorists[0], Vector3.zero, Quaternion.identity).GetComponent<EnemyAI>();
 		soldier.doPatrol = soldier.walkOnPatrol = true;
 		soldier.patrolOnce = patrolOnce;
 		soldier.firstWayPoint = first;
@@ -113,131 +78,172 @@ public class EnemyTests : GameTest
 		Assert.Equal(patrolOnce ? EnemyAI.EnemyState.Idle : EnemyAI.EnemyState.Patrol, soldier.enemyState);
 	}
 
+	/// <summary>
+	/// The wave's cover soldier, turned to the player who stands back out of his range, and a cover (a CoverParent with one
+	/// spot behind a wall) between them: he runs to it, fires from it, and leaves it free when killed.
+	/// </summary>
 	[Fact]
-	public void CoverSoldierTakesCoverBehindAWallAndReleasesItWhenKilled()
+	public void ACoverSoldierTakesCoverFiresFromItAndReleasesItWhenKilled()
 	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAINew soldier = Only<EnemyAINew>();
+		soldier.transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameController.Instance.player.transform.position = new Vector3(0, 0, -15);
 		CoverParent cover = new GameObject("Cover").AddComponent<CoverParent>();
-		cover.transform.position = new Vector3(0, 0, 12);
+		cover.transform.position = new Vector3(0, 0, 20);
 		new GameObject("Spot").transform.SetParent(cover.transform, false);
 		cover.transform.GetChild(0).localPosition = new Vector3(0, 0, 1);
 		GameObject wall = new GameObject("Wall") { layer = 10 };
-		wall.transform.position = new Vector3(0, 0.6f, 12);
+		wall.transform.position = new Vector3(0, 0.6f, 20);
 		wall.AddComponent<BoxCollider>().size = new Vector3(3, 1.2f, 0.5f);
-		GameObject soldier = Spawn("CoverSoldier", 28);
 
-		Host.RunSeconds(4);
-
+		RunUntil(() => PlayerHit, 15);
+		Assert.True(PlayerHit);
 		Assert.True(cover.occupied);
-		Assert.Equal(cover, soldier.GetComponent<EnemyAINew>().coverPoint);
-		soldier.GetComponent<CharacterDamage>().ApplyDamage(1000, Vector3.forward, player.transform.position, false);
+		Assert.Equal(cover, soldier.coverPoint);
+		Assert.True(Vector3.Distance(soldier.transform.position, cover.transform.position) < 3f);
+
+		soldier.GetComponent<CharacterDamage>().ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
 		Host.RunSeconds(1);
 		Assert.False(cover.occupied);
 	}
 
+	/// <summary>
+	/// Ladha 2's first wave: the static soldier whose entry says canThrowGrenade (EnemyAI) and the cover soldier (EnemyAINew,
+	/// turned to the player) throw grenades as their presets configure them.
+	/// </summary>
 	[Theory]
-	[InlineData("Soldier")]
-	[InlineData("CoverSoldier")]
-	public void GrenadeIsThrownWithTheConfiguredRadiusAndDamage(string prefab)
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AGrenadeIsThrownWithThePresetsRadiusAndDamage(bool coverSoldier)
 	{
-		GameObject soldier = Spawn(prefab, 10);
-		EnemyAI.GrenadeConfig config = soldier.GetComponent<EnemyAI>() ? soldier.GetComponent<EnemyAI>().grenadeConfig : soldier.GetComponent<EnemyAINew>().grenadeConfig;
-		config.SetGrenadeConfig(true, 0f, 50f, 0f, 7f, 3f);
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAI.GrenadeConfig config;
+		if (coverSoldier)
+		{
+			EnemyAINew soldier = Only<EnemyAINew>();
+			soldier.transform.rotation = Quaternion.Euler(0, 180, 0);
+			config = soldier.grenadeConfig;
+		}
+		else config = Only<EnemyAI>(e => e.isStaticEnemy).grenadeConfig;
 
-		Host.RunSeconds(2);
+		RunUntil(() => Object.FindObjectsOfType<GrenadeScript>().Any(g => g.isEnemyGrenade), 20);
 
 		GrenadeScript grenade = Object.FindObjectsOfType<GrenadeScript>().First(g => g.isEnemyGrenade);
-		Assert.Equal(7f, grenade.radius);
-		Assert.Equal(3f, grenade.damageMultiplier);
+		Assert.True(config.grenadeEnabled);
+		Assert.Equal(config.damageRadius, grenade.radius);
+		Assert.Equal(config.dmg, grenade.damageMultiplier);
 	}
 
 	[Fact]
-	public void SuicideBomberRunsAtThePlayerAndBlowsUp()
+	public void ABazookaShooterFiresRocketsThatHitThePlayer()
 	{
-		GameObject bomber = Spawn("SuicideBomber", 15);
-		EnemyAI ai = bomber.GetComponent<EnemyAI>();
-		ai.isSuicideBomber = true;
-		ai.shootRange = 3;
-		ai.dontComeCloserRange = 10;
+		Mission.Start(GameState.AllMissions.k_Ladha_M1);
+		EnemyAINew bazooka = Only<EnemyAINew>(e => e.bazookaEnemy);
+		bazooka.GetComponent<BazookaFire>().accuracy = 100;
 
-		Host.RunSeconds(6);
+		RunUntil(() => PlayerHit, 10);
 
-		Assert.True(player.hitPoints < 1000f);
+		Assert.True(PlayerHit);
+		Assert.NotEmpty(Object.FindObjectsOfType<BazookaTrigger>());
+	}
+
+	/// <summary>The second wave's suicide bomber, with the ranges and timer GameController gives him.</summary>
+	[Fact]
+	public void ASuicideBomberRunsAtThePlayerWithAWarningAndBlowsUp()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Mission.KillWave();
+		EnemyAI bomber = Only<EnemyAI>(e => e.isSuicideBomber);
+		float from = Vector3.Distance(bomber.transform.position, Player.transform.position);
+
+		Host.RunSeconds(2);
+		Assert.True(GUIManagerInGame.Instance.suicideAttackWarning.activeSelf);
+		Assert.True(Vector3.Distance(bomber.transform.position, Player.transform.position) < from - 5f);
+		RunUntil(() => !bomber, 10);
+
 		Assert.False(bomber);
 		Assert.False(GUIManagerInGame.Instance.suicideAttackWarning.activeSelf);
 	}
 
+	/// <summary>Peochar mission 2's first wave holds a gunner: he aims by the width of the player's BoxCollider and his fire lands.</summary>
 	[Fact]
-	public void GunnerFiresAtThePlayerAndHisDeathIsCounted()
+	public void AGunnerFiresAtThePlayerAndHisDeathIsCounted()
 	{
-		new GameObject("HUD").AddComponent<HUDFPS>();
-		new GameObject("Trails").AddComponent<HelliBulletTrailManager>();
-		GameObject nest = Spawn("EnemyGunner", 15);
-		EnemyGunnerAI gunner = nest.GetComponentInChildren<EnemyGunnerAI>();
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		EnemyGunnerAI gunner = Only<EnemyGunnerAI>();
+		GameObject nest = gunner.transform.parent.gameObject;
 		gunner.accuracy = 100;
 
-		Host.RunSeconds(3);
-		Assert.True(player.hitPoints < 1000f);
+		RunUntil(() => PlayerHit, 5);
+		Assert.True(PlayerHit);
+		Assert.Equal(1f, gunner.targetWidth);
 
-		gunner.ApplyDamage(1000, Vector3.forward, player.transform.position, false);
+		gunner.ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
 		Host.RunSeconds(1);
 
 		Assert.False(nest);
-		Assert.Equal(1, GUI_Controller.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<FadeOut>().transform.parent);
 	}
 
+	/// <summary>Sherdil mission 1's first wave holds a sniper.</summary>
 	[Fact]
-	public void SniperHitsThePlayerAndAHeadShotKillIsCounted()
+	public void ASniperHitsThePlayerAndAHeadShotKillIsCounted()
 	{
-		GameObject post = Spawn("EnemySniper", 40);
-		EnemySniperAI sniper = post.GetComponentInChildren<EnemySniperAI>();
+		Mission.Start(GameState.AllMissions.k_Sherdil_M1);
+		EnemySniperAI sniper = Only<EnemySniperAI>();
+		GameObject post = sniper.transform.parent.gameObject;
 		sniper.accuracy = 100;
-		sniper.fireRate = 1;
 
-		Host.RunSeconds(2.5f);
-		Assert.True(player.hitPoints < 1000f);
+		RunUntil(() => PlayerHit, 5);
+		Assert.True(PlayerHit);
 
-		sniper.ApplyDamage(1000, Vector3.forward, player.transform.position, true);
+		sniper.ApplyDamage(1000, Vector3.forward, Player.transform.position, true);
 		Host.RunSeconds(1);
 
 		Assert.False(post);
-		Assert.Equal(1, GUI_Controller.KilledAnimals);
 		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
 		Assert.Equal(1, GameController.waveIndexCounter);
 		Assert.Equal(1, GameStatisticsManager.Instance.headKillsCurrentLevel);
 		Assert.False(sniper.animator.enabled);
 	}
 
+	/// <summary>No scene of the table holds a boss: the wave's cover soldier is made one.</summary>
 	[Fact]
-	public void BossRunsAwayWhenHurtThenFightsOn()
+	public void ABossRunsAwayWhenHurtThenFightsOn()
 	{
-		GameObject boss = Spawn("CoverSoldier", 10);
-		BossAI bossAI = boss.AddComponent<BossAI>();
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAINew boss = Only<EnemyAINew>();
+		BossAI bossAI = boss.gameObject.AddComponent<BossAI>();
 		Host.RunFrames(1);
 
-		boss.GetComponent<CharacterDamage>().ApplyDamage(10, Vector3.forward, player.transform.position, false);
-		Assert.False(boss.GetComponent<EnemyAINew>().enabled);
+		boss.GetComponent<CharacterDamage>().ApplyDamage(10, Vector3.forward, Player.transform.position, false);
+		Assert.False(boss.enabled);
 		Host.RunSeconds(3.2f);
 
-		Assert.True(Vector3.Distance(boss.transform.position, player.transform.position) > 25f);
+		Assert.True(Vector3.Distance(boss.transform.position, Player.transform.position) > 25f);
 		Assert.False(bossAI.fleeing);
-		Assert.True(boss.GetComponent<EnemyAINew>().enabled);
+		Assert.True(boss.enabled);
 	}
 
+	/// <summary>
+	/// The tank mission's two allies walk to their waypoint and lock the stronghold there for the tank, then fight the
+	/// wave: its gunner stands aside, its cover soldiers are theirs to kill.
+	/// </summary>
 	[Fact]
-	public void AllyFollowsThePlayerAndKillsTheEnemyNearHim()
+	public void AlliesLockTheStrongholdAtTheirWaypointAndKillAnEnemy()
 	{
-		GameObject ally = Spawn("Ally", -20);
-		ally.GetComponent<CoopAI>().playerRadiusToTarget = 6;
-		ally.GetComponent<CoopAI>().walkSpeed = 4;
-		Host.RunSeconds(6);
-		Assert.True(Vector3.Distance(ally.transform.position, player.transform.position) < 15f);
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
+		Load("SherdilScene2", 10);
+		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
+		Object.FindObjectOfType<EnemyGunnerAI>().transform.parent.gameObject.SetActive(false);
 
-		GameObject soldier = Spawn("Soldier", ally.transform.position.z - 10);
-		soldier.GetComponent<EnemyAI>().enabled = false;
-		Host.RunSeconds(15);
+		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 20);
+		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
+		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 120);
 
-		Assert.False(soldier);
-		Assert.Equal(1, GUI_Controller.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(2, Object.FindObjectsOfType<CoopAI>().Length);
 	}
 }

@@ -53,6 +53,22 @@ public class LaunchTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
     }
 
+    /// <summary>
+    /// MissionIntro's loading screen shows one of its images, then the chosen mission loads.
+    /// </summary>
+    [Fact]
+    public void TheMissionLoadingScreenShowsOneOfItsImagesThenLoadsTheMission()
+    {
+        GameState.GetInstance.currentMission = GameState.AllMissions.k_Ladha_M2;
+        Load("MissionIntro", 0);
+        LoadingScreenManager screen = Object.FindObjectOfType<LoadingScreenManager>();
+
+        Assert.Single(screen.loadingImages, image => image.activeSelf);
+
+        Host.RunFrames(1);
+        Assert.Equal("LadhaScene2", SceneManager.GetActiveScene().name);
+    }
+
     [Fact]
     public void TheGameCompleteSceneStartsTheGameOverAtTheSplash()
     {

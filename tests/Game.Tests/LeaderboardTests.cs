@@ -1,24 +1,22 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The leaderboard, the stats restored from it, the score upload and the mission download, through the game's own
-/// classes against the server stand-in (stubs/LeaderboardServer) on a free loopback port.
+/// The leaderboard, the stats restored from it, the score upload after a mission and the mission download, through the
+/// game's own classes in the menu and a mission, against the server stand-in (stubs/LeaderboardServer) on a free loopback port.
 /// </summary>
 public class LeaderboardTests : GameTest, IDisposable
 {
 	readonly string files = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N") + "-files");
 	readonly LeaderboardServer server;
-	readonly GameStatisticsManager stats;
 
 	public LeaderboardTests()
 	{
@@ -28,8 +26,6 @@ public class LeaderboardTests : GameTest, IDisposable
 		port.Stop();
 		server = LeaderboardServer.Start(free, files);
 		GameState.GetInstance.leaderboardServerURL = GameState.GetInstance.downloadServerURL = "http://127.0.0.1:" + free + "/LeaderBoard/";
-		stats = new GameObject("Stats").AddComponent<GameStatisticsManager>();
-		Host.RunFrames(1);
 	}
 
 	public new void Dispose()
@@ -39,33 +35,68 @@ public class LeaderboardTests : GameTest, IDisposable
 		try { Directory.Delete(files, true); } catch (IOException) { }
 	}
 
+	static GameStatisticsManager Stats { get { return GameStatisticsManager.Instance; } }
+
+	/// <summary>Frames as the player runs them: each waits for the requests in flight, so every answer has come and been handled.</summary>
+	static void Settle() { Commands.Frames(10); }
+
+	/// <summary>A player's totals uploaded as a mission's end does it (GUIManagerInGame.PushScores), in Ladha mission 2.</summary>
+	static void Push(string user, int killPoints, int kills)
+	{
+		PlayerPrefs.SetString("userNameGooglePlay", user);
+		Stats.totalKillPoints = killPoints;
+		Stats.totalKills = kills;
+		Commands.Call("GUIManagerInGame.PushScores", null);
+		Settle();
+	}
+
+	/// <summary>
+	/// The menu's leaderboard (GetLeaderboardWebService on Menu 1's Services). The table gives it no row prefab and no
+	/// scroll content or bar of its own: the user's row serves as the row, the content rect holds the rows.
+	/// </summary>
+	static GetLeaderboardWebService MenuBoard()
+	{
+		Load("Menu 1", 2);
+		return GetLeaderboardWebService.Instance;
+	}
+
+	/// <summary>The rows listed, each as rank, name and score.</summary>
+	static string[] Rows(GetLeaderboardWebService board)
+	{
+		return board.ScrollContent.GetComponentsInChildren<LeaderBoardEntry>()
+			.Select(row => row.rankText.text + " " + row.nameText.text + " " + row.scoreText.text).ToArray();
+	}
+
 	[Fact]
 	public void PushedScoresAreListedInRankOrderAndTheUsersStatsComeBack()
 	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		GameState.GetInstance.SaveRewards(new Hashtable { { "RedStripe", 2 } });
-		stats.totalTimePlayed = 600;
+		Stats.totalTimePlayed = 600;
 		Push("ann", 40, 5);
 		Push("bob", 70, 12);
 		Push("ann", 90, 5);
 		string rewards = PlayerPrefs.GetString("TGR_Rewards");
+		// A new install: the saved stats are gone, the user signs in again.
 		PlayerPrefs.DeleteAll();
-		stats.LoadStats();
+		Stats.LoadStats();
 		PlayerPrefs.SetString("userNameGooglePlay", "ann");
-		GetLeaderboardWebService board = Leaderboard();
+		GetLeaderboardWebService board = MenuBoard();
 
-		Commands.Call("GetLeaderboardWebService.HeroicClicked", null);
-		RunUntil(() => !board.loadingScreen.activeSelf);
+		Commands.Call("GUIManager.LeaderBoardButton", null);
+		Settle();
 
 		Assert.Equal(new[] { "1 ann 90", "2 bob 70" }, Rows(board));
+		Assert.Equal("1 ann 90", board.userEntry.rankText.text + " " + board.userEntry.nameText.text + " " + board.userEntry.scoreText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("userRankValue"));
-		Assert.Equal(90f, stats.totalKillPoints);
-		Assert.Equal(5, stats.totalKills);
-		Assert.Equal(600f, stats.totalTimePlayed);
+		Assert.Equal(90f, Stats.totalKillPoints);
+		Assert.Equal(5, Stats.totalKills);
+		Assert.Equal(600f, Stats.totalTimePlayed);
 		Assert.Equal(10, PlayerPrefs.GetInt("MissionsCompleted"));
 		Assert.Equal(rewards, PlayerPrefs.GetString("TGR_Rewards"));
 
 		Commands.Call("GetLeaderboardWebService.SwitchList", "5");
-		RunUntil(() => !board.loadingScreen.activeSelf);
+		Settle();
 
 		Assert.Equal(new[] { "1 bob 12", "2 ann 5" }, Rows(board));
 	}
@@ -73,168 +104,81 @@ public class LeaderboardTests : GameTest, IDisposable
 	[Fact]
 	public void AUserWhoNeverPushedRanksAfterTheLastAndKeepsTheLocalStats()
 	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		Push("ann", 40, 5);
 		Push("bob", 70, 12);
 		PlayerPrefs.SetString("userNameGooglePlay", "cid");
-		stats.totalKills = 3;
-		stats.SaveStats();
-		GetLeaderboardWebService board = Leaderboard();
+		Stats.totalKills = 3;
+		Stats.SaveStats();
+		GetLeaderboardWebService board = MenuBoard();
 
-		board.FetchScores();
-		RunUntil(() => !board.loadingScreen.activeSelf);
+		Commands.Call("GUIManager.LeaderBoardButton", null);
+		Settle();
 
 		Assert.Equal(new[] { "1 bob 70", "2 ann 40" }, Rows(board));
 		Assert.Equal(3, PlayerPrefs.GetInt("userRankValue"));
-		Assert.Equal(3, stats.totalKills);
+		Assert.Equal(3, Stats.totalKills);
 	}
 
 	[Fact]
 	public void WithTheServerDownTheListStaysLoadingAndTheUploadStillEnds()
 	{
 		server.Dispose();
-		int errors = 0;
-		Application.LogCallback count = (text, trace, type) => { if (text.StartsWith("Error")) errors++; };
-		Application.logMessageReceived += count;
-		PlayerPrefs.SetString("userNameGooglePlay", "ann");
-		GetLeaderboardWebService board = Leaderboard();
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Push("ann", 40, 5);
+		Assert.Null(GameObject.Find("PushScores"));
+		GetLeaderboardWebService board = MenuBoard();
 
-		var push = new GameObject("PushScores");
-		push.AddComponent<PushStatsWebService>();
-		board.FetchScores();
-		RunUntil(() => errors == 2);
-		Application.logMessageReceived -= count;
-		board.SwitchList(5);
+		Commands.Call("GUIManager.LeaderBoardButton", null);
+		Settle();
+		Commands.Call("GetLeaderboardWebService.SwitchList", "5");
 
-		Assert.True(push == null);
 		Assert.True(board.loadingScreen.activeSelf);
 		Assert.False(board.scrollview.gameObject.activeSelf);
 		Assert.Equal("points", board.flag);
 		Assert.False(PlayerPrefs.HasKey("userRankValue"));
 	}
 
+	/// <summary>The menu's download of mission 1's two bundles: saved to persistent data, then the panel closes and a mission starts.</summary>
 	[Fact]
-	public void ADownloadedMissionIsSavedWhereLoadLocalGameReadsIt()
+	public void ADownloadedMissionIsSavedAndThenStarted()
 	{
 		string level = GameState.GetInstance.SceneName(1).ToLower();
 		Directory.CreateDirectory(Path.Combine(files, "Android"));
 		File.WriteAllText(Path.Combine(files, "Android", level + "scene.unity3d"), "Assets/Scenes/" + level + ".unity\n");
 		File.WriteAllText(Path.Combine(files, "Android", level + "resources.unity3d"), "Assets/Prefabs/Missile.prefab\n");
-		LevelManager levels = DownloadPanel();
+		Load("Menu 1", 2);
+		List<string> asked = MenuScene.RecordSceneLoads();
+		LevelManager levels = LevelManager.Instance;
 
 		Commands.Call("LevelManager.DownloadScene", "1");
-		RunUntil(() => levels.IsInvoking("CloseDownloadPanelAfterAWhile"));
-
+		Settle();
+		Settle();
 		Assert.Equal(1f, levels.downloadBar.fillAmount);
-		bool loaded = false;
-		LoadLocalGame.loadLocalComplete += () => loaded = true;
-		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
-		LoadLocalGame.LoadGame();
-		RunUntil(() => loaded);
-		Assert.Equal(new[] { "Assets/Scenes/" + level + ".unity" }, LoadLocalGame.CurrentLoadedGame.sceneLoadFile.assetBundle.GetAllScenePaths());
-		Assert.Equal("Missile", LoadLocalGame.getAssetAccordingToAvailableResource("Weapons/Missile").name);
+		Assert.Equal("100% Done", levels.downloadText.text);
+		Host.RunSeconds(2.5f);
+
+		Assert.Equal("Assets/Scenes/" + level + ".unity\n", File.ReadAllText(Path.Combine(dataFolder, level + "scene.unity3d")));
+		Assert.Equal("Assets/Prefabs/Missile.prefab\n", File.ReadAllText(Path.Combine(dataFolder, level + "resources.unity3d")));
+		Assert.False(levels.downloadPanel.activeSelf);
+		Assert.Equal(new[] { "MissionIntro" }, asked);
 	}
 
 	[Fact]
 	public void AMissingBundleShowsTheServersErrorAndSavesNothing()
 	{
-		LevelManager levels = DownloadPanel();
+		Load("Menu 1", 2);
+		LevelManager levels = LevelManager.Instance;
 		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
 
-		levels.DownloadScene(1);
-		RunUntil(() => levels.errorText.gameObject.activeSelf);
-		Host.RunFrames(1);
+		Commands.Call("LevelManager.DownloadScene", "1");
+		Settle();
 
 		Assert.Equal("Download Error: 404 Not Found", levels.errorText.text);
+		Assert.True(levels.errorText.gameObject.activeSelf);
 		Assert.False(levels.downloadText.gameObject.activeSelf);
 		Assert.Equal(GameState.AllMissions.k_None, GameState.GetInstance.currentMission);
 		Assert.Empty(Directory.GetFiles(dataFolder, "*.unity3d"));
 		Assert.Empty(Host.All<AssetBundleDownloader>());
-	}
-
-	/// <summary>One PushStatsWebService, as GUIManagerInGame.PushScores starts it after a mission, run until it ends.</summary>
-	void Push(string user, int killPoints, int kills)
-	{
-		PlayerPrefs.SetString("userNameGooglePlay", user);
-		stats.totalKillPoints = killPoints;
-		stats.totalKills = kills;
-		var push = new GameObject("PushScores");
-		push.AddComponent<PushStatsWebService>();
-		RunUntil(() => push == null);
-	}
-
-	/// <summary>The leaderboard panel of the menu: list, rows, the user's row, loading screen, mode and six tabs.</summary>
-	static GetLeaderboardWebService Leaderboard()
-	{
-		var go = new GameObject("LeaderBoard");
-		go.SetActive(false);
-		var board = go.AddComponent<GetLeaderboardWebService>();
-		board.scrollview = Ui<ScrollRect>("Scroll", go);
-		Ui<Scrollbar>("Scrollbar", board.scrollview.gameObject);
-		board.contentRect = Ui<RectTransform>("Content", board.scrollview.gameObject);
-		board.ScrollContent = board.contentRect.gameObject;
-		board.scrollItem = Row(GameObject.CreatePrefab("Row"));
-		board.playerScore = board.userEntry = Row(Ui<RectTransform>("User", go).gameObject).GetComponent<LeaderBoardEntry>();
-		board.loadingScreen = new GameObject("Loading");
-		board.HeroicSelected = new GameObject("HeroicSelected");
-		board.Heroic = new GameObject("Heroic");
-		board.LegendarySelected = new GameObject("LegendarySelected");
-		board.Legendary = new GameObject("Legendary");
-		board.tabButtonHighlight = Enumerable.Range(0, 6).Select(i => new GameObject("Tab" + i)).ToArray();
-		board.title = Ui<Text>("Title", go);
-		board.titleScore = Ui<Text>("TitleScore", go);
-		go.SetActive(true);
-		return board;
-	}
-
-	/// <summary>A row carrying LeaderBoardEntry, each of its Text fields on a child of its own.</summary>
-	static GameObject Row(GameObject row)
-	{
-		var entry = row.AddComponent<LeaderBoardEntry>();
-		foreach (var field in typeof(LeaderBoardEntry).GetFields().Where(f => f.FieldType == typeof(Text)))
-			field.SetValue(entry, Ui<Text>(field.Name, row));
-		return row;
-	}
-
-	/// <summary>The rows listed, each as its texts (rank, name, score).</summary>
-	static string[] Rows(GetLeaderboardWebService board)
-	{
-		Host.RunFrames(1);
-		return board.ScrollContent.GetComponentsInChildren<LeaderBoardEntry>()
-			.Select(row => string.Join(" ", row.GetComponentsInChildren<Text>().Select(t => t.text))).ToArray();
-	}
-
-	/// <summary>The menu's LevelManager with its download panel; disabled, as only its download methods are used.</summary>
-	static LevelManager DownloadPanel()
-	{
-		var go = new GameObject("LevelManager");
-		var levels = go.AddComponent<LevelManager>();
-		levels.enabled = false;
-		levels.downloadPanel = new GameObject("DownloadPanel");
-		levels.downloadBar = Ui<Image>("Bar", levels.downloadPanel);
-		levels.downloadText = Ui<Text>("Text", levels.downloadPanel);
-		levels.downloadTextHeading = Ui<Text>("Heading", levels.downloadPanel);
-		levels.errorText = Ui<Text>("Error", levels.downloadPanel);
-		levels.sceneAssetDownloader = go.AddComponent<PELDADOR_DownloadingScreen>();
-		return levels;
-	}
-
-	static T Ui<T>(string name, GameObject parent) where T : Component
-	{
-		var go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		go.transform.SetParent(parent.transform, false);
-		return go.GetComponent<T>() ?? go.AddComponent<T>();
-	}
-
-	/// <summary>Runs frames until the condition holds (the answers come over real HTTP), at most 10 s.</summary>
-	static void RunUntil(Func<bool> done)
-	{
-		var clock = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(clock.Elapsed.TotalSeconds < 10, "timed out");
-			Thread.Sleep(5);
-			Host.RunFrames(1);
-		}
 	}
 }

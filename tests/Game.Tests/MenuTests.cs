@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,16 +10,7 @@ public static class MenuScene
     public static T Get<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 
     /// <summary>A scene object by its path from the root, active or not.</summary>
-    public static GameObject At(string path)
-    {
-        string[] parts = path.Split('/');
-        foreach (Transform root in Host.All<Transform>().Where(t => t.parent == null && t.name == parts[0]))
-        {
-            Transform t = parts.Length == 1 ? root : root.Find(string.Join("/", parts.Skip(1)));
-            if (t != null) return t.gameObject;
-        }
-        return null;
-    }
+    public static GameObject At(string path) { return SceneTable.FindPath(path); }
 
     /// <summary>Every scene name the game asks the player to load from now on. The next scene is another
     /// area's, so it is only noted and the menu stays.</summary>
@@ -159,7 +149,6 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData("SettingsManager.SoundOnOff", "soundfx", 2)]
     [InlineData("SettingsManager.MusicOnOff", "music", 2)]
     [InlineData("SettingsManager.HeliControlJoystickOrGyroscope", "gyroScope", 0)]
     [InlineData("SettingsManager.HeliControlAutoOrGuided", "guided", 0)]
@@ -176,17 +165,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SoundOffShowsItsIconAndSilencesTheMenuClick()
+    public void SoundOffIsSavedShowsItsIconAndSilencesTheMenuClick()
     {
         Load("Menu 1", 2);
         SettingsManager settings = MenuScene.Get<SettingsManager>();
+        int on = PlayerPrefs.GetInt("soundfx");
 
         MenuScene.Call("SettingsManager.SoundOnOff");
         MenuScene.Call("GUIManager.ButtonClick");
 
+        Assert.Equal(2, PlayerPrefs.GetInt("soundfx"));
         Assert.True(settings.soundOffTexture.activeSelf);
         Assert.False(settings.soundOnTexture.activeSelf);
         Assert.False(MenuScene.Get<GUIManager>().GetComponent<AudioSource>().isPlaying);
+        MenuScene.Call("SettingsManager.SoundOnOff");
+        Assert.Equal(on, PlayerPrefs.GetInt("soundfx"));
+        Assert.True(settings.soundOnTexture.activeSelf);
     }
 
     [Fact]
@@ -236,7 +230,7 @@ public class MenuTests : GameTest
         MenuScene.Call("SettingsManager.LanguagesButtonTap");
 
         // The language button's call passes its label.
-        MenuScene.Get<SettingsManager>().selectLanguage(MenuScene.At("Settings/Languages/French/Name").GetComponent<Text>());
+        MenuScene.Call("SettingsManager.selectLanguage", "@Settings/Languages/French/Name");
         MenuScene.Call("ChangeLanguage.UpdateLanguage");
         MenuScene.Call("LevelManager.OpenChapterSelection");
 

@@ -133,27 +133,32 @@ public class MissionSystemsTests : GameTest
 	}
 
 	/// <summary>
-	/// Sherdil 4 shows its first storage at the start. The mouse turns the player to it and the joystick walks the
-	/// player's body ("!!!FPS Player") in: the storage is destroyed and the notice counts it out of the mission's four.
+	/// Walking into a store (its trigger meets the player's body) counts it the mission's way: Sherdil 4 counts its storages
+	/// out of four; Sherdil 3's repository is secured and stays; Peochar 4's lab, shown once the first wave falls, counts
+	/// only when both its crates are destroyed.
 	/// </summary>
-	[Fact]
-	public void WalkingIntoAStorageDestroysItAndCountsItOutOfFour()
+	[Theory]
+	[InlineData(GameState.AllMissions.k_Sherdil_M4, "Storage0", "Ammunition Storages Destroyed: 1/4", false)]
+	[InlineData(GameState.AllMissions.k_Sherdil_M3, "Repository0", "Weapon repository secured : 1/3", true)]
+	[InlineData(GameState.AllMissions.k_Peochar_M4, "Lab0/Crate0,Lab0/Crate1", "Labs Destroyed: 1/2", false)]
+	public void WalkingIntoAStoreCountsItTheMissionsWay(GameState.AllMissions mission, string stores, string notice, bool stays)
 	{
-		Mission.Start(GameState.AllMissions.k_Sherdil_M4);
-		Transform body = Mission.Player.transform;
-		Vector3 to = Mission.At("Storage0").transform.position - body.position;
+		Mission.Start(mission);
+		if (mission == GameState.AllMissions.k_Peochar_M4) Mission.KillWave();
+		int left = WeaponRepositoryManager.Instance.weaponObjectsCount;
+		string[] paths = stores.Split(',');
 
-		// A frame's turn is Mouse X times the saved sensitivity, in degrees.
-		Input.SetAxis("Mouse X", Vector3.SignedAngle(body.forward, new Vector3(to.x, 0f, to.z), Vector3.up) / PlayerPrefs.GetFloat("Sensitivity"));
-		Host.RunFrames(1);
-		Input.SetAxis("Mouse X", 0f);
-		Input.SetAxis("Vertical", 1f);
-		for (int i = 0; i < 600 && Mission.At("Storage0"); i++) Host.RunFrames(1);
-		Input.SetAxis("Vertical", 0f);
+		for (int i = 0; i < paths.Length; i++)
+		{
+			Assert.Equal(left, WeaponRepositoryManager.Instance.weaponObjectsCount);
+			Walk(Mission.At(paths[i]).transform.position);
+		}
+		// The notice waits its turn behind those the wave's end queued.
+		for (int frame = 0; frame < 1200 && Mission.Text("HUD/Notification/Text") != notice; frame++) Host.RunFrames(1);
 
-		Assert.Null(Mission.At("Storage0"));
-		Host.RunSeconds(1.5f);
-		Assert.Equal("Ammunition Storages Destroyed: 1/4", Mission.Text("HUD/Notification/Text"));
+		Assert.Equal(left - 1, WeaponRepositoryManager.Instance.weaponObjectsCount);
+		Assert.Equal(notice, Mission.Text("HUD/Notification/Text"));
+		Assert.Equal(stays, Mission.At(paths[0]) != null);
 		Assert.False(GameState.GetInstance.shouldFinishLevel);
 	}
 
@@ -275,9 +280,12 @@ public class MissionSystemsTests : GameTest
 		Walk(medicBox);
 		Assert.Equal("Health Full!", Mission.Text("HUD/PowerUpNotifier/Text"));
 		Walk(Vector3.zero);
-		player.hitPoints = 50f;
+		player.hitPoints = 80f;
 		Walk(medicBox);
-		Assert.Equal(player.maximumHitPoints - 25f, player.hitPoints);
+		// The box's 25 points stop at the maximum.
+		Assert.Equal(player.maximumHitPoints, player.hitPoints);
+		Host.RunFrames(1);
+		Assert.Equal(player.maximumHitPoints, GUIManagerInGame.health);
 		Assert.Equal("Health Picked", Mission.Text("HUD/PowerUpNotifier/Text"));
 		Assert.Null(Mission.At("MedicBox"));
 
@@ -303,7 +311,7 @@ public class MissionSystemsTests : GameTest
 		Assert.True(Mission.Shows("HUD/SuccessFailedPanel/WatchVideoGiftBox"));
 		int owned = PlayerPrefs.GetInt("Grenades") + PlayerPrefs.GetInt("HasArmor") + GameStatisticsManager.Instance.totalMedals;
 
-		GUIManagerInGame.Instance.WatchVideoForGiftBox();
+		Commands.Call("GUIManagerInGame.WatchVideoForGiftBox", null);
 		Host.RunSeconds(0.5f);
 
 		Assert.Contains("rewardedVideo", AdService.Shown);
@@ -314,7 +322,7 @@ public class MissionSystemsTests : GameTest
 	}
 
 	[Fact]
-	public void LowHealthOffersTheRecoveryKitForMedals()
+	public void LowHealthOffersTheRecoveryKitThatRestoresFullHealthForMedals()
 	{
 		AdService.Reset();
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
@@ -327,9 +335,11 @@ public class MissionSystemsTests : GameTest
 		Assert.False(Mission.Shows("HUD/InjectionPanel/InjectionAds"));
 		Assert.True(Mission.At("HUD/GamePlayPanel/HealthBar").GetComponent<Animator>().enabled);
 
-		GUIManagerInGame.Instance.InjectionWithMedals();
+		Commands.Call("GUIManagerInGame.InjectionWithMedals", null);
+		Host.RunFrames(1);
 		Assert.Equal(30, GameStatisticsManager.Instance.totalMedals);
 		Assert.Equal(player.maximumHitPoints, player.hitPoints);
+		Assert.Equal(player.maximumHitPoints, GUIManagerInGame.health);
 		Assert.False(Mission.Shows("HUD/InjectionPanel"));
 		Assert.False(Mission.At("HUD/GamePlayPanel/HealthBar").GetComponent<Animator>().enabled);
 	}
@@ -367,28 +377,10 @@ public class MissionSystemsTests : GameTest
 		Input.SetKey(KeyCode.T, false);
 		Host.RunFrames(1);
 		Assert.True(Mission.Shows("LaserDesignatorCanvas"));
-		Object.FindObjectOfType<LaserDesignator>().CallAirStrike();
+		Commands.Call("LaserDesignator.CallAirStrike", null);
 
 		Assert.Equal(1, GameController.Instance.airstrikeLeft);
 		Assert.Equal(3, Object.FindObjectsOfType<AeroPlaneMovement>().Length);
 		Assert.False(Mission.Shows("LaserDesignatorCanvas"));
-	}
-
-	[Fact]
-	public void AHelicopterDiesOnTheHitThatTakesItsHealthToZero()
-	{
-		Mission.Start(GameState.AllMissions.k_Ladha_M2);
-		GameObject heli = Place("Mi17", new Vector3(0, 30, 100));
-		heli.tag = "Target3";
-		heli.AddComponent<Rigidbody>().isKinematic = true;
-		Explosive(heli);
-		HeliDamage damage = heli.AddComponent<HeliDamage>();
-		damage.healthSlider = new GameObject("Health").AddComponent<Slider>();
-		Host.RunFrames(1);
-
-		for (int i = 0; i < 100; i++) damage.ApplyDamage();
-		Assert.False(heli.GetComponent<Rigidbody>().isKinematic);
-		Host.RunSeconds(3.5f);
-		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, State);
 	}
 }

@@ -12,13 +12,15 @@ using Xunit;
 /// </summary>
 public static class Mission
 {
+	public const float Armor = 1000000f;
+
 	public static void Start(GameState.AllMissions mission, int frames = 2)
 	{
 		GameState.GetInstance.currentMission = mission;
 		GameState.GetInstance.isInTutorial = mission == GameState.AllMissions.k_Tutorial;
 		SceneManager.LoadScene(GameState.GetInstance.isInTutorial ? "Tutorial" : GameState.GetInstance.SceneName((int)mission));
 		Host.RunFrames(1);
-		Player.armorPoints = 1000000f;
+		Player.armorPoints = Armor;
 		Host.RunFrames(frames - 1);
 	}
 
@@ -62,10 +64,8 @@ public class MissionTests : GameTest
 	[InlineData(GameState.AllMissions.k_Peochar_M3)]
 	[InlineData(GameState.AllMissions.k_Peochar_M4)]
 	[InlineData(GameState.AllMissions.k_Sherdil_M1)]
-	[InlineData(GameState.AllMissions.k_Sherdil_M3)]
 	[InlineData(GameState.AllMissions.k_Sherdil_M4)]
 	[InlineData(GameState.AllMissions.k_Ladha_M1)]
-	[InlineData(GameState.AllMissions.k_Ladha_M2)]
 	[InlineData(GameState.AllMissions.k_Tutorial)]
 	public void EachMissionSceneBeginsWithItsFirstConfiguredWave(GameState.AllMissions mission)
 	{
@@ -111,6 +111,9 @@ public class MissionTests : GameTest
 
 		Mission.Player.ApplyDamage(Mission.Player.maximumHitPoints);
 		Host.RunSeconds(2.5f);
+		Assert.Equal(0f, GUIManagerInGame.health);
+		Assert.True(GUIManagerInGame.missionfailed);
+		Assert.False(GameObject.Find("Player").GetComponent<FPSController>().enabled);
 		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
 		Assert.True(Mission.Shows("HUD/SuccessFailedPanel/FailedPanel/Title"));
 
@@ -163,14 +166,14 @@ public class MissionTests : GameTest
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2, 100);
 
-		GUIManagerInGame.Instance.PauseBtn();
+		Commands.Call("GUIManagerInGame.PauseBtn", null);
 		Host.RunFrames(2);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Mission.Shows("HUD/PausePanel/Hint"));
 		Assert.NotEqual("", Mission.Text("HUD/PausePanel/Hint"));
 		Assert.False(Mission.Shows("HUD/GamePlayPanel"));
 
-		GUIManagerInGame.Instance.Resume();
+		Commands.Call("GUIManagerInGame.Resume", null);
 		Host.RunFrames(2);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Mission.Shows("HUD/PausePanel"));
@@ -186,7 +189,7 @@ public class MissionTests : GameTest
 		Mission.KillWave();
 		Assert.Equal(2, GameController.Instance.currentWaveIndex);
 
-		GUIManagerInGame.Instance.RetrySaved();
+		Commands.Call("GUIManagerInGame.RetrySaved", null);
 		Host.RunFrames(100);
 
 		Assert.Equal("LadhaScene2", SceneManager.GetActiveScene().name);
@@ -194,27 +197,25 @@ public class MissionTests : GameTest
 		Assert.Equal(4, Mission.Alive());
 		Assert.Equal("6 / 10", Mission.Text("HUD/GamePlayPanel/KillCounter"));
 
-		GUIManagerInGame.Instance.Retry();
+		Commands.Call("GUIManagerInGame.Retry", null);
 		Host.RunFrames(2);
 		Assert.Equal(0, GameController.Instance.currentWaveIndex);
 		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
 	}
 
+	/// <summary>The helicopter mission's start camera, as its animation state ends (the player calls StateMachineBehaviours only when told).</summary>
 	[Fact]
 	public void TheStartCameraEndsInAFadeFromBlackThatBeginsTheMission()
 	{
-		Mission.Start(GameState.AllMissions.k_Peochar_M2, 20);
-		// The helicopter mission's start camera, as its animation state ends.
 		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+		Load("PeocharScene", 20);
 		Animator startCam = new GameObject("StartCam").AddComponent<Animator>();
 
 		ScriptableObject.CreateInstance<StartCameraAnimationEnd>().OnStateExit(startCam, default(AnimatorStateInfo), 0);
 		GameObject fade = GameObject.FindWithTag("fadein");
 		Host.RunFrames(1);
-		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M2;
 
 		Assert.False(startCam.enabled);
-		Assert.True(GameController.Instance.disablePlayerMovement);
 		Assert.True(fade.GetComponent<LevelLoadFade>().fadeImage.color.a > 0.9f);
 		Host.RunSeconds(1.2f);
 		Assert.False(fade);

@@ -3,8 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The player's rig in a campaign mission: moving, firing at what the camera aims at, taking
-/// damage and healing with the HUD's health following, dying, and switching guns.
+/// The player's rig in a campaign mission: moving, firing at what the camera aims at, reloading, taking damage
+/// (armor first) with the HUD's health following, and switching guns. Healing, the recovery kit and dying are in
+/// MissionSystemsTests and MissionTests.
 /// </summary>
 public class PlayerTests : GameTest
 {
@@ -88,6 +89,8 @@ public class PlayerTests : GameTest
 	[Fact]
 	public void HeadShotsKillTheEnemyAndRaiseKillAndHeadshotCounts()
 	{
+		// Accuracy upgraded to 100: every shot lands on the head, none on the body.
+		PlayerPrefs.SetInt("WeaponLevelMp5k_Accuracy", 15);
 		LoadMission(GameState.AllMissions.k_Ladha_M2);
 		FaceEnemy(6f, e => e.GetComponentInChildren<RagdollManager>().head.transform.position);
 
@@ -130,25 +133,9 @@ public class PlayerTests : GameTest
 		Assert.Equal(Player.hitPoints / 100f, GUIManagerInGame.Instance.healthCounter.value, 3);
 	}
 
-	/// <summary>The mission's gunner aims at the player's body by the width of its BoxCollider, and its fire lands.</summary>
-	[Fact]
-	public void AGunnerAimsAtThePlayersBodyAndHitsIt()
-	{
-		LoadMission(GameState.AllMissions.k_Ladha_M2, true);
-		Player.armorPoints = 0f;
-		GameObject nest = Object.Instantiate(GameController.Instance.terrorists[5], Player.transform.position + new Vector3(0f, 0f, 15f), Quaternion.Euler(0f, 180f, 0f));
-		nest.GetComponentInChildren<EnemyGunnerAI>().accuracy = 100;
-
-		for (int i = 0; i < 600 && Player.hitPoints == Player.maximumHitPoints; i++)
-			Host.RunFrames(1);
-
-		Assert.Equal(1f, nest.GetComponentInChildren<EnemyGunnerAI>().targetWidth);
-		Assert.True(Player.hitPoints < Player.maximumHitPoints);
-	}
-
 	/// <summary>Armor at level 1 of 4 holds a quarter of the maximum health: 25 points.</summary>
 	[Fact]
-	public void ArmorTakesDamageFirstAndHealingStopsAtTheMaximum()
+	public void EquippedArmorTakesTheDamageFirst()
 	{
 		LoadMission(GameState.AllMissions.k_Ladha_M2, true);
 		PlayerPrefs.SetInt("HasArmor", 0);
@@ -161,45 +148,6 @@ public class PlayerTests : GameTest
 		Player.ApplyDamage(30f, false);
 		Host.RunFrames(1);
 		Assert.Equal(85f, GUIManagerInGame.health);
-
-		var medicBox = new GameObject("MedicBox");
-		medicBox.AddComponent<BoxCollider>().isTrigger = true;
-		medicBox.AddComponent<MedicBoxScript>().healthToAdd = 500f;
-		medicBox.transform.position = Player.transform.position;
-		Host.RunFrames(3);
-		Assert.Equal(100f, GUIManagerInGame.health);
-	}
-
-	[Fact]
-	public void LowHealthOffersTheRecoveryKitThatRestoresFullHealth()
-	{
-		LoadMission(GameState.AllMissions.k_Ladha_M2, true);
-		GameStatisticsManager.Instance.totalMedals = 100;
-		Animator lowHealth = GUIManagerInGame.Instance.healthCounter.GetComponent<Animator>();
-
-		Player.ApplyDamage(80f, false);
-		Assert.True(GUIManagerInGame.Instance.injectionPanel.activeSelf);
-		Assert.True(lowHealth.enabled);
-		Commands.Call("GUIManagerInGame.InjectionWithMedals", null);
-		Host.RunFrames(1);
-
-		Assert.Equal(100f, GUIManagerInGame.health);
-		Assert.False(lowHealth.enabled);
-		Assert.Equal(80, GameStatisticsManager.Instance.totalMedals);
-	}
-
-	[Fact]
-	public void DeathFailsTheMission()
-	{
-		LoadMission(GameState.AllMissions.k_Ladha_M2, true);
-
-		Player.ApplyDamage(1000f, false);
-		Host.RunSeconds(2.5f);
-
-		Assert.Equal(0f, GUIManagerInGame.health);
-		Assert.True(GUIManagerInGame.missionfailed);
-		Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
-		Assert.False(GameObject.Find("Player").GetComponent<FPSController>().enabled);
 	}
 
 	[Fact]

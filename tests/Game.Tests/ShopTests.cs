@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
@@ -73,6 +75,7 @@ public class ShopTests : GameTest
         Assert.Equal((before - price).ToString(), currencyKey == "StatstotalCash" ? shop.cashLabel.text : shop.medalLabel.text);
     }
 
+    /// <summary>The upgrade popup previews the stat's gain (its slider alone shown), then the purchase raises it.</summary>
     [Theory]
     [InlineData(1, "k_Range")]
     [InlineData(2, "k_Damage")]
@@ -82,30 +85,22 @@ public class ShopTests : GameTest
         ShopManagerNew shop = OpenShop(cash: 1000);
         WeaponScrollItem mp5 = shop.scrollItems[0];
         float[] before = { mp5.range, mp5.damage, mp5.accuracy };
+        float[] increments = { mp5.weapon.rangeIncrement, mp5.weapon.damageIncrement, mp5.weapon.accuracyIncrement };
+        Text[] gains = { shop.rangeNumUpgrade, shop.damageNumUpgrade, shop.accuracyNumUpgrade };
+        GameObject[] sliders = { shop.RangeSlider, shop.DamageSlider, shop.AccuracySlider };
 
         MenuScene.Call("ShopManagerNew.ConfirmPurchasePopup", mode.ToString());
         Assert.True(shop.confirmUpgrade.activeSelf);
+        Assert.Equal("+" + Mathf.CeilToInt(increments[mode - 1]), gains[mode - 1].text);
+        for (int s = 0; s < 3; s++) Assert.Equal(s == mode - 1, sliders[s].activeSelf);
         MenuScene.Call("ShopManagerNew.Purchase");
 
         Assert.Equal(1, PlayerPrefs.GetInt("WeaponLevelMp5" + modeName));
         Assert.Equal(1000 - mp5.weapon.upgradeCost, PlayerPrefs.GetInt("StatstotalCash"));
-        float[] increments = { mp5.weapon.rangeIncrement, mp5.weapon.damageIncrement, mp5.weapon.accuracyIncrement };
         float[] after = { mp5.range, mp5.damage, mp5.accuracy };
         for (int s = 0; s < 3; s++) Assert.Equal(before[s] + (s == mode - 1 ? increments[s] : 0f), after[s]);
         Text current = mode == 1 ? shop.rangeCurrectLevel : mode == 2 ? shop.damageCurrectLevel : shop.accuracyCurrectLevel;
         Assert.Equal("LEVEL 1", current.text);
-    }
-
-    [Fact]
-    public void UpgradePopupPreviewsTheNextLevelsGain()
-    {
-        ShopManagerNew shop = OpenShop();
-
-        MenuScene.Call("ShopManagerNew.ConfirmPurchasePopup", "2");
-
-        Assert.Equal("+" + Mathf.CeilToInt(shop.scrollItems[0].weapon.damageIncrement), shop.damageNumUpgrade.text);
-        Assert.True(shop.DamageSlider.activeSelf);
-        Assert.False(shop.RangeSlider.activeSelf);
     }
 
     [Fact]
@@ -138,11 +133,12 @@ public class ShopTests : GameTest
     }
 
     [Theory]
-    [InlineData(14, "Grenades", 50)]
-    [InlineData(15, "HasArmor", 100)]
-    public void BuyingAGrenadeOrArmorAddsOneForItsPrice(int tile, string countKey, int price)
+    [InlineData(14, "Grenades", 50, "Grenade")]
+    [InlineData(15, "HasArmor", 100, "Armor")]
+    public void BuyingAGrenadeOrArmorAddsOneForItsPriceAndReportsIt(int tile, string countKey, int price, string item)
     {
         OpenShop(cash: 1000);
+        Analytics.SentEvents.Clear();
         int count = PlayerPrefs.GetInt(countKey);
         Next(tile);
 
@@ -151,15 +147,19 @@ public class ShopTests : GameTest
 
         Assert.Equal(count + 1, PlayerPrefs.GetInt(countKey));
         Assert.Equal(1000 - price, PlayerPrefs.GetInt("StatstotalCash"));
+        var sent = Assert.Single(Analytics.SentEvents);
+        Assert.Equal("Weapon Buy", sent.name);
+        Assert.Equal(item, sent.data["Item"]);
     }
 
     [Theory]
-    [InlineData(14, "ShopManagerNew.ConfirmGrenadeUpgrade", "GrenadeLevel")]
-    [InlineData(15, "ShopManagerNew.ConfirmArmourUpgrade", "ArmorLevel")]
-    public void GrenadeAndArmorUpgradeUpToTheirLastLevelInTheCurrencyOfEachLevel(int tile, string upgrade, string levelKey)
+    [InlineData(14, "ShopManagerNew.ConfirmGrenadeUpgrade", "GrenadeLevel", "Grenade")]
+    [InlineData(15, "ShopManagerNew.ConfirmArmourUpgrade", "ArmorLevel", "Armor")]
+    public void GrenadeAndArmorUpgradeUpToTheirLastLevelInTheCurrencyOfEachLevel(int tile, string upgrade, string levelKey, string item)
     {
         ShopManagerNew shop = OpenShop(cash: 5000, medals: 100);
         Next(tile);
+        Analytics.SentEvents.Clear();
         WeaponProperties data = WeaponProperties.GetInstance;
         int max = tile == 14 ? data.GrenadeMaxUpdates() : data.ArmorMaxUpdates();
 
@@ -178,6 +178,7 @@ public class ShopTests : GameTest
             Assert.Equal(before - cost, PlayerPrefs.GetInt(currencyKey));
         }
         Assert.Equal(4, max);
+        Assert.Equal(max - 1, Analytics.SentEvents.Count(e => e.name == "Weapon Upgrade" && (string)e.data["Item"] == item));
         Assert.False((tile == 14 ? shop.grenadeUpgradeButton : shop.armourUpgradeButton).interactable);
 
         MenuScene.Call(upgrade);

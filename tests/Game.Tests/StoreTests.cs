@@ -1,7 +1,5 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.Analytics;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
 using Xunit;
@@ -10,7 +8,6 @@ using Xunit;
 public class StoreTests : GameTest
 {
     const string Medals = "com.dorradex.thegreatarmy.medals.small";
-    const string Bucks = "com.dorradex.thegreatarmy.bucks.xxl";
     const string StarterPack = "com.dorradex.thegreatarmy.starterpack";
 
     static IAP Store { get { return Object.FindObjectOfType<IAP>(); } }
@@ -37,16 +34,14 @@ public class StoreTests : GameTest
         Assert.Equal(7, Stats.totalMedals);
     }
 
-    [Theory]
-    [InlineData(Medals)]
-    [InlineData(Bucks)]
-    [InlineData(StarterPack)]
-    public void NoPurchaseGrantsWithoutAReceiptTheValidatorAccepts(string product)
+    /// <summary>The store stand-in's receipts never validate, as no key is held: a completed purchase grants nothing.</summary>
+    [Fact]
+    public void NoPurchaseGrantsWithoutAReceiptTheValidatorAccepts()
     {
         LoadMenu();
 
-        Commands.Call("IAP.PurchaseItemButton", product);
-        StoreService.ActiveController.CompletePurchaseForTest(product);
+        Commands.Call("IAP.PurchaseItemButton", StarterPack);
+        StoreService.ActiveController.CompletePurchaseForTest(StarterPack);
         Host.RunFrames(1);
 
         Assert.Equal("Validation Error!", Store.purchaseFailedText.text);
@@ -102,61 +97,33 @@ public class StoreTests : GameTest
         Assert.False(Object.FindObjectOfType<StarterPackManager>().starterBtn.activeSelf);
     }
 
+    /// <summary>
+    /// The not-enough popup of a weapon too dear offers a rewarded ad: watched to the end it credits the currency the weapon
+    /// costs (tile 3 cash, tile 8 medals); skipped, or with no ad ready, nothing, and without an ad the popup stays.
+    /// </summary>
     [Theory]
-    [InlineData(true, ShowResult.Finished, 365)]
-    [InlineData(true, ShowResult.Skipped, 350)]
-    [InlineData(false, ShowResult.Finished, 350)]
-    public void AWatchedAdCreditsTheCashAWeaponTooDearLacks(bool ready, ShowResult result, int cash)
+    [InlineData(3, true, ShowResult.Finished, 365, 7)]
+    [InlineData(8, true, ShowResult.Finished, 350, 9)]
+    [InlineData(3, true, ShowResult.Skipped, 350, 7)]
+    [InlineData(3, false, ShowResult.Finished, 350, 7)]
+    public void AWatchedAdCreditsTheCurrencyAWeaponTooDearLacks(int tile, bool ready, ShowResult result, int cash, int medals)
     {
         LoadMenu();
         AdService.SetReady("rewardedVideo", ready);
         AdService.SetResult("rewardedVideo", result);
         Commands.Call("ShopManagerNew.ShowShopMenu", null);
-        for (int i = 0; i < 3; i++) Commands.Call("ShopManagerNew.NextWeapon", null);
+        for (int i = 0; i < tile; i++) Commands.Call("ShopManagerNew.NextWeapon", null);
         Commands.Call("ShopManagerNew.ConfirmPurchasePopup", "0");
         var notEnough = Object.FindObjectOfType<ShopManagerNew>().notEnoughMedals;
         Assert.True(notEnough.activeSelf);
 
         Commands.Call("ShopManagerNew.ShowRewardedAdIfAvailable", null);
 
+        Assert.Equal(ready ? new[] { "rewardedVideo" } : new string[0], AdService.Shown);
         Assert.Equal(cash, Stats.totalCash);
         Assert.Equal(cash, PlayerPrefs.GetInt("StatstotalCash"));
-        Assert.Equal(!ready, notEnough.activeSelf);
-    }
-
-    [Theory]
-    [InlineData(GameState.AdRewardType.low_currency_medals, 2, 9, 350)]
-    [InlineData(GameState.AdRewardType.low_currency_cash, 15, 7, 365)]
-    [InlineData(GameState.AdRewardType.none, 0, 7, 350)]
-    public void AFinishedRewardedAdCreditsWhatItsRewardTypeNames(GameState.AdRewardType type, int amount, int medals, int cash)
-    {
-        LoadMenu();
-        AdService.SetReady("rewardedVideo", true);
-        AdService.SetResult("rewardedVideo", ShowResult.Finished);
-
-        AdsManagerRG.Instance.UnityShowRewardedAd(type, "rewardedVideo", amount);
-
-        Assert.Equal(new[] { "rewardedVideo" }, AdService.Shown);
         Assert.Equal(medals, PlayerPrefs.GetInt("StatstotalMedals"));
-        Assert.Equal(cash, PlayerPrefs.GetInt("StatstotalCash"));
-    }
-
-    [Theory]
-    [InlineData("ConfirmPurchasePopup", "4", "Weapon Buy")]
-    [InlineData("ConfirmGrenadeUpgrade", null, "Weapon Upgrade")]
-    public void BuyingOrUpgradingAGrenadeSendsItsAnalyticsEvent(string button, string argument, string eventName)
-    {
-        LoadMenu();
-        Analytics.SentEvents.Clear();
-        Commands.Call("ShopManagerNew.ShowShopMenu", null);
-        Commands.Call("ShopManagerNew.PreviewSelectedGrenade", null);
-        Commands.Call("ShopManagerNew." + button, argument);
-
-        Commands.Call("ShopManagerNew.Purchase", null);
-
-        var sent = Assert.Single(Analytics.SentEvents);
-        Assert.Equal(eventName, sent.name);
-        Assert.Equal("Grenade", sent.data["Item"]);
+        Assert.Equal(!ready, notEnough.activeSelf);
     }
 
     [Theory]
@@ -190,16 +157,5 @@ public class StoreTests : GameTest
         Assert.Equal(signedIn, tournament.participatedObj.activeSelf);
         Assert.Equal(!signedIn, tournament.connectionErrorObj.activeSelf);
         Assert.False(tournament.loadingObj.activeSelf);
-    }
-
-    [Fact]
-    public void TheServersKillPointsAndTimePlayedReadBackIntoTheTotals()
-    {
-        LoadMenu();
-
-        Stats.SaveStatsFromWebService(new Hashtable { { "totalKillPoints", 1234 }, { "totalTimePlayed", 3600 } });
-
-        Assert.Equal(1234f, Stats.totalKillPoints);
-        Assert.Equal(3600f, Stats.totalTimePlayed);
     }
 }

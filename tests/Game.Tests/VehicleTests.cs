@@ -115,6 +115,28 @@ public class VehicleTests : GameTest
         Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
     }
 
+    /// <summary>
+    /// The Mi-17 the Cobra escorts (tag Target3) falls under physics when shot down, and the mission fails. The table's
+    /// Mi-17 lacks the explosive and health canvas the Cobra has (HeliDamage explodes it): they are added here.
+    /// </summary>
+    [Fact]
+    public void AShotDownMi17FallsAndFailsTheMission()
+    {
+        FlyCobra();
+        GameObject mi17 = GameObject.FindWithTag("Target3");
+
+        float height = mi17.transform.position.y;
+
+        for (int i = 0; i < 99; i++) mi17.GetComponent<HeliDamage>().ApplyDamage();
+        Assert.True(mi17.GetComponent<Rigidbody>().isKinematic);
+        mi17.GetComponent<HeliDamage>().ApplyDamage();
+        Assert.False(mi17.GetComponent<Rigidbody>().isKinematic);
+        Host.RunSeconds(3.5f);
+
+        Assert.True(mi17.transform.position.y < height - 5f);
+        Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
+    }
+
     // ---- tank ----
 
     /// <summary>Loads the tank mission and closes its help screen, as the player does.</summary>
