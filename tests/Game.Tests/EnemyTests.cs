@@ -229,7 +229,7 @@ public class EnemyTests : GameTest
 
 	/// <summary>
 	/// The tank mission's two allies walk to their waypoint and lock the stronghold there for the tank, then fight the
-	/// wave: its gunner stands aside, its cover soldiers are theirs to kill.
+	/// wave: with its cover soldiers stood aside, they kill its gunner.
 	/// </summary>
 	[Fact]
 	public void AlliesLockTheStrongholdAtTheirWaypointAndKillAnEnemy()
@@ -237,7 +237,7 @@ public class EnemyTests : GameTest
 		GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
 		Load("SherdilScene2", 10);
 		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
-		Object.FindObjectOfType<EnemyGunnerAI>().transform.parent.gameObject.SetActive(false);
+		foreach (EnemyAINew soldier in Object.FindObjectsOfType<EnemyAINew>()) soldier.gameObject.SetActive(false);
 
 		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 20);
 		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
