@@ -24,6 +24,9 @@ public class LaunchTests : GameTest
         Assert.Equal("file://" + dataFolder + "/GameIntroSplash.mp4", Handheld.lastMoviePath);
         Assert.Equal(1, PlayerPrefs.GetInt("AlreadySeenSplashVideo"));
         Assert.Contains(Analytics.SentEvents, e => e.name == "App Launched");
+        Assert.Equal(1, PlayerPrefs.GetInt("WeaponPurchasedMp5") & PlayerPrefs.GetInt("WeaponPurchasedM1911"));
+        Assert.Equal((int)GameState.AllGuns.Mp5, PlayerPrefs.GetInt("primaryWeaponGun"));
+        Assert.Equal((int)GameState.AllGuns.M1911, PlayerPrefs.GetInt("secWeaponGun"));
 
         Load("SplashScene", 600);
         Load("GameIntro", 1);
