@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -243,6 +244,17 @@ public class MenuTests : GameTest
         Language french = MenuScene.At("Settings/Languages/French").GetComponent<Language>();
         Language english = MenuScene.At("Settings/Languages/English").GetComponent<Language>();
         Assert.NotEqual(french.selectedImage.gameObject.activeSelf, english.selectedImage.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RightToLeftTextComesShapedForDisplayAndAnUnknownTermAsGiven()
+    {
+        Load("Menu 1", 2);
+
+        string arabic = GameState.GetInstance.GetLocalizedString("Select Mission", "Arabic");
+        Assert.NotEmpty(arabic);
+        Assert.All(arabic.Where(char.IsLetter), c => Assert.InRange(c, '\uFB50', '\uFEFF'));
+        Assert.Equal("No such term.", GameState.GetInstance.GetLocalizedString("No such term.", "French"));
     }
 
     [Theory]
