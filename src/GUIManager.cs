@@ -34,20 +34,20 @@ public class GUIManager : MonoBehaviour
 
 	//button Click Sound
 	public void ButtonClick(){
-		if(PlayerPrefs.GetInt("soundfx")==1){
-			this.GetComponent<AudioSource>().PlayOneShot(btnClick);
-		}
+		PlaySound(btnClick);
 	}
 
 	public void GunBuy(){
-		if(PlayerPrefs.GetInt("soundfx")==1){
-			this.GetComponent<AudioSource>().PlayOneShot(gunBuyClip);
-		}
+		PlaySound(gunBuyClip);
 	}
 
 	public void GunUpgrade(){
+		PlaySound(gunUpgradeClip);
+	}
+
+	void PlaySound(AudioClip clip){
 		if(PlayerPrefs.GetInt("soundfx")==1){
-			this.GetComponent<AudioSource>().PlayOneShot(gunUpgradeClip);
+			this.GetComponent<AudioSource>().PlayOneShot(clip);
 		}
 	}
 
