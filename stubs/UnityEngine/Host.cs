@@ -320,6 +320,14 @@ namespace UnityEngine
             finally { Resume(); }
         }
 
+        /// <summary>What the player does when the application quits: OnApplicationQuit to every active script, then the prefs saved.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (mb.isActiveAndEnabled) Call(mb, "OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
         /// <summary>Ends every object, pending call and scene, and restarts the clock: a fresh player for the next test.</summary>
         public static void Reset()
         {

@@ -13,6 +13,7 @@ namespace UnityEngine
         static readonly Dictionary<KeyCode, int> s_KeyUpFrame = new Dictionary<KeyCode, int>();
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         static Touch[] s_Touches = new Touch[0];
+        static Vector3 s_Acceleration;
         static readonly Dictionary<string, KeyCode> s_KeyNames = MakeKeyNames();
 
         /// <summary>The frame a change made now is seen in.</summary>
@@ -35,7 +36,10 @@ namespace UnityEngine
         /// <summary>The fingers on the screen; they stay until set again.</summary>
         public static void SetTouches(Touch[] touches) { s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone(); }
 
-        /// <summary>Releases every key, axis and touch.</summary>
+        /// <summary>The device's tilt, as the accelerometer gives it; it stays until set again.</summary>
+        public static void SetAcceleration(Vector3 value) { s_Acceleration = value; }
+
+        /// <summary>Releases every key, axis and touch, and levels the device.</summary>
         public static void ResetInputAxes()
         {
             s_HeldKeys.Clear();
@@ -43,6 +47,7 @@ namespace UnityEngine
             s_KeyUpFrame.Clear();
             s_Axes.Clear();
             s_Touches = new Touch[0];
+            s_Acceleration = Vector3.zero;
         }
 
         // ---- read by the scripts ----
@@ -60,7 +65,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
+        public static Vector3 acceleration { get { return s_Acceleration; } }
 
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
 
