@@ -34,6 +34,7 @@ public class LaunchTests : GameTest
         Assert.Equal(1, Count<GameStatisticsManager>());
         Assert.Equal(1, Count<AdsManagerRG>());
         Assert.Equal(1, Count<TimeEvents>());
+        Assert.Equal(1, Count<ReporterGUI>());
     }
 
     [Fact]

@@ -244,6 +244,10 @@ public class MenuTests : GameTest
         Language french = MenuScene.At("Settings/Languages/French").GetComponent<Language>();
         Language english = MenuScene.At("Settings/Languages/English").GetComponent<Language>();
         Assert.NotEqual(french.selectedImage.gameObject.activeSelf, english.selectedImage.gameObject.activeSelf);
+
+        Mission.Start(GameState.AllMissions.k_Peochar_M1);
+        Load("Menu 1", 2);
+        Assert.Equal("French", I2.Loc.LocalizationManager.CurrentLanguage);
     }
 
     [Fact]
@@ -267,7 +271,7 @@ public class MenuTests : GameTest
         try
         {
             Application.systemLanguage = device;
-            Load("Menu 1", 2);
+            Load("SplashScene", 600);
             Assert.Equal(language, I2.Loc.LocalizationManager.CurrentLanguage);
         }
         finally { Application.systemLanguage = before; }

@@ -71,6 +71,7 @@ public class ShopTests : GameTest
         Assert.False(shop.confirmPurchase.activeSelf);
         Assert.False(shop.lockImage.activeSelf);
         Assert.False(shop.selectedWeaponItem.lockImage.activeSelf);
+        Assert.False(shop.scrollItems[0].selectionText.gameObject.activeInHierarchy);
         Host.RunFrames(1);
         Assert.Equal((before - price).ToString(), currencyKey == "StatstotalCash" ? shop.cashLabel.text : shop.medalLabel.text);
     }

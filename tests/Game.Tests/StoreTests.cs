@@ -21,11 +21,16 @@ public class StoreTests : GameTest
         Load("Menu 1", 2);
     }
 
+    /// <summary>The store is set up once a run: back from a mission, the menu's store still shows its prices and its answers.</summary>
     [Fact]
     public void TheStoreShowsTheStoresPricesAndAPurchaseButtonOnlyAsksTheStore()
     {
         LoadMenu();
+        Mission.Start(GameState.AllMissions.k_Peochar_M1);
+        Load("Menu 1", 2);
+        Commands.Call("IAP.ShowIAPMenu", null);
         Assert.Equal(0.99m.ToString() + "  USD", Store.medalsSmall.text);
+        Assert.True(Store.medalsSmall.gameObject.activeInHierarchy);
 
         Commands.Call("IAP.PurchaseItemButton", Medals);
 
@@ -98,8 +103,9 @@ public class StoreTests : GameTest
     }
 
     /// <summary>
-    /// The not-enough popup of a weapon too dear offers a rewarded ad: watched to the end it credits the currency the weapon
-    /// costs (tile 3 cash, tile 8 medals); skipped, or with no ad ready, nothing, and without an ad the popup stays.
+    /// The not-enough popup of a weapon too dear offers a rewarded ad for the reward in the currency the weapon costs (dimmed
+    /// with no ad ready): watched to the end it credits it (tile 3 cash, tile 8 medals); skipped, or with no ad ready,
+    /// nothing, and without an ad the popup stays.
     /// </summary>
     [Theory]
     [InlineData(3, true, ShowResult.Finished, 365, 7)]
@@ -114,8 +120,14 @@ public class StoreTests : GameTest
         Commands.Call("ShopManagerNew.ShowShopMenu", null);
         for (int i = 0; i < tile; i++) Commands.Call("ShopManagerNew.NextWeapon", null);
         Commands.Call("ShopManagerNew.ConfirmPurchasePopup", "0");
-        var notEnough = Object.FindObjectOfType<ShopManagerNew>().notEnoughMedals;
+        ShopManagerNew shop = Object.FindObjectOfType<ShopManagerNew>();
+        var notEnough = shop.notEnoughMedals;
         Assert.True(notEnough.activeSelf);
+        GameObject offer = tile == 3 ? shop.cashButtonsInPopup[0] : shop.medalButtonsInPopup[0];
+        Assert.True(offer.activeInHierarchy);
+        Assert.Equal(tile == 3 ? "15" : "2", offer.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.False((tile == 3 ? shop.medalButtonsInPopup[0] : shop.cashButtonsInPopup[0]).activeSelf);
+        Assert.Equal(ready ? 1f : 0.5f, offer.GetComponent<UnityEngine.UI.Image>().color.a);
 
         Commands.Call("ShopManagerNew.ShowRewardedAdIfAvailable", null);
 
