@@ -39,7 +39,7 @@ public static class Mission
 
 	public static int Alive()
 	{
-		return Object.FindObjectsOfType<CharacterDamage>().Count(c => c.hitPoints > 0)
+		return Object.FindObjectsOfType<CharacterDamage>().Count(c => c.hitPoints > 0 && !c.GetComponent<CoopAI>())
 			+ Object.FindObjectsOfType<EnemyGunnerAI>().Count(g => g.hitPoints > 0)
 			+ Object.FindObjectsOfType<EnemySniperAI>().Count(s => s.hitPoints > 0);
 	}
@@ -47,7 +47,7 @@ public static class Mission
 	/// <summary>Shoots every living enemy dead, then lets the deaths and the next wave come.</summary>
 	public static void KillWave()
 	{
-		foreach (CharacterDamage c in Object.FindObjectsOfType<CharacterDamage>().Where(c => c.hitPoints > 0))
+		foreach (CharacterDamage c in Object.FindObjectsOfType<CharacterDamage>().Where(c => c.hitPoints > 0 && !c.GetComponent<CoopAI>()))
 			c.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
 		foreach (EnemyGunnerAI g in Object.FindObjectsOfType<EnemyGunnerAI>().Where(g => g.hitPoints > 0))
 			g.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
