@@ -49,59 +49,51 @@ public class EnemyTests : GameTest
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<RagdollManager>().transform.parent);
 	}
 
-	/// <summary>A soldier of the scene's prefab on a two-point route, far from the player: he walks it once or round and round.</summary>
+	/// <summary>
+	/// Peochar mission 4's first wave: its two stealth soldiers patrol the mission's route from the way points their
+	/// entries name (GameController.wayPoints 0 and 1); the player stays back. One walks it once, or round and round.
+	/// </summary>
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
 	public void SoldierPatrolsHisWaypointsInOrder(bool patrolOnce)
 	{
-		Mission.Start(GameState.AllMissions.k_Ladha_M2);
-		GameController.Instance.player.transform.position = new Vector3(0, 0, -200);
-		Transform route = new GameObject("Route").transform;
-		AutoWayPoint first = new GameObject("A").AddComponent<AutoWayPoint>();
-		first.transform.SetParent(route);
-		first.transform.position = new Vector3(10, 0, 0);
-		AutoWayPoint second = new GameObject("B").AddComponent<AutoWayPoint>();
-		second.transform.SetParent(route);
-		second.transform.position = new Vector3(10, 0, 10);
-		EnemyAI soldier = Object.Instantiate(GameController.Instance.terrorists[0], Vector3.zero, Quaternion.identity).GetComponent<EnemyAI>();
-		soldier.doPatrol = soldier.walkOnPatrol = true;
+		Mission.Start(GameState.AllMissions.k_Peochar_M4);
+		GameController.Instance.player.transform.position = new Vector3(0, 1, -200);
+		EnemyAI[] patrol = Object.FindObjectsOfType<EnemyAI>().Where(e => e.doPatrol).OrderBy(e => e.transform.position.x).ToArray();
+		Assert.Equal(new[] { "W0", "W2" }, patrol.Select(e => e.firstWayPoint.name));
+		EnemyAI soldier = patrol[0];
 		soldier.patrolOnce = patrolOnce;
-		soldier.firstWayPoint = first;
+		Transform[] route = Mission.At("PatrolRoute").GetComponentsInChildren<AutoWayPoint>().Select(w => w.transform).ToArray();
 
-		Host.RunSeconds(7);
-		Assert.True(Vector3.Distance(soldier.transform.position, first.transform.position) < 2.5f);
-		Host.RunSeconds(9);
+		Host.RunSeconds(5);
+		Assert.True(Vector3.Distance(soldier.transform.position, route[0].position) < 2.5f);
+		Host.RunSeconds(50);
 
-		float fromSecond = Vector3.Distance(soldier.transform.position, second.transform.position);
-		Assert.True(patrolOnce ? fromSecond < 1.2f : fromSecond > 2f);
+		float fromLast = Vector3.Distance(soldier.transform.position, route[3].position);
+		Assert.True(patrolOnce ? fromLast < 1.2f : fromLast > 2f);
 		Assert.Equal(patrolOnce ? EnemyAI.EnemyState.Idle : EnemyAI.EnemyState.Patrol, soldier.enemyState);
 	}
 
 	/// <summary>
-	/// The wave's cover soldier, turned to the player who stands back out of his range, and a cover (a CoverParent with one
-	/// spot behind a wall) between them: he runs to it, fires from it, and leaves it free when killed.
+	/// The wave's cover soldier, spawned facing the player who stands back out of his range: he runs to the nearest of the
+	/// mission's covers (a CoverParent wall whose children are the spots), fires from it, and leaves it free when killed.
 	/// </summary>
 	[Fact]
 	public void ACoverSoldierTakesCoverFiresFromItAndReleasesItWhenKilled()
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		EnemyAINew soldier = Only<EnemyAINew>();
-		soldier.transform.rotation = Quaternion.Euler(0, 180, 0);
-		GameController.Instance.player.transform.position = new Vector3(0, 0, -15);
-		CoverParent cover = new GameObject("Cover").AddComponent<CoverParent>();
-		cover.transform.position = new Vector3(0, 0, 20);
-		new GameObject("Spot").transform.SetParent(cover.transform, false);
-		cover.transform.GetChild(0).localPosition = new Vector3(0, 0, 1);
-		GameObject wall = new GameObject("Wall") { layer = 10 };
-		wall.transform.position = new Vector3(0, 0.6f, 20);
-		wall.AddComponent<BoxCollider>().size = new Vector3(3, 1.2f, 0.5f);
+		GameController.Instance.player.transform.position = new Vector3(0, 1, -12);
 
-		RunUntil(() => PlayerHit, 15);
-		Assert.True(PlayerHit);
+		RunUntil(() => soldier.coverPoint && Vector3.Distance(soldier.transform.position, soldier.coverPoint.transform.position) < 3f, 10);
+		CoverParent cover = soldier.coverPoint;
+		Assert.Equal(Mission.At("CoverPoints"), cover.transform.parent.gameObject);
 		Assert.True(cover.occupied);
+		float armor = Player.armorPoints;
+		RunUntil(() => Player.armorPoints < armor, 15);
+		Assert.True(Player.armorPoints < armor);
 		Assert.Equal(cover, soldier.coverPoint);
-		Assert.True(Vector3.Distance(soldier.transform.position, cover.transform.position) < 3f);
 
 		soldier.GetComponent<CharacterDamage>().ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
 		Host.RunSeconds(1);
@@ -109,23 +101,19 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
-	/// Ladha 2's first wave: the static soldier whose entry says canThrowGrenade (EnemyAI) and the cover soldier (EnemyAINew,
-	/// turned to the player) throw grenades as their presets configure them.
+	/// Ladha 2's first wave: the static soldier whose entry says canThrowGrenade (EnemyAI) and the cover soldier (EnemyAINew)
+	/// throw grenades as their presets configure them; their guns held, the grenade alone lands on the ground near the
+	/// player, goes off and hurts him.
 	/// </summary>
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void AGrenadeIsThrownWithThePresetsRadiusAndDamage(bool coverSoldier)
+	public void AGrenadeIsThrownWithThePresetsRadiusAndDamageAndGoesOffNearThePlayer(bool coverSoldier)
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
-		EnemyAI.GrenadeConfig config;
-		if (coverSoldier)
-		{
-			EnemyAINew soldier = Only<EnemyAINew>();
-			soldier.transform.rotation = Quaternion.Euler(0, 180, 0);
-			config = soldier.grenadeConfig;
-		}
-		else config = Only<EnemyAI>(e => e.isStaticEnemy).grenadeConfig;
+		MonoBehaviour soldier = coverSoldier ? Only<EnemyAINew>() : (MonoBehaviour)Only<EnemyAI>(e => e.isStaticEnemy);
+		EnemyAI.GrenadeConfig config = coverSoldier ? ((EnemyAINew)soldier).grenadeConfig : ((EnemyAI)soldier).grenadeConfig;
+		soldier.GetComponent<NPCAttack>().enabled = false;
 
 		RunUntil(() => Object.FindObjectsOfType<GrenadeScript>().Any(g => g.isEnemyGrenade), 20);
 
@@ -133,6 +121,11 @@ public class EnemyTests : GameTest
 		Assert.True(config.grenadeEnabled);
 		Assert.Equal(config.damageRadius, grenade.radius);
 		Assert.Equal(config.dmg, grenade.damageMultiplier);
+		Assert.False(PlayerHit);
+		RunUntil(() => grenade.broken, 6);
+		Assert.True(Vector3.Distance(grenade.transform.position, Player.transform.position) < 6f);
+		Host.RunFrames(1);
+		Assert.True(PlayerHit);
 	}
 
 	[Fact]
@@ -166,7 +159,10 @@ public class EnemyTests : GameTest
 		Assert.False(GUIManagerInGame.Instance.suicideAttackWarning.activeSelf);
 	}
 
-	/// <summary>Peochar mission 2's first wave holds a gunner: he aims by the width of the player's BoxCollider and his fire lands.</summary>
+	/// <summary>
+	/// Peochar mission 2's first wave holds a gunner: he aims by the width of the player's BoxCollider and his fire lands;
+	/// its push leaves the player standing on the ground.
+	/// </summary>
 	[Fact]
 	public void AGunnerFiresAtThePlayerAndHisDeathIsCounted()
 	{
@@ -174,10 +170,13 @@ public class EnemyTests : GameTest
 		EnemyGunnerAI gunner = Only<EnemyGunnerAI>();
 		GameObject nest = gunner.transform.parent.gameObject;
 		gunner.accuracy = 100;
+		float height = Player.transform.position.y;
 
 		RunUntil(() => PlayerHit, 5);
 		Assert.True(PlayerHit);
 		Assert.Equal(1f, gunner.targetWidth);
+		Host.RunSeconds(3);
+		Assert.Equal(height, Player.transform.position.y, 1);
 
 		gunner.ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
 		Host.RunSeconds(1);
@@ -228,6 +227,26 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
+	/// Peochar mission 2's squad (CoopAI off way points) keeps up with the player as he walks towards the first wave, takes
+	/// the covers there and kills one of its men.
+	/// </summary>
+	[Fact]
+	public void TheSquadFollowsThePlayerAndFightsAtHisSide()
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		CoopAI[] squad = Object.FindObjectsOfType<CoopAI>();
+
+		Input.SetAxis("Vertical", 1f);
+		Host.RunSeconds(6);
+		Input.SetAxis("Vertical", 0f);
+		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 40);
+
+		Assert.Equal(2, squad.Length);
+		Assert.All(squad, ally => Assert.True(ally.transform.position.z > 15f, "at " + ally.transform.position));
+		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+	}
+
+	/// <summary>
 	/// The tank mission's two allies walk to their waypoint and lock the stronghold there for the tank, then fight the
 	/// wave: with its cover soldiers stood aside, they kill its gunner.
 	/// </summary>
@@ -244,6 +263,6 @@ public class EnemyTests : GameTest
 		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 120);
 
 		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
-		Assert.Equal(2, Object.FindObjectsOfType<CoopAI>().Length);
+		Assert.Empty(Object.FindObjectsOfType<EnemyGunnerAI>());
 	}
 }

@@ -364,13 +364,21 @@ public class MissionSystemsTests : GameTest
 		Assert.True(ObjectivesManager.Instance.missionObjectives[0].completed);
 	}
 
+	/// <summary>
+	/// The player looks at the wave's static soldier and T opens the laser designator on him: the strike's three jets drop
+	/// their missiles, which go off on the ground, and kill him. The HUD counts the strikes left.
+	/// </summary>
 	[Fact]
-	public void TheLaserDesignatorCallsAnAirStrikeOnWhatItPointsAt()
+	public void TheLaserDesignatorCallsAnAirStrikeThatKillsTheSoldierItPointsAt()
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2, 100);
 		// Outside the tank mission a scene need not have the tank's controls.
 		GUIManagerInGame.Instance.tankControllerUI = null;
-		Place("Wall", new Vector3(0, 0, 30)).AddComponent<BoxCollider>().size = new Vector3(40, 40, 1);
+		CharacterDamage soldier = Object.FindObjectsOfType<EnemyAI>().First(e => e.isStaticEnemy).GetComponent<CharacterDamage>();
+		Transform player = GameObject.Find("Player").transform;
+		Vector3 look = soldier.transform.position - player.position;
+		player.rotation = Quaternion.LookRotation(new Vector3(look.x, 0, look.z));
+		Assert.Equal("2", Mission.Text("HUD/GamePlayPanel/AirstrikeButton/Count"));
 
 		Input.SetKey(KeyCode.T, true);
 		Host.RunFrames(1);
@@ -382,5 +390,39 @@ public class MissionSystemsTests : GameTest
 		Assert.Equal(1, GameController.Instance.airstrikeLeft);
 		Assert.Equal(3, Object.FindObjectsOfType<AeroPlaneMovement>().Length);
 		Assert.False(Mission.Shows("LaserDesignatorCanvas"));
+		Host.RunSeconds(8f);
+		Assert.Equal("1", Mission.Text("HUD/GamePlayPanel/AirstrikeButton/Count"));
+		Assert.False(soldier);
+	}
+
+	/// <summary>L calls the recon drone above the player (CallDrone on the rig); its indicators come on two seconds later.</summary>
+	[Fact]
+	public void KeyLCallsTheReconDroneWhoseIndicatorsComeOn()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+
+		Input.SetKey(KeyCode.L, true);
+		Host.RunFrames(1);
+		Input.SetKey(KeyCode.L, false);
+		UAVCircularMovement drone = Object.FindObjectOfType<UAVCircularMovement>();
+
+		Assert.True(drone.transform.position.y > 40f);
+		Assert.False(drone.indicators[0].activeSelf);
+		Host.RunSeconds(2.1f);
+		Assert.True(drone.indicators[0].activeSelf);
+	}
+
+	/// <summary>In French the mission's notices come translated: the grenade pickup and a completed objective.</summary>
+	[Fact]
+	public void MissionNoticesComeInThePlayersLanguage()
+	{
+		I2.Loc.LocalizationManager.CurrentLanguage = "French";
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+
+		Walk(Mission.At("GrenadePowerUp/PowerUp").transform.position);
+		Assert.Equal("Grenades ramassées", Mission.Text("HUD/PowerUpNotifier/Text"));
+		ObjectivesManager.Instance.ObjectiveCompleted(0);
+		Host.RunFrames(1);
+		Assert.StartsWith("Objectif accompli: ", Mission.Text("HUD/Notification/Text"));
 	}
 }

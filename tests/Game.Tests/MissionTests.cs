@@ -203,6 +203,34 @@ public class MissionTests : GameTest
 		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
 	}
 
+	/// <summary>The mission HUD's fps counter (FPSCounter on a GUIText) shows the frame rate.</summary>
+	[Fact]
+	public void TheHudShowsTheFrameRate()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2, 60);
+
+#pragma warning disable 618 // FPSCounter writes the legacy GUIText
+		Assert.Equal("60 fps", Mission.At("HUD/FPSCounter").GetComponent<GUIText>().text);
+#pragma warning restore 618
+	}
+
+	/// <summary>Where the code's cut scenes are (the helicopter mission), key 1 switches CutSceneCamControl to its second camera.</summary>
+	[Fact]
+	public void Key1SwitchesTheCutSceneCamera()
+	{
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+		Load("PeocharScene", 2);
+		Camera[] cameras = Mission.At("CutSceneCameras").GetComponent<CutSceneCamControl>().cameras;
+		Assert.Equal(new[] { true, false }, cameras.Select(c => c.enabled));
+
+		Input.SetKey(KeyCode.Alpha1, true);
+		Host.RunFrames(1);
+		Input.SetKey(KeyCode.Alpha1, false);
+		Host.RunFrames(1);
+
+		Assert.Equal(new[] { false, true }, cameras.Select(c => c.enabled));
+	}
+
 	/// <summary>The helicopter mission's start camera, as its animation state ends (the player calls StateMachineBehaviours only when told).</summary>
 	[Fact]
 	public void TheStartCameraEndsInAFadeFromBlackThatBeginsTheMission()

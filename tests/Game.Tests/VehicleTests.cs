@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -75,6 +77,49 @@ public class VehicleTests : GameTest
         Assert.InRange(heli.HelicopterModel.velocity.z / released, minSpeed, maxSpeed);
     }
 
+    /// <summary>
+    /// Pitched down by the angle slider and aiming from the cockpit, the Cobra's rocket goes where the nose points: on the
+    /// ground by the first wave (tagged Dirt) it kills its gunners (roots tagged Flesh); on a village house it counts
+    /// collateral damage with a warning.
+    /// </summary>
+    [Theory]
+    [InlineData(0f, 34f, 3, "")]
+    [InlineData(-26.6f, 21f, 2, "Avoid Collateral Damage")]
+    public void AimedDownTheRocketHitsTheGunnersOrAHouse(float heading, float pitch, int collateralLeft, string notice)
+    {
+        HelicopterController heli = FlyCobra();
+        heli.transform.rotation = Quaternion.Euler(0f, heading, 0f);
+        Commands.Call("HelicopterController.SwitchCameras", null);
+        Commands.Call("HeliHUD/Angle:Slider.set_value", pitch.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        Commands.Call("HelicopterController.OnAngleontrollerValueChanged", "@HeliHUD/Angle");
+        Host.RunFrames(30);
+
+        Commands.Call("HelicopterController.ShootMissilePressed", null);
+        Host.RunFrames(5);
+        Commands.Call("HelicopterController.ShootMissilePointerUp", null);
+        Host.RunSeconds(2f);
+
+        Assert.Equal(((int)pitch).ToString(), Mission.Text("HeliHUD/Angle/Value"));
+        Assert.Equal(collateralLeft, GameController.Instance.CollateralDamageCount);
+        if (notice == "")
+            Assert.DoesNotContain(Object.FindObjectsOfType<EnemyGunnerAI>(), g => g.transform.position.z < 40f);
+        Assert.StartsWith(notice, Mission.Text("HUD/Notification/Text"));
+    }
+
+    /// <summary>Once the last wave is cleared the Mi-17 flies to its drop point and sets down its commandos one after another, who walk to their posts; then the mission is won.</summary>
+    [Fact]
+    public void TheMi17DropsItsCommandosOnceTheLastWaveIsClearedAndTheMissionIsWon()
+    {
+        FlyCobra();
+        Assert.False(Mission.Shows("SSG/Commando0"));
+        for (int wave = 0; wave < 4; wave++) Mission.KillWave();
+        Host.RunSeconds(6f);
+
+        Vector3 dropZone = Mission.At("DropZone").transform.position;
+        Assert.All(new[] { 0, 1, 2 }, k => Assert.True(Vector3.Distance(Mission.At("SSG/Commando" + k).transform.position, dropZone) > 5f));
+        Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, GUIManagerInGame.Instance.stateGame);
+    }
+
     [Theory]
     [InlineData("HelicopterController.ShootPressed", 8)]
     [InlineData("HelicopterController.ShootMissilePressed", 7)]
@@ -95,16 +140,19 @@ public class VehicleTests : GameTest
         Assert.Equal(rocketsLeft.ToString(), heli.ThirdPersonRocketText.text);
     }
 
+    /// <summary>The first wave's gunners and cover soldier fire at the Cobra (their target, on the hit layer): it wears down and falls.</summary>
     [Fact]
     public void ShotDownCobraFallsWatchedByItsCameraAndFailsTheMission()
     {
         HelicopterController heli = FlyCobra();
         Transform rig = heli.ThirdPersonCamera.transform.parent;
         float height = heli.transform.position.y;
+        HeliDamage damage = heli.GetComponent<HeliDamage>();
 
-        heli.GetComponent<HeliDamage>().ApplyDamage(600f);
+        Host.RunSeconds(5f);
+        Assert.InRange(damage.health, 1f, 990f);
         Assert.False(heli.IsDeaad);
-        heli.GetComponent<HeliDamage>().ApplyDamage(600f);
+        for (int frame = 0; frame < 120 * 60 && !heli.IsDeaad; frame++) Host.RunFrames(1);
         Vector3 rigAt = rig.position;
         Host.RunSeconds(3.5f);
 
@@ -137,6 +185,28 @@ public class VehicleTests : GameTest
         Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
     }
 
+    /// <summary>With GUIManagerInGame.ShowHeliDebugPanel set (off, as in a release), the tuning panel under the Cobra's HUD shows and its sliders set the Cobra's values.</summary>
+    [Fact]
+    public void TheHeliDebugPanelsSlidersTuneTheCobra()
+    {
+        GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+        SceneManager.LoadScene("PeocharScene");
+        Assert.False(GUIManagerInGame.Instance.ShowHeliDebugPanel);
+        GUIManagerInGame.Instance.ShowHeliDebugPanel = true;
+        Host.RunFrames(100);
+        HelicopterController heli = GameObject.FindWithTag("Target2").GetComponent<HelicopterController>();
+
+        foreach (var (slider, value) in new[] { ("TurnForce", "6"), ("StickSpeed", "70"), ("ForwardSpeed", "20"), ("MaxTilt", "45") })
+            Commands.Call("HeliHUD/DebugPanel/" + slider + ":Slider.set_value", value);
+        Commands.Call("DebudPanelController.OnYaxixRotationChanged", "@HeliHUD/DebugPanel/TurnForce");
+        Commands.Call("DebudPanelController.OnXaxixRotationChanged", "@HeliHUD/DebugPanel/StickSpeed");
+        Commands.Call("DebudPanelController.OnForwardSpeedChanged", "@HeliHUD/DebugPanel/ForwardSpeed");
+        Commands.Call("DebudPanelController.OnMaxMinClampAngleValueChanged", "@HeliHUD/DebugPanel/MaxTilt");
+
+        Assert.Equal(new[] { 6f, 70f, 20f, 45f }, new[] { heli.TurnForce, heli.HellicopterSpeedMultiplyerForJoyStick, heli.ForwardForce, heli.maxZTiltAngle });
+        Assert.Equal("20", Mission.Text("HeliHUD/DebugPanel/ForwardSpeed/Value"));
+    }
+
     // ---- tank ----
 
     /// <summary>Loads the tank mission and closes its help screen, as the player does.</summary>
@@ -159,6 +229,21 @@ public class VehicleTests : GameTest
             Host.RunFrames(1);
         }
         Input.SetTouches(null);
+    }
+
+    /// <summary>The first wave aims at the player's body inside the tank: the tank (on the hit layer) takes the fire, wears down and fails the mission.</summary>
+    [Fact]
+    public void TheWavesFireWearsDownTheTankUntilTheMissionFails()
+    {
+        EnterTank();
+        TankDamage tank = Object.FindObjectOfType<TankDamage>();
+
+        for (int frame = 0; frame < 90 * 60 && tank.health > 0f; frame++) Host.RunFrames(1);
+        Host.RunSeconds(2.5f);
+
+        Assert.Equal(-9999f, tank.health);
+        Assert.Equal(Mission.Player.maximumHitPoints, Mission.Player.hitPoints);
+        Assert.Equal(GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
     }
 
     [Theory]
