@@ -74,6 +74,11 @@ public class MissionTests : GameTest
 		Assert.True(GameController.Instance.missionBegun);
 		Assert.Equal(Mission.WaveSize(mission, 0), Mission.Alive());
 		Assert.Equal(GUIManagerInGame.GamePlayState.GAME, GUIManagerInGame.Instance.stateGame);
+		// Each enemy spawns turned by its entry's rotation to face the player.
+		Vector3 player = Mission.Player.transform.position;
+		foreach (Transform enemy in Object.FindObjectsOfType<CharacterDamage>().Where(c => !c.GetComponent<CoopAI>()).Select(c => c.transform)
+			.Concat(Object.FindObjectsOfType<EnemyGunnerAI>().Concat<MonoBehaviour>(Object.FindObjectsOfType<EnemySniperAI>()).Select(e => e.transform.parent)))
+			Assert.True(Vector3.Angle(enemy.forward, player - enemy.position) < 90f, enemy.name + " faces away");
 	}
 
 	[Fact]

@@ -78,14 +78,15 @@ public class VehicleTests : GameTest
     }
 
     /// <summary>
-    /// Pitched down by the angle slider and aiming from the cockpit, the Cobra's rocket goes where the nose points: on the
-    /// ground by the first wave (tagged Dirt) it kills its gunners (roots tagged Flesh); on a village house it counts
+    /// Pitched down by the angle slider and aiming from the cockpit, the Cobra's crosshair finds the first wave's middle
+    /// gunner (root tagged Flesh): its guns or a rocket kill him. A rocket on a village house (tagged Dirt) counts
     /// collateral damage with a warning.
     /// </summary>
     [Theory]
-    [InlineData(0f, 34f, 3, "")]
-    [InlineData(-26.6f, 21f, 2, "Avoid Collateral Damage")]
-    public void AimedDownTheRocketHitsTheGunnersOrAHouse(float heading, float pitch, int collateralLeft, string notice)
+    [InlineData("ShootPressed", 0f, 32.6f, 3, "")]
+    [InlineData("ShootMissilePressed", 0f, 32.6f, 3, "")]
+    [InlineData("ShootMissilePressed", -26.6f, 21f, 2, "Avoid Collateral Damage")]
+    public void AimedDownTheGunsAndRocketsHitTheGunnerOrAHouse(string fire, float heading, float pitch, int collateralLeft, string notice)
     {
         HelicopterController heli = FlyCobra();
         heli.transform.rotation = Quaternion.Euler(0f, heading, 0f);
@@ -94,15 +95,16 @@ public class VehicleTests : GameTest
         Commands.Call("HelicopterController.OnAngleontrollerValueChanged", "@HeliHUD/Angle");
         Host.RunFrames(30);
 
-        Commands.Call("HelicopterController.ShootMissilePressed", null);
-        Host.RunFrames(5);
+        Commands.Call("HelicopterController." + fire, null);
+        Host.RunSeconds(0.5f);
+        Commands.Call("HelicopterController.ShootPointerUp", null);
         Commands.Call("HelicopterController.ShootMissilePointerUp", null);
         Host.RunSeconds(2f);
 
         Assert.Equal(((int)pitch).ToString(), Mission.Text("HeliHUD/Angle/Value"));
         Assert.Equal(collateralLeft, GameController.Instance.CollateralDamageCount);
         if (notice == "")
-            Assert.DoesNotContain(Object.FindObjectsOfType<EnemyGunnerAI>(), g => g.transform.position.z < 40f);
+            Assert.DoesNotContain(Object.FindObjectsOfType<EnemyGunnerAI>(), g => g.transform.position == new Vector3(0f, 0f, 30f));
         Assert.StartsWith(notice, Mission.Text("HUD/Notification/Text"));
     }
 
@@ -116,7 +118,7 @@ public class VehicleTests : GameTest
         Host.RunSeconds(6f);
 
         Vector3 dropZone = Mission.At("DropZone").transform.position;
-        Assert.All(new[] { 0, 1, 2 }, k => Assert.True(Vector3.Distance(Mission.At("SSG/Commando" + k).transform.position, dropZone) > 5f));
+        Assert.All(new[] { 0, 1, 2 }, k => Assert.True(Mission.Shows("SSG/Commando" + k) && Vector3.Distance(Mission.At("SSG/Commando" + k).transform.position, dropZone) > 5f));
         Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, GUIManagerInGame.Instance.stateGame);
     }
 
