@@ -30,6 +30,9 @@ public class GUIManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		// The language overlay is offered only until the first pick.
+		languageSelectionParent.SetActive(PlayerPrefs.GetInt("firstTimeLanguage", 0) == 0);
+		languageSelectionBlocker.SetActive(PlayerPrefs.GetInt("firstTimeLanguage", 0) == 0);
 	}
 
 	//button Click Sound

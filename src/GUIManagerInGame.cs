@@ -1632,6 +1632,7 @@ public class GUIManagerInGame : MonoBehaviour
 				// uses scaled time, and timeScale is not zeroed in this branch.
 				Invoke("ShowInterstitial", 3.0f);
 				Invoke("EnableEndScreenButtons", 2.0f);
+				CheckAndShowRatePopup();
 
 				GameStatisticsManager.Instance.lived++;
 				GameStatisticsManager.Instance.UpdateCurrentLevelStatsToTotalStats();
@@ -1640,8 +1641,8 @@ public class GUIManagerInGame : MonoBehaviour
 				AnalyticsManager.GetInstance.MissionCompleteTime((int)GameStatisticsManager.Instance.totalTimePlayedCurrentLevel);
 
 				if(GameState.GetInstance.currentGameMode == GameState.GameMode.Heroic.ToString()){
-					// Heroic progress is only raised, never lowered, and only for levels below 8.
-					if(PlayerPrefs.GetInt("currentLevel") > PlayerPrefs.GetInt("MissionsCompleted") && PlayerPrefs.GetInt("currentLevel") <8 ){
+					// Heroic progress is only raised, never lowered.
+					if(PlayerPrefs.GetInt("currentLevel") > PlayerPrefs.GetInt("MissionsCompleted")){
 						PlayerPrefs.SetInt("MissionsCompleted", PlayerPrefs.GetInt("currentLevel"));
 					}
 					// Marks the current level as finished; this key is per level and independent
@@ -1654,6 +1655,9 @@ public class GUIManagerInGame : MonoBehaviour
 					if(PlayerPrefs.GetInt("currentLevel") > PlayerPrefs.GetInt("MissionsCompletedLegendary")+GameState.GetInstance.totalMissionsHeroic){
 						PlayerPrefs.SetInt("MissionsCompletedLegendary", PlayerPrefs.GetInt("currentLevel")-GameState.GetInstance.totalMissionsHeroic);
 					}	
+				}
+				if(GameState.GetInstance.currentMission == GameState.AllMissions.k_Tutorial){
+					PlayerPrefs.SetInt("TrainingDone", 1);
 				}
 				
 				PlayerPrefs.Save();
@@ -1913,11 +1917,11 @@ public class GUIManagerInGame : MonoBehaviour
 	}
 	
 	bool CheckRateCriteria() {
-		return false;
+		return rpScript.RatePopupCriteria();
 	}
 	
 	bool CheckAndShowRatePopup() {
-		return false;
+		return rpScript.CheckAndShowPopup();
 	}
 	
 	void ShowSuccessRewardImages ()
@@ -2457,8 +2461,8 @@ public class GUIManagerInGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Levels are 1-based; past lastMission the sequence wraps to level 1. The mission enum is set
-	/// before going through the video scene.
+	/// Levels are 1-based, legendary ones numbered after the heroic ones; after lastMission the
+	/// game ends. The mission enum is set before going through the video scene.
 	/// </summary>
 	public void Next ()
 	{
@@ -2469,16 +2473,19 @@ public class GUIManagerInGame : MonoBehaviour
 		string m1 = "PeocharScene";
 
 
-		int current=PlayerPrefs.GetInt("currentLevel");
+		int first = GameState.GetInstance.currentGameMode == GameState.GameMode.Legendary.ToString() ? GameState.GetInstance.totalMissionsHeroic : 0;
+		int current=PlayerPrefs.GetInt("currentLevel")-first;
 		Debug.Log("Current Level= "+((GameState.AllMissions)current));
 		current=current+1;
-		if(current > GameState.GetInstance.lastMission)
-			current=1;
+		if(current > GameState.GetInstance.lastMission){
+			GameEndSequence();
+			return;
+		}
 		Debug.Log("Next = "+((GameState.AllMissions)current));
 
 		m1 = GameState.GetInstance.SceneName(current);
 
-		PlayerPrefs.SetInt("currentLevel", current);
+		PlayerPrefs.SetInt("currentLevel", current+first);
 		
 		GUIManagerInGame.gamestart = true;
 

@@ -737,11 +737,13 @@ public class GameState
         int totalStars = 0;
 
         
-        // Sums the keys "rewards" + mode + 1..totalMissionsHeroic. In Heroic mode that is
-        // "rewardsHeroic1" through "rewardsHeroic36"; absent keys add 0.
+        // Sums the keys "rewards" + mode + level for totalMissionsHeroic levels. In Heroic mode that
+        // is "rewardsHeroic1" through "rewardsHeroic36"; legendary levels are numbered after the
+        // heroic ones, "rewardsLegendary37" on. Absent keys add 0.
+        int first = GameState.GetInstance.currentGameMode == GameMode.Legendary.ToString() ? GameState.GetInstance.totalMissionsHeroic : 0;
         for (int i = 0; i < GameState.GetInstance.totalMissionsHeroic; i++)
         {
-            totalStars += PlayerPrefs.GetInt("rewards" + GameState.GetInstance.currentGameMode + (i + 1), 0);
+            totalStars += PlayerPrefs.GetInt("rewards" + GameState.GetInstance.currentGameMode + (first + i + 1), 0);
 
         }
 

@@ -80,17 +80,7 @@ public class GameStatisticsManager : MonoBehaviour
 	{
 		instance = this;
 
-		// These flags are forced to 1 on every launch, before the first-run defaults below are
-		// applied.
-		PlayerPrefs.SetInt("ShopTutorial",1);
-		PlayerPrefs.SetInt("TrainingDone",1);
-		PlayerPrefs.SetInt("TutorialComplete",1);
-		PlayerPrefs.Save();
-
 		EnablePlayerPrefs();
-		// MissionsCompleted is overwritten with 10 on every Awake. This includes launches after
-		// SaveStatsFromWebService has stored a server value.
-		EnableTestPlayerPrefs(); //testing
 
 		PlayerPrefs.Save();
 		// Both events go to the same empty handler, so push results are currently ignored.
@@ -115,11 +105,6 @@ public class GameStatisticsManager : MonoBehaviour
 		LoadStats ();
 	}
 
-	void EnableTestPlayerPrefs()
-	{
-		PlayerPrefs.SetInt ("MissionsCompleted",10);
-	}
-	
 	/// <summary>
 	/// Runs only while "firstTimeLoaded" is 0, which is also GetInt's value for a missing key. It
 	/// seeds 7 medals and 350 cash and sets the flag to 1, so the seeding happens once per device.

@@ -248,6 +248,11 @@ public class LevelManager : MonoBehaviour
 
 	public void CalculateAndShowStarsLegendary()
 	{
+		// Legendary levels are saved after the heroic ones (see PlayLevelLegendary).
+		for (int i = 0; i < rewardStarsLegendary.Length; i++)
+		{
+			rewardStarsLegendary[i].fillAmount = (float)PlayerPrefs.GetInt("rewards" + GameState.GameMode.Legendary + (i + 1 + GameState.GetInstance.totalMissionsHeroic), 0) / 3f;
+		}
 	}
 
 	public void MoveLeft()
@@ -558,6 +563,12 @@ public class LevelManager : MonoBehaviour
 		// The chapter buttons are refreshed before the canvas is shown, so newly earned stars
 		// unlock chapters right away.
 		CheckAndUpdateChapterLockState();
+		// Opening the map ends the menu tutorial's step 3, the step after the training.
+		if (PlayerPrefs.GetInt("TrainingDone") == 1 && PlayerPrefs.GetInt("TutorialComplete") == 0)
+		{
+			PlayerPrefs.SetInt("TutorialComplete", 1);
+			GUIManager.Instance.GetComponent<MenuTutorialManager>().TutorialCompleted();
+		}
 		missionsCanvas.SetActive(value: false);
 		chaptersCanvas.SetActive(value: true);
 		chapterSelected = false;
@@ -676,6 +687,8 @@ public class LevelManager : MonoBehaviour
 		// SelectChapter are applied.
 		selectedChapter = PlayerPrefs.GetInt("lastSelectedChapter", 0);
 		chapter = selectedChapter;
+		// The menu opens on the heroic list, so the mode is heroic too.
+		GameState.GetInstance.currentGameMode = GameState.GameMode.Heroic.ToString();
 		CheckAndUpdateChapterLockState();
 		SelectChapter(chapter);
 		// One progress bar list and one star list per chapter. LoadRoutine indexes these as
@@ -1162,6 +1175,7 @@ public class LevelManager : MonoBehaviour
 		legendaryPanel.SetActive(value: true);
 		// Chapter locks count the stars of the current mode.
 		CheckAndUpdateChapterLockState();
+		CalculateAndShowStarsLegendary();
 	}
 
 	public void SwitchToHeroic()

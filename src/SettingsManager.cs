@@ -122,6 +122,7 @@ public class SettingsManager : MonoBehaviour
 			graphicsLowTexture.SetActive (true);
 			graphicsHighTexture.SetActive (false);
 			QualitySettings.SetQualityLevel (0);
+			GraphicsFlagValue = 1;
 			
 		} else {
 			graphicsLowTexture.SetActive (false);

@@ -246,6 +246,7 @@ public class ShopManagerNew : MonoBehaviour
     public void ShowShopMenu()
     {
         shopPanelObj.SetActive(true);
+        if (PlayerPrefs.GetInt("ShopTutorial") == 0) { UpdateTutorialStateTo(TutorialState.shop_opened); }
         ResetMenu();
         RefreshScroller();
         // Opening always previews the first weapon, which requires scrollItems to be non-empty.

@@ -73,6 +73,7 @@ public class LeaderboardTests : GameTest, IDisposable
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		GameState.GetInstance.SaveRewards(new Hashtable { { "RedStripe", 2 } });
 		Stats.totalTimePlayed = 600;
+		PlayerPrefs.SetInt("MissionsCompleted", 4);
 		Push("ann", 40, 5);
 		Push("bob", 70, 12);
 		Push("ann", 90, 5);
@@ -92,7 +93,7 @@ public class LeaderboardTests : GameTest, IDisposable
 		Assert.Equal(90f, Stats.totalKillPoints);
 		Assert.Equal(5, Stats.totalKills);
 		Assert.Equal(600f, Stats.totalTimePlayed);
-		Assert.Equal(10, PlayerPrefs.GetInt("MissionsCompleted"));
+		Assert.Equal(4, PlayerPrefs.GetInt("MissionsCompleted"));
 		Assert.Equal(rewards, PlayerPrefs.GetString("TGR_Rewards"));
 
 		Commands.Call("GetLeaderboardWebService.SwitchList", "5");
@@ -161,7 +162,7 @@ public class LeaderboardTests : GameTest, IDisposable
 		Assert.Equal("Assets/Scenes/" + level + ".unity\n", File.ReadAllText(Path.Combine(dataFolder, level + "scene.unity3d")));
 		Assert.Equal("Assets/Prefabs/Missile.prefab\n", File.ReadAllText(Path.Combine(dataFolder, level + "resources.unity3d")));
 		Assert.False(levels.downloadPanel.activeSelf);
-		Assert.Equal(new[] { "MissionIntro" }, asked);
+		Assert.Equal(new[] { "GameIntro" }, asked);
 	}
 
 	[Fact]

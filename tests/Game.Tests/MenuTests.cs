@@ -59,6 +59,7 @@ public class MenuTests : GameTest
     public void TheMenuReopensTheLastChapterAndScrollsToTheLastCompletedMission()
     {
         PlayerPrefs.SetInt("lastSelectedChapter", 2);
+        PlayerPrefs.SetInt("MissionsCompleted", 10);
         Load("Menu 1", 2);
 
         LevelManager levels = MenuScene.Get<LevelManager>();
@@ -66,7 +67,7 @@ public class MenuTests : GameTest
         Assert.False(MenuScene.At("Missions/Levels/Chapter0").activeSelf);
         Assert.True(MenuScene.At("Missions/Levels/Chapter2").activeSelf);
         Assert.Equal("Defense of Ladha Fort", levels.chapterTitle.text);
-        // The managers mark 10 missions completed: the list shows the tenth.
+        // 10 missions completed: the list shows the tenth.
         Assert.Equal(10, levels.levelIndex);
         Assert.True(levels.prevBtnGun.activeSelf);
         Assert.False(levels.nextBtnGun.activeSelf);

@@ -6,9 +6,10 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    /// <summary>Opens the shop in the menu of a player who has the given cash and medals.</summary>
+    /// <summary>Opens the shop in the menu of a player past the shop tutorial who has the given cash and medals.</summary>
     static ShopManagerNew OpenShop(int cash = 5000, int medals = 500)
     {
+        PlayerPrefs.SetInt("ShopTutorial", 1);
         PlayerPrefs.SetInt("firstTimeLoaded", 1);
         PlayerPrefs.SetInt("StatstotalCash", cash);
         PlayerPrefs.SetInt("StatstotalMedals", medals);

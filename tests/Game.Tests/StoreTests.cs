@@ -108,6 +108,7 @@ public class StoreTests : GameTest
     [InlineData(3, false, ShowResult.Finished, 350, 7)]
     public void AWatchedAdCreditsTheCurrencyAWeaponTooDearLacks(int tile, bool ready, ShowResult result, int cash, int medals)
     {
+        PlayerPrefs.SetInt("ShopTutorial", 1);
         LoadMenu();
         AdService.SetReady("rewardedVideo", ready);
         AdService.SetResult("rewardedVideo", result);
