@@ -185,9 +185,12 @@ public class MenuTests : GameTest
         Assert.True(settings.soundOnTexture.activeSelf);
     }
 
-    [Fact]
-    public void GraphicsChangeIsAppliedBehindTheLoadingPanelThenTheSettingsClose()
+    [Theory]
+    [InlineData(0, 1, 0, "Optimizing Graphics from high to low...")]
+    [InlineData(1, 0, 1, "Optimizing Graphics from low to high...")]
+    public void GraphicsChangeIsAppliedBehindTheLoadingPanelThenTheSettingsClose(int saved, int quality, int level, string message)
     {
+        PlayerPrefs.SetInt("Quality", saved);
         Load("Menu 1", 2);
         SettingsManager settings = MenuScene.Get<SettingsManager>();
         settings.settingspanel.SetActive(true);
@@ -198,9 +201,9 @@ public class MenuTests : GameTest
         Assert.True(settings.loadingPanel.activeSelf);
         Host.RunSeconds(1.2f);
 
-        Assert.Equal(1, PlayerPrefs.GetInt("Quality"));
-        Assert.Equal(0, QualitySettings.GetQualityLevel());
-        Assert.Equal("Optimizing Graphics from high to low...", settings.loadingText.text);
+        Assert.Equal(quality, PlayerPrefs.GetInt("Quality"));
+        Assert.Equal(level, QualitySettings.GetQualityLevel());
+        Assert.Equal(message, settings.loadingText.text);
         Assert.False(settings.loadingPanel.activeSelf);
         Assert.False(settings.settingspanel.activeSelf);
         Assert.True(MenuScene.Get<GUIManager>().mainGui.activeSelf);
@@ -229,6 +232,7 @@ public class MenuTests : GameTest
     public void ChoosingALanguageTranslatesTheMenuAndClosesTheFirstTimeOverlay()
     {
         Load("Menu 1", 2);
+        Assert.True(MenuScene.At("Menu/LanguageSelection").activeSelf);
         MenuScene.Call("SettingsManager.LanguagesButtonTap");
 
         // The language button's call passes its label.
@@ -249,6 +253,8 @@ public class MenuTests : GameTest
         Mission.Start(GameState.AllMissions.k_Peochar_M1);
         Load("Menu 1", 2);
         Assert.Equal("French", I2.Loc.LocalizationManager.CurrentLanguage);
+        Assert.False(MenuScene.At("Menu/LanguageSelection").activeSelf);
+        Assert.False(MenuScene.At("Menu/LanguageBlocker").activeSelf);
     }
 
     [Fact]
@@ -298,28 +304,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void RatePopupComesEveryThirdMissionUntilThePlayerRates()
-    {
-        Load("Menu 1", 2);
-        RatePopUpScript rate = MenuScene.Get<RatePopUpScript>();
-
-        Assert.False(rate.CheckAndShowPopup());
-        Assert.False(rate.CheckAndShowPopup());
-        Assert.True(rate.RatePopupCriteria());
-        Assert.True(rate.CheckAndShowPopup());
-        Assert.True(rate.ratePopup.activeSelf);
-
-        MenuScene.Call("RatePopUpScript.RateYesPressed");
-
-        Assert.Equal(GameState.GetInstance.googlePlayURL, Application.lastOpenedURL);
-        Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
-        Assert.False(rate.ratePopup.activeSelf);
-        Assert.False(rate.GetComponent<Image>().enabled);
-        for (int i = 0; i < 3; i++) Assert.False(rate.CheckAndShowPopup());
-        Assert.Equal(6, PlayerPrefs.GetInt("missionsSucceeded"));
-    }
-
-    [Fact]
     public void FeedbackPopupSendsAMailAndIsNotOfferedAgain()
     {
         Load("Menu 1", 2);
@@ -337,16 +321,6 @@ public class MenuTests : GameTest
         Assert.False(rate.CheckAndShowPopup());
     }
 
-    /// <summary>A new player: the managers mark the tutorials done on every launch, so the test clears them before the menu starts.</summary>
-    static void LoadMenuAsNewPlayer()
-    {
-        Load("Menu 1", 0);
-        PlayerPrefs.SetInt("ShopTutorial", 0);
-        PlayerPrefs.SetInt("TrainingDone", 0);
-        PlayerPrefs.SetInt("TutorialComplete", 0);
-        Host.RunFrames(2);
-    }
-
     static void PickInShop(int index)
     {
         ShopManagerNew shop = MenuScene.Get<ShopManagerNew>();
@@ -357,14 +331,13 @@ public class MenuTests : GameTest
     [Fact]
     public void ShopTutorialEquipsBothGunsThenStartsTheTrainingTutorial()
     {
-        LoadMenuAsNewPlayer();
+        Load("Menu 1", 2);
         List<string> asked = MenuScene.RecordSceneLoads();
         MenuTutorialManager tutorial = MenuScene.Get<MenuTutorialManager>();
         ShopManagerNew shop = MenuScene.Get<ShopManagerNew>();
         Assert.False(tutorial.nextTrans.gameObject.activeSelf);
 
         MenuScene.Call("GUIManager.showWeapons");
-        MenuScene.Call("ShopManagerNew.UpdateTutorialStateTo", "shop_opened");
         Assert.False(shop.storeButton.interactable);
         MenuScene.Call("ShopManagerNew.HideShopMenu");
         Assert.True(shop.shopPanelObj.activeSelf);
@@ -395,6 +368,56 @@ public class MenuTests : GameTest
         Assert.True(GameState.GetInstance.isInTutorial);
         Assert.Equal(GameState.AllMissions.k_Tutorial, GameState.GetInstance.currentMission);
         Assert.Equal(new[] { "Tutorial" }, asked);
+    }
+
+    [Fact]
+    public void TheWonTrainingLeadsTheMenuTutorialToTheMapAndOpeningItCompletesTheTutorial()
+    {
+        PlayerPrefs.SetInt("ShopTutorial", 1);
+        Mission.Start(GameState.AllMissions.k_Tutorial);
+        Mission.Win();
+        Assert.Equal(1, PlayerPrefs.GetInt("TrainingDone"));
+
+        Commands.Call("GUIManagerInGame.Menu", null);
+        Host.RunFrames(2);
+        MenuTutorialManager tutorial = MenuScene.Get<MenuTutorialManager>();
+        Assert.Equal(1, tutorial.trainTut);
+        Assert.Equal(0, tutorial.compTut);
+        Assert.True(tutorial.fade.gameObject.activeSelf);
+
+        MenuScene.Call("LevelManager.OpenChapterSelection");
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialComplete"));
+        Assert.Equal(1, tutorial.compTut);
+        Assert.False(tutorial.fade.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// Two legendary wins (killed by head shots: two stars each) show their stars in the legendary list and count for
+    /// its chapter locks; the menu they return to is the heroic list, in heroic mode.
+    /// </summary>
+    [Fact]
+    public void LegendaryWinsShowTheirStarsCountForTheChapterLockAndTheMenuComesBackHeroic()
+    {
+        Load("Menu 1", 2);
+        foreach (int mission in new[] { 2, 10 })
+        {
+            MenuScene.Call("LevelManager.SwitchToLegendary");
+            MenuScene.Call("LevelManager.OpenMissionStatement", mission.ToString());
+            Mission.Start(MissionDetails.GetInstance.missionsList[mission - 1].enumValue);
+            Mission.Win(head: true);
+            Commands.Call("GUIManagerInGame.Menu", null);
+            Host.RunFrames(2);
+            Assert.Equal("Heroic", GameState.GetInstance.currentGameMode);
+            Assert.True(MenuScene.At("Missions/Levels").activeSelf);
+        }
+
+        MenuScene.Call("LevelManager.SwitchToLegendary");
+        Assert.Equal(2f / 3f, MenuScene.At("Missions/Legendary/L2/Stars").GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(2f / 3f, MenuScene.At("Missions/Legendary/L10/Stars").GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(0f, MenuScene.At("Missions/Legendary/L3/Stars").GetComponent<Image>().fillAmount);
+        MenuScene.Call("LevelManager.SelectChapter", "1");
+        MenuScene.Call("LevelManager.OpenMissionSelection");
+        Assert.Equal("4 / 6", MenuScene.Get<LevelManager>().chapterLockText.text);
     }
 
     [Theory]

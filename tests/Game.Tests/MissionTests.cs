@@ -44,16 +44,28 @@ public static class Mission
 			+ Object.FindObjectsOfType<EnemySniperAI>().Count(s => s.hitPoints > 0);
 	}
 
-	/// <summary>Shoots every living enemy dead, then lets the deaths and the next wave come.</summary>
-	public static void KillWave()
+	/// <summary>Shoots every living enemy dead (in the head, if head), then lets the deaths and the next wave come.</summary>
+	public static void KillWave(bool head = false)
 	{
 		foreach (CharacterDamage c in Object.FindObjectsOfType<CharacterDamage>().Where(c => c.hitPoints > 0))
-			c.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+			c.ApplyDamage(100000f, Vector3.forward, Vector3.zero, head);
 		foreach (EnemyGunnerAI g in Object.FindObjectsOfType<EnemyGunnerAI>().Where(g => g.hitPoints > 0))
-			g.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+			g.ApplyDamage(100000f, Vector3.forward, Vector3.zero, head);
 		foreach (EnemySniperAI s in Object.FindObjectsOfType<EnemySniperAI>().Where(s => s.hitPoints > 0))
-			s.ApplyDamage(100000f, Vector3.forward, Vector3.zero, false);
+			s.ApplyDamage(100000f, Vector3.forward, Vector3.zero, head);
 		Host.RunFrames(30);
+	}
+
+	/// <summary>Clears wave after wave (walking through each ammunition storage a wave shows) until the end screen.</summary>
+	public static void Win(bool head = false)
+	{
+		for (int wave = 0; wave < 8 && GUIManagerInGame.Instance.stateGame == GUIManagerInGame.GamePlayState.GAME; wave++)
+		{
+			KillWave(head);
+			foreach (WeaponRepository store in Object.FindObjectsOfType<WeaponRepository>()) store.DestroyWeaponRepository();
+			Host.RunSeconds(1f);
+		}
+		Host.RunSeconds(3f);
 	}
 }
 
@@ -101,6 +113,72 @@ public class MissionTests : GameTest
 		Assert.True(Mission.Shows("HUD/SuccessFailedPanel/SuccessPanel/Title"));
 		Assert.False(Mission.Shows("HUD/SuccessFailedPanel/FailedPanel"));
 		Assert.False(Mission.Shows("HUD/GamePlayPanel"));
+	}
+
+	/// <summary>A new player's list opens missions 1 and 2 only; winning a heroic mission (2, or 8 with 7 done) opens the next.</summary>
+	[Theory]
+	[InlineData(2)]
+	[InlineData(8)]
+	public void AHeroicWinOpensTheNextMission(int mission)
+	{
+		Load("Menu 1", 2);
+		Commands.Call("LevelManager.OpenMissionSelection", null);
+		GameObject[] locks = LevelManager.Instance.levelLocks;
+		for (int n = 1; n <= 10; n++) Assert.Equal(n > 2, locks[n - 1].activeSelf);
+		PlayerPrefs.SetInt("MissionsCompleted", mission - 1);
+
+		Commands.Call("LevelManager.OpenMissionStatement", mission.ToString());
+		Mission.Start(MissionDetails.GetInstance.missionsList[mission - 1].enumValue);
+		Mission.Win();
+		Commands.Call("GUIManagerInGame.Menu", null);
+		Host.RunFrames(2);
+		Commands.Call("LevelManager.OpenMissionSelection", null);
+
+		locks = LevelManager.Instance.levelLocks;
+		Assert.False(locks[mission].activeSelf);
+		Assert.True(locks[mission + 1].activeSelf);
+	}
+
+	[Fact]
+	public void EveryThirdWonMissionOffersTheRatePopupUntilThePlayerRates()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		for (int won = 1; won <= 6; won++)
+		{
+			Mission.Win();
+			RatePopUpScript rate = Object.FindObjectOfType<RatePopUpScript>();
+			Assert.Equal(won == 3, rate.ratePopup.activeSelf);
+			if (won == 3)
+			{
+				Commands.Call("RatePopUpScript.RateYesPressed", null);
+				Assert.Equal(GameState.GetInstance.googlePlayURL, Application.lastOpenedURL);
+				Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
+				Assert.False(rate.ratePopup.activeSelf);
+			}
+			Commands.Call("GUIManagerInGame.Retry", null);
+			Host.RunFrames(2);
+			Mission.Player.armorPoints = Mission.Armor;
+		}
+		Assert.Equal(6, PlayerPrefs.GetInt("missionsSucceeded"));
+	}
+
+	/// <summary>Next on the end screen plays the mode's next mission; after the last mission (10) the ending comes.</summary>
+	[Theory]
+	[InlineData("Heroic", GameState.AllMissions.k_Ladha_M2, 10, "GameComplete", 10)]
+	[InlineData("Legendary", GameState.AllMissions.k_Ladha_M2, 46, "GameComplete", 46)]
+	[InlineData("Legendary", GameState.AllMissions.k_Peochar_M2, 38, "VideoSceneGameplay", 39)]
+	public void NextAfterAWinPlaysTheModesNextMissionAndAfterTheLastTheEnding(string mode, GameState.AllMissions mission, int level, string scene, int nextLevel)
+	{
+		GameState.GetInstance.currentGameMode = mode;
+		PlayerPrefs.SetInt("currentLevel", level);
+		Mission.Start(mission);
+		Mission.Win();
+		var asked = MenuScene.RecordSceneLoads();
+
+		Commands.Call("GUIManagerInGame.Next", null);
+
+		Assert.Equal(new[] { scene }, asked);
+		Assert.Equal(nextLevel, PlayerPrefs.GetInt("currentLevel"));
 	}
 
 	[Fact]
