@@ -117,9 +117,13 @@ public class MissionSystemsTests : GameTest
 		Mission.KillWave();
 		Assert.True(Mission.At("Storage0").activeSelf);
 		Assert.False(Mission.At("Storage1").activeSelf);
-		// What the player's grenade on a storage does (GrenadeScript).
-		Mission.At("Storage0").GetComponent<WeaponRepository>().DestroyWeaponRepository();
+		// The HUD's grenade button, pressed twice 6 m before the storage with one grenade left: one is thrown.
+		PlayerPrefs.SetInt("Grenades", 1);
+		Walk(Mission.At("Storage0").transform.position + new Vector3(0, 0, -6));
+		Object.FindObjectOfType<PlayerWeapons>().ThrowGrenade();
+		Object.FindObjectOfType<PlayerWeapons>().ThrowGrenade();
 		Host.RunSeconds(1.5f);
+		Assert.Equal("0", Mission.Text("HUD/GamePlayPanel/Grenades"));
 		Assert.Equal("Ammunition Storages Destroyed: 1/2", Mission.Text("HUD/Notification/Text"));
 		Assert.False(GameState.GetInstance.shouldFinishLevel);
 
