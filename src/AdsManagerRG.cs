@@ -58,22 +58,26 @@ public class AdsManagerRG : MonoBehaviour
 		return Advertisement.IsReady(placement);
 	}
 
-	public void UnityShowRewardedAd(GameState.AdRewardType rewardType, string placement, int amount)
+	public void UnityShowRewardedAd(GameState.AdRewardType rewardType, string placement, int amount, System.Action onFinished = null)
 	{
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = result => HandleRewardedAdResult(result, rewardType, amount);
+		options.resultCallback = result => HandleRewardedAdResult(result, rewardType, amount, onFinished);
 		Advertisement.Show(placement, options);
 	}
 
 	/// <summary>
-	/// Only an ad watched to the end pays. A skipped or failed ad, and AdRewardType.none, credit
-	/// nothing.
+	/// Only an ad watched to the end pays, and only then does onFinished (a caller's own reward,
+	/// e.g. the gift box) run. A skipped or failed ad, and AdRewardType.none, credit nothing.
 	/// </summary>
-	private void HandleRewardedAdResult(ShowResult result, GameState.AdRewardType rewardType, int amount)
+	private void HandleRewardedAdResult(ShowResult result, GameState.AdRewardType rewardType, int amount, System.Action onFinished)
 	{
 		if (result != ShowResult.Finished)
 		{
 			return;
+		}
+		if (onFinished != null)
+		{
+			onFinished();
 		}
 
 		switch (rewardType)

@@ -2735,8 +2735,7 @@ public class GUIManagerInGame : MonoBehaviour
 
 	public void WatchVideoForGiftBox(){
 		giftBoxVideoAvailed = true;
-		AdsManagerRG.Instance.UnityShowRewardedAd(GameState.AdRewardType.none,"rewardedVideo",0);
-		TrigGift();
+		AdsManagerRG.Instance.UnityShowRewardedAd(GameState.AdRewardType.none,"rewardedVideo",0,TrigGift);
 	}
 
 	//Injection

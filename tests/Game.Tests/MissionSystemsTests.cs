@@ -302,10 +302,13 @@ public class MissionSystemsTests : GameTest
 		Assert.False(Mission.Shows("HUD/PowerUpNotifier/Text"));
 	}
 
-	[Fact]
-	public void ARewardedVideoAfterTheMissionOpensTheGiftBox()
+	[Theory]
+	[InlineData(ShowResult.Finished, true)]
+	[InlineData(ShowResult.Skipped, false)]
+	public void ARewardedVideoAfterTheMissionOpensTheGiftBox(ShowResult watched, bool granted)
 	{
 		AdService.Reset();
+		AdService.DefaultResult = watched;
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		for (int i = 0; i < 3; i++) Mission.KillWave();
 		Host.RunSeconds(3.5f);
@@ -319,9 +322,9 @@ public class MissionSystemsTests : GameTest
 		Host.RunSeconds(0.5f);
 
 		Assert.Contains("rewardedVideo", AdService.Shown);
-		Assert.True(Mission.Shows("HUD/GiftCanvas/GiftBox"));
-		Assert.Single(new[] { "Gift1", "Gift2", "Gift3" }, g => Mission.Shows("HUD/GiftCanvas/" + g));
-		Assert.True(PlayerPrefs.GetInt("Grenades") + PlayerPrefs.GetInt("HasArmor") + GameStatisticsManager.Instance.totalMedals > owned);
+		Assert.Equal(granted, Mission.Shows("HUD/GiftCanvas/GiftBox"));
+		Assert.Equal(granted ? 1 : 0, new[] { "Gift1", "Gift2", "Gift3" }.Count(g => Mission.Shows("HUD/GiftCanvas/" + g)));
+		Assert.Equal(granted, PlayerPrefs.GetInt("Grenades") + PlayerPrefs.GetInt("HasArmor") + GameStatisticsManager.Instance.totalMedals > owned);
 		Assert.False(Mission.Shows("HUD/SuccessFailedPanel/WatchVideoGiftBox"));
 	}
 
