@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// A sniper at a fixed post: once its target is within shootRange and in sight it turns to it and
 /// fires one aimed shot every fireRate seconds. Its own hit points take the damage; its death is
-/// counted as EnemyGunnerAI counts a gunner's.
+/// counted as EnemyGunnerAI counts a gunner's, toward the snipers' objective too.
 /// </summary>
 public class EnemySniperAI : MonoBehaviour
 {
@@ -87,6 +87,11 @@ public class EnemySniperAI : MonoBehaviour
 		{
 			lastShotTime = Time.time;
 			NPCAttack.ShootAt(target, target.position, shootPointObject.position, transform.position, damage, damageX, accuracy, shootRange);
+			// A fatal shot gives the failure screen its sniper hint.
+			if (targetTag == "Player" && target.GetComponent<FPSPlayer>().hitPoints <= 0)
+			{
+				GUIManagerInGame.Instance.killedBySniper = true;
+			}
 		}
 	}
 
@@ -130,6 +135,18 @@ public class EnemySniperAI : MonoBehaviour
 			timeTakenToKillFromFirstHit = Time.time - startTime;
 			dead = true;
 			Invoke("Die", 0.25f);
+
+			// As gunners are counted: in the missions whose objective 1 is to take out the snipers,
+			// it completes when the last of them dies.
+			if (GameState.GetInstance.currentMission == GameState.AllMissions.k_Peochar_M2 || GameState.GetInstance.currentMission == GameState.AllMissions.k_Peochar_M4 ||
+				GameState.GetInstance.currentMission == GameState.AllMissions.k_Sherdil_M1)
+			{
+				ObjectivesManager.Instance.snipersDied++;
+				if (ObjectivesManager.Instance.snipersDied == ObjectivesManager.Instance.snipers)
+				{
+					ObjectivesManager.Instance.ObjectiveCompleted(1);
+				}
+			}
 		}
 	}
 

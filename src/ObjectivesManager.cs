@@ -42,6 +42,7 @@ public class ObjectivesManager : MonoBehaviour
 	public int gunnersDied;
 	public int bazookasDied;
 	public int suicideDied;
+	public int snipersDied;
 
 	Queue<string> alerts = new Queue<string>();
 

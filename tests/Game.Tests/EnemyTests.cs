@@ -209,6 +209,19 @@ public class EnemyTests : GameTest
 		Assert.False(sniper.animator.enabled);
 	}
 
+	[Fact]
+	public void ASnipersFatalShotIsNamedOnTheFailureScreen()
+	{
+		Mission.Start(GameState.AllMissions.k_Sherdil_M1);
+		Only<EnemySniperAI>().accuracy = 100;
+		Player.armorPoints = 0f;
+		Player.hitPoints = 5f;
+
+		RunUntil(() => Player.hitPoints <= 0, 5);
+		Host.RunSeconds(2.5f);
+		Assert.Equal("Alarm Raised! You were killed by enemy sniper", Mission.Text("HUD/SuccessFailedPanel/FailedPanel/Hint"));
+	}
+
 	/// <summary>No scene of the table holds a boss: the wave's cover soldier is made one.</summary>
 	[Fact]
 	public void ABossRunsAwayWhenHurtThenFightsOn()

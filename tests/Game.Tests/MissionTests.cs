@@ -89,10 +89,11 @@ public class MissionTests : GameTest
 
 		Mission.KillWave();
 		Mission.KillWave();
-		// Clearing wave 2 is the mission's first objective: it is ticked in the map.
+		// Clearing wave 2 is the mission's first objective: it is ticked in the map. Its second sniper fell with it.
 		ObjectivesManager.MissionObjective first = ObjectivesManager.Instance.missionObjectives[0];
 		Assert.True(first.completed);
 		Assert.Equal(Color.green, first.inMapObjective.color);
+		Assert.True(ObjectivesManager.Instance.missionObjectives[1].completed);
 		Mission.KillWave();
 		Host.RunSeconds(3.5f);
 
