@@ -285,7 +285,7 @@ public class GameController : MonoBehaviour
 
 					if(nearestSector ==null)
 						nearestSector = sd;
-					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player.transform.position,sd.cornerPosition) )
+					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player.transform.position,sd.cornerPosition) )
 						{nearestSector = sd;
 						Debug.Log("Sector"+ nearestSectorInt);
 						}
@@ -1505,7 +1505,7 @@ public class GameController : MonoBehaviour
 					{
 						if(nearestSector ==null)
 							nearestSector = sd;
-						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player1.transform.position,sd.cornerPosition) )
+						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player1.transform.position,sd.cornerPosition) )
 							nearestSector = sd;
 					}
 
