@@ -127,9 +127,9 @@ public class StarterPackManager : MonoBehaviour
 			}
 			else
 			{
-				// With days left, 2.03:04:05.1234567 splits into "2" and "03:04:05". The fraction
-				// part is dropped.
-				string s = (expiry - DateTime.Now).ToString();
+				// Days always lead, so 2 days 3 hours splits into "2" and "03:04:05" and the last
+				// day into "0" and "03:04:05".
+				string s = (expiry - DateTime.Now).ToString(@"d\.hh\:mm\:ss");
 				string[] s1;
 				s1 = s.Split('.');;
 				expTimer.text = s1[0]+" Days "+s1[1];

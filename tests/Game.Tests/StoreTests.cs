@@ -86,6 +86,17 @@ public class StoreTests : GameTest
     }
 
     [Fact]
+    public void OnItsLastDayTheStarterPackCountsDownTheHoursLeft()
+    {
+        PlayerPrefs.SetInt("StarterPackTime", 1);
+        PlayerPrefs.SetString("ExpiryDate", System.DateTime.Now.AddHours(5).ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+        LoadMenu();
+
+        Assert.StartsWith("0 Days 04:59:", Object.FindObjectOfType<StarterPackManager>().expTimer.text);
+    }
+
+    [Fact]
     public void AStarterPackOfferFoundExpiredAtLoadIsMarkedSeen()
     {
         PlayerPrefs.SetInt("StarterPackTime", 1);
