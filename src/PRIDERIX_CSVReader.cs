@@ -20,6 +20,12 @@ public class PRIDERIX_CSVReader
 		List<string> header = records[0];
 		for (int r = 1; r < records.Count; r++)
 		{
+			// Rows shorter than the header, such as the blank lines LocalizationCSVGenerator ends
+			// its file with, hold no term.
+			if (records[r].Count < header.Count)
+			{
+				continue;
+			}
 			Dictionary<string, object> row = new Dictionary<string, object>();
 			for (int c = 0; c < header.Count; c++)
 			{

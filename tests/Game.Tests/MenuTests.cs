@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -255,6 +256,24 @@ public class MenuTests : GameTest
         Assert.NotEmpty(arabic);
         Assert.All(arabic.Where(char.IsLetter), c => Assert.InRange(c, '\uFB50', '\uFEFF'));
         Assert.Equal("No such term.", GameState.GetInstance.GetLocalizedString("No such term.", "French"));
+    }
+
+    /// <summary>The localization table as the game's own exporter writes it, blank lines at its end, reads back.</summary>
+    [Fact]
+    public void TheGamesOwnLocalizationExportReadsBack()
+    {
+        string resources = Resources.Root;
+        Application.dataPath = dataFolder;
+        Directory.CreateDirectory(Path.Combine(dataFolder, "Resources"));
+        new GameObject("Title").AddComponent<I2.Loc.Localize>().Term = "Select Mission";
+        new GameObject("Exporter").AddComponent<LocalizationCSVGenerator>();
+        Host.RunFrames(1);
+        try
+        {
+            Resources.Root = Path.Combine(dataFolder, "Resources");
+            Assert.Equal("Choisir la mission", Assert.Single(PRIDERIX_CSVReader.Read("YALGHARLocalizationFile"))["French"]);
+        }
+        finally { Resources.Root = resources; }
     }
 
     [Theory]
