@@ -91,6 +91,17 @@ public class StoreTests : GameTest
     }
 
     [Fact]
+    public void OnItsLastDayTheStarterPackCountsDownTheHoursLeft()
+    {
+        PlayerPrefs.SetInt("StarterPackTime", 1);
+        PlayerPrefs.SetString("ExpiryDate", System.DateTime.Now.AddHours(5).ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+        LoadMenu();
+
+        Assert.StartsWith("0 Days 04:59:", Object.FindObjectOfType<StarterPackManager>().expTimer.text);
+    }
+
+    [Fact]
     public void AStarterPackOfferFoundExpiredAtLoadIsMarkedSeen()
     {
         PlayerPrefs.SetInt("StarterPackTime", 1);
@@ -114,6 +125,7 @@ public class StoreTests : GameTest
     [InlineData(3, false, ShowResult.Finished, 350, 7)]
     public void AWatchedAdCreditsTheCurrencyAWeaponTooDearLacks(int tile, bool ready, ShowResult result, int cash, int medals)
     {
+        PlayerPrefs.SetInt("ShopTutorial", 1);
         LoadMenu();
         AdService.SetReady("rewardedVideo", ready);
         AdService.SetResult("rewardedVideo", result);
