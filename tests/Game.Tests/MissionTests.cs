@@ -287,14 +287,14 @@ public class MissionTests : GameTest
 		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
 	}
 
-	/// <summary>The mission HUD's fps counter (FPSCounter on a GUIText) shows the frame rate.</summary>
+	/// <summary>The mission's fps counter (FPSCounter on a GUIText, drawn over the HUD) shows the frame rate.</summary>
 	[Fact]
 	public void TheHudShowsTheFrameRate()
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2, 60);
 
 #pragma warning disable 618 // FPSCounter writes the legacy GUIText
-		Assert.Equal("60 fps", Mission.At("HUD/FPSCounter").GetComponent<GUIText>().text);
+		Assert.Equal("60 fps", Mission.At("FPSCounter").GetComponent<GUIText>().text);
 #pragma warning restore 618
 	}
 

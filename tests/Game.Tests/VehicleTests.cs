@@ -79,17 +79,16 @@ public class VehicleTests : GameTest
 
     /// <summary>
     /// Pitched down by the angle slider and aiming from the cockpit, the Cobra's crosshair finds the first wave's middle
-    /// gunner (root tagged Flesh): its guns or a rocket kill him. A rocket on a village house (tagged Dirt) counts
-    /// collateral damage with a warning.
+    /// gunner (root tagged Flesh): its guns or a rocket kill him. A rocket on the village house further ahead (tagged
+    /// Dirt) counts collateral damage with a warning.
     /// </summary>
     [Theory]
-    [InlineData("ShootPressed", 0f, 32.6f, 3, "")]
-    [InlineData("ShootMissilePressed", 0f, 32.6f, 3, "")]
-    [InlineData("ShootMissilePressed", -26.6f, 21f, 2, "Avoid Collateral Damage")]
-    public void AimedDownTheGunsAndRocketsHitTheGunnerOrAHouse(string fire, float heading, float pitch, int collateralLeft, string notice)
+    [InlineData("ShootPressed", 32.6f, 3, "")]
+    [InlineData("ShootMissilePressed", 32.6f, 3, "")]
+    [InlineData("ShootMissilePressed", 8.5f, 2, "Avoid Collateral Damage")]
+    public void AimedDownTheGunsAndRocketsHitTheGunnerOrAHouse(string fire, float pitch, int collateralLeft, string notice)
     {
         HelicopterController heli = FlyCobra();
-        heli.transform.rotation = Quaternion.Euler(0f, heading, 0f);
         Commands.Call("HelicopterController.SwitchCameras", null);
         Commands.Call("HeliHUD/Angle:Slider.set_value", pitch.ToString(System.Globalization.CultureInfo.InvariantCulture));
         Commands.Call("HelicopterController.OnAngleontrollerValueChanged", "@HeliHUD/Angle");
@@ -99,12 +98,14 @@ public class VehicleTests : GameTest
         Host.RunSeconds(0.5f);
         Commands.Call("HelicopterController.ShootPointerUp", null);
         Commands.Call("HelicopterController.ShootMissilePointerUp", null);
-        Host.RunSeconds(2f);
+        Host.RunSeconds(3f);
 
         Assert.Equal(((int)pitch).ToString(), Mission.Text("HeliHUD/Angle/Value"));
         Assert.Equal(collateralLeft, GameController.Instance.CollateralDamageCount);
         if (notice == "")
             Assert.DoesNotContain(Object.FindObjectsOfType<EnemyGunnerAI>(), g => g.transform.position == new Vector3(0f, 0f, 30f));
+        // The warning follows the notices already queued in the banner.
+        for (int frame = 0; frame < 600 && !Mission.Text("HUD/Notification/Text").StartsWith(notice); frame++) Host.RunFrames(1);
         Assert.StartsWith(notice, Mission.Text("HUD/Notification/Text"));
     }
 
