@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The player's health and armor, on the "Player"-tagged object. Outside the tutorial the mission's
 /// playerHealth is the maximum, as the HUD's health bar divides by it. Armor takes damage before
-/// hitPoints. Reaching zero fails the mission through GUIManagerInGame.FailMissionWithWait.
+/// hitPoints. Falling below 1, where the enemies count the player dead, leaves 0 and fails the
+/// mission through GUIManagerInGame.FailMissionWithWait.
 /// </summary>
 public class FPSPlayer : MonoBehaviour
 {
@@ -47,7 +48,7 @@ public class FPSPlayer : MonoBehaviour
 			}
 		}
 
-		hitPoints = Mathf.Max(hitPoints - damage, 0f);
+		hitPoints = hitPoints - damage < 1f ? 0f : hitPoints - damage;
 
 		// Below a quarter of health the bar pulses and the recovery kit is offered (once).
 		if (hitPoints > 0 && hitPoints < maximumHitPoints / 4f)

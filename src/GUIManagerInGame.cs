@@ -2469,6 +2469,7 @@ public class GUIManagerInGame : MonoBehaviour
 		loadingPanel.SetActive (true);
 		successFailedPanelObj.SetActive (false);
 		
+		GameState.GetInstance.isInTutorial = false;
 		
 		string m1 = "PeocharScene";
 

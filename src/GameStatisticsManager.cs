@@ -175,12 +175,13 @@ public class GameStatisticsManager : MonoBehaviour
 		totalCash = PlayerPrefs.GetInt("StatstotalCash", 0);
 		
 		
-		redStripe = PlayerPrefs.GetInt ("RedStripe", 0);
-		goldenStripe = PlayerPrefs.GetInt ("GoldenStripe", 0);
-		sitara_e_Basalat = PlayerPrefs.GetInt ("Sitara_e_Basalat", 0);
-		tamgha_e_Basalat = PlayerPrefs.GetInt ("Tamgha_e_Basalat", 0);
-		commendationCard = PlayerPrefs.GetInt ("CommendationCard", 0);
-		imtiaziSanad = PlayerPrefs.GetInt ("ImtiaziSanad", 0);
+		Hashtable rewards = GameState.GetInstance.GetRewards ();
+		redStripe = (int)rewards ["RedStripe"];
+		goldenStripe = (int)rewards ["GoldenStripe"];
+		sitara_e_Basalat = (int)rewards ["Sitara_e_Basalat"];
+		tamgha_e_Basalat = (int)rewards ["Tamgha_e_Basalat"];
+		commendationCard = (int)rewards ["CommendationCard"];
+		imtiaziSanad = (int)rewards ["ImtiaziSanad"];
 
 		lived = PlayerPrefs.GetInt ("Lived", 0);
 	}

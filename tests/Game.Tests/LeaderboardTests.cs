@@ -71,7 +71,9 @@ public class LeaderboardTests : GameTest, IDisposable
 	public void PushedScoresAreListedInRankOrderAndTheUsersStatsComeBack()
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
-		GameState.GetInstance.SaveRewards(new Hashtable { { "RedStripe", 2 } });
+		Hashtable awards = GameState.GetInstance.GetRewards();
+		awards["RedStripe"] = 2;
+		GameState.GetInstance.SaveRewards(awards);
 		Stats.totalTimePlayed = 600;
 		PlayerPrefs.SetInt("MissionsCompleted", 4);
 		Push("ann", 40, 5);

@@ -187,13 +187,28 @@ public class MissionTests : GameTest
 		Assert.Equal(nextLevel, PlayerPrefs.GetInt("currentLevel"));
 	}
 
+	/// <summary>The won training's Next plays mission 1 with its own waves, not the training's.</summary>
+	[Fact]
+	public void NextAfterTheWonTrainingPlaysTheFirstMissionsOwnWaves()
+	{
+		Mission.Start(GameState.AllMissions.k_Tutorial);
+		Mission.Win();
+
+		Commands.Call("GUIManagerInGame.Next", null);
+		Host.RunFrames(600);
+
+		Assert.Equal("PeocharScene", SceneManager.GetActiveScene().name);
+		Assert.Equal("0 / 12", Mission.Text("HUD/GamePlayPanel/KillCounter"));
+	}
+
+	/// <summary>Below 1 health point, where the enemies count him dead and stop firing, the player dies.</summary>
 	[Fact]
 	public void ThePlayersDeathFailsTheMissionEvenIfTheEnemiesDieAfter()
 	{
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
 		Mission.Player.armorPoints = 0f;
 
-		Mission.Player.ApplyDamage(Mission.Player.maximumHitPoints);
+		Mission.Player.ApplyDamage(Mission.Player.maximumHitPoints - 0.5f);
 		Host.RunSeconds(2.5f);
 		Assert.Equal(0f, GUIManagerInGame.health);
 		Assert.True(GUIManagerInGame.missionfailed);
@@ -225,6 +240,22 @@ public class MissionTests : GameTest
 
 		Assert.Equal(won ? GUIManagerInGame.GamePlayState.SUCCESS : GUIManagerInGame.GamePlayState.FAILED, GUIManagerInGame.Instance.stateGame);
 		Assert.Equal(1, (int)GameState.GetInstance.GetRewards()["GoldenStripe"]);
+	}
+
+	/// <summary>Stripes saved before a launch stay through the next win, which shows none as new.</summary>
+	[Fact]
+	public void AStripeSavedBeforeALaunchIsKeptByTheNextWin()
+	{
+		Hashtable rewards = GameState.GetInstance.GetRewards();
+		rewards["GoldenStripe"] = 2;
+		GameState.GetInstance.SaveRewards(rewards);
+
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Mission.Win();
+
+		Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, GUIManagerInGame.Instance.stateGame);
+		Assert.Equal(2, (int)GameState.GetInstance.GetRewards()["GoldenStripe"]);
+		Assert.False(Mission.Shows("HUD/Rewards/GoldenStripe"));
 	}
 
 	[Fact]
