@@ -104,6 +104,21 @@ public class LeaderboardTests : GameTest, IDisposable
 		Assert.Equal(new[] { "1 bob 12", "2 ann 5" }, Rows(board));
 	}
 
+	/// <summary>The mission's end screen opens its own board, listing the ranking.</summary>
+	[Fact]
+	public void TheMissionsLeaderboardListsTheRanking()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Push("ann", 40, 5);
+		Push("bob", 70, 12);
+
+		Commands.Call("GUIManagerInGame.LeaderBoardButton", null);
+		Settle();
+
+		Assert.True(Mission.Shows("Services/Board/Scroll/Content"));
+		Assert.Equal(new[] { "1 bob 70", "2 ann 40" }, Rows(GetLeaderboardWebService.Instance));
+	}
+
 	[Fact]
 	public void AUserWhoNeverPushedRanksAfterTheLastAndKeepsTheLocalStats()
 	{

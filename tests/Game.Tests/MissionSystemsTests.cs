@@ -136,6 +136,21 @@ public class MissionSystemsTests : GameTest
 		Assert.Equal(GUIManagerInGame.GamePlayState.SUCCESS, State);
 	}
 
+	/// <summary>The player's grenade goes off where it lands and comes to rest within a few metres there.</summary>
+	[Fact]
+	public void AThrownGrenadeComesToRestWhereItLands()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		Object.FindObjectOfType<PlayerWeapons>().ThrowGrenade();
+		GrenadeScript grenade = Object.FindObjectsOfType<GrenadeScript>().Single(g => g.name == "Grenade(Clone)");
+
+		for (int frame = 0; frame < 600 && !grenade.broken; frame++) Host.RunFrames(1);
+		Vector3 landed = grenade.transform.position;
+		Host.RunSeconds(2.5f);
+
+		Assert.InRange(Vector3.Distance(landed, grenade.transform.position), 0f, 3f);
+	}
+
 	/// <summary>
 	/// Walking into a store (its trigger meets the player's body) counts it the mission's way: Sherdil 4 counts its storages
 	/// out of four; Sherdil 3's repository is secured and stays; Peochar 4's lab, shown once the first wave falls, counts

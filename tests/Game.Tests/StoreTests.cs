@@ -46,6 +46,8 @@ public class StoreTests : GameTest
         LoadMenu();
 
         Commands.Call("IAP.PurchaseItemButton", StarterPack);
+        // Bought outside the store's screen, the pack's answer shows all the same.
+        Assert.True(Store.purchaseFailedObj.activeInHierarchy);
         StoreService.ActiveController.CompletePurchaseForTest(StarterPack);
         Host.RunFrames(1);
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -154,6 +155,7 @@ public class VehicleTests : GameTest
 
         Host.RunSeconds(5f);
         Assert.InRange(damage.health, 1f, 990f);
+        Assert.Equal(damage.health, Mission.At("HeliHUD/Health").GetComponent<Slider>().value);
         Assert.False(heli.IsDeaad);
         for (int frame = 0; frame < 120 * 60 && !heli.IsDeaad; frame++) Host.RunFrames(1);
         Vector3 rigAt = rig.position;
@@ -234,13 +236,22 @@ public class VehicleTests : GameTest
         Input.SetTouches(null);
     }
 
-    /// <summary>The first wave aims at the player's body inside the tank: the tank (on the hit layer) takes the fire, wears down and fails the mission.</summary>
+    /// <summary>
+    /// The waves aim at the player's body inside the tank: the tank (on the hit layer) takes the fire, wears down on its
+    /// health bar and fails the mission. The HUD's kill counter stands among the tank's controls.
+    /// </summary>
     [Fact]
     public void TheWavesFireWearsDownTheTankUntilTheMissionFails()
     {
         EnterTank();
         TankDamage tank = Object.FindObjectOfType<TankDamage>();
+        Host.RunSeconds(2f);
+        Mission.KillWave();
+        Assert.True(Mission.Shows("HUD/TankControllerUI/KillCounter"));
+        Assert.Equal("3 / 9", Mission.Text("HUD/TankControllerUI/KillCounter"));
 
+        for (int frame = 0; frame < 90 * 60 && tank.health == tank.maxHealth; frame++) Host.RunFrames(1);
+        Assert.Equal(tank.health, Mission.At("TankUI/Health").GetComponent<Slider>().value);
         for (int frame = 0; frame < 90 * 60 && tank.health > 0f; frame++) Host.RunFrames(1);
         Host.RunSeconds(2.5f);
 

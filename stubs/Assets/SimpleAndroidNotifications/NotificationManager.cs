@@ -1,6 +1,6 @@
 // Stands in for the Simple Android Notifications plugin's NotificationManager, the device's local notification
 // service: it keeps what is scheduled (as the plugin's own NotificationParams) and counts the cancels, for the
-// host to read back. Nothing is shown.
+// host to read back, and logs each (title and delay) and each cancel. Nothing is shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,6 +31,7 @@ namespace Assets.SimpleAndroidNotifications
                 LargeIcon = "app_icon",
             };
             Scheduled.Add(notification);
+            Debug.Log("Notification: '" + title + "' in " + delay);
             return notification.Id;
         }
 
@@ -38,6 +39,7 @@ namespace Assets.SimpleAndroidNotifications
         public static void CancelAll()
         {
             Scheduled.Clear();
+            Debug.Log("Notifications: all cancelled");
             CancelCount++;
         }
     }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: NavMeshAgent, which walks straight to its destination each frame.
+// Stand-in for the Unity engine: NavMeshAgent, which walks straight to its destination each frame, on the ground:
+// it keeps its own height.
 using System;
 
 namespace UnityEngine.AI
@@ -71,6 +72,7 @@ namespace UnityEngine.AI
             if (!m_HasPath || deltaTime <= 0f) return;
             Transform t = transform;
             Vector3 pos = t.position, to = m_Destination - pos;
+            to.y = 0f;
             float dist = to.magnitude;
             float travel = Math.Min(m_Speed * deltaTime, dist - m_StoppingDistance);
             if (travel <= 0f || dist < 1e-5f) return;
