@@ -78,9 +78,7 @@ namespace UnityEngine.AI
             if (travel <= 0f || dist < 1e-5f) return;
             Vector3 dir = to / dist;
             t.position = pos + dir * travel;
-            Vector3 flat = new Vector3(dir.x, 0f, dir.z);
-            if (flat.sqrMagnitude > 1e-8f)
-                t.rotation = Quaternion.RotateTowards(t.rotation, Quaternion.LookRotation(flat), m_AngularSpeed * deltaTime);
+            t.rotation = Quaternion.RotateTowards(t.rotation, Quaternion.LookRotation(dir), m_AngularSpeed * deltaTime);
         }
     }
 }
