@@ -258,7 +258,7 @@ public class ShopManagerNew : MonoBehaviour
         // Closing is blocked until the tutorial finishes. The secondary_confirmed step ends here
         // by switching to shop_closed.
         if (tutorialState == TutorialState.secondary_confirmed) { UpdateTutorialStateTo(TutorialState.shop_closed); }
-        if (tutorialState == TutorialState.shop_closed) { shopPanelObj.SetActive(false); }
+        if (tutorialState == TutorialState.shop_closed) { shopPanelObj.SetActive(false); GUIManager.Instance.mainGui.SetActive(true); }
     }
     
     public void ResetMenu()

@@ -49,6 +49,16 @@ public class ShopTests : GameTest
         Assert.Equal(shop.scrollItems[13].weapon.gunName, shop.gunName.text);
     }
 
+    [Fact]
+    public void ClosingTheShopBringsBackTheMainScreen()
+    {
+        OpenShop();
+        MenuScene.Call("ShopManagerNew.HideShopMenu");
+
+        Assert.False(MenuScene.Get<GUIManager>().shopGui.activeSelf);
+        Assert.True(MenuScene.Get<GUIManager>().mainGui.activeSelf);
+    }
+
     [Theory]
     [InlineData(2, "Shotgun", 300, "StatstotalCash")]
     [InlineData(8, "M1911S", 20, "StatstotalMedals")]

@@ -169,8 +169,7 @@ public class VehicleTests : GameTest
     }
 
     /// <summary>
-    /// The Mi-17 the Cobra escorts (tag Target3) falls under physics when shot down, and the mission fails. The table's
-    /// Mi-17 lacks the explosive and health canvas the Cobra has (HeliDamage explodes it): they are added here.
+    /// The Mi-17 the Cobra escorts (tag Target3) falls under physics when shot down, and the mission fails.
     /// </summary>
     [Fact]
     public void AShotDownMi17FallsAndFailsTheMission()
