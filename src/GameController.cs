@@ -274,9 +274,9 @@ public class GameController : MonoBehaviour
 
 		if(levelData==null)
 		{
-			// Runs only when there is more than one sector. It picks a sector by comparing player
-			// distance to each sector's cornerPosition.
-			if(endlessData.Count > 1){
+			// Runs when there is at least one sector. It picks the sector whose cornerPosition is
+			// nearest the player.
+			if(endlessData.Count > 0){
 				GameState.SectorData nearestSector = null;
 				int nearestSectorInt = 0;
 				foreach(GameState.SectorData sd  in endlessData)
@@ -285,7 +285,7 @@ public class GameController : MonoBehaviour
 
 					if(nearestSector ==null)
 						nearestSector = sd;
-					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player.transform.position,sd.cornerPosition) )
+					else if(Vector3.Distance(player.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player.transform.position,sd.cornerPosition) )
 						{nearestSector = sd;
 						Debug.Log("Sector"+ nearestSectorInt);
 						}
@@ -1505,7 +1505,7 @@ public class GameController : MonoBehaviour
 					{
 						if(nearestSector ==null)
 							nearestSector = sd;
-						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) < Vector3.Distance(player1.transform.position,sd.cornerPosition) )
+						else if(Vector3.Distance(player1.transform.position,nearestSector.cornerPosition) > Vector3.Distance(player1.transform.position,sd.cornerPosition) )
 							nearestSector = sd;
 					}
 

@@ -318,6 +318,41 @@ public class MissionTests : GameTest
 		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
 	}
 
+	/// <summary>
+	/// An endless mission (its sectors given as the configuration holds them, played on a mission scene) draws each wave
+	/// from the sector whose corner is nearest the player: the one he starts at and, once he has walked to the corner
+	/// 200 m on and cleared that wave, the one there. A single sector serves every wave.
+	/// </summary>
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void EndlessWavesComeFromTheSectorNearestThePlayer(int sectors)
+	{
+		ArrayList sectorList = new ArrayList();
+		for (int s = 0; s < sectors; s++)
+		{
+			ArrayList pack = new ArrayList();
+			for (int x = -10; x <= 10; x += 5)
+				pack.Add(new Hashtable { { "difficulty", "Normal1" }, { "position", x + ",0," + (200 * s + 30) }, { "rotation", "0,180,0" }, { "targetTag", "Player" } });
+			sectorList.Add(new Hashtable { { "cornerPosition", "0,0," + 200 * s }, { "Terrorists", new ArrayList { pack } } });
+		}
+		GameState.GetInstance.allGamesConfiguration["k_JungleDay_Endless"] = new Hashtable { { "Sectors", sectorList } };
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_JungleDay_Endless;
+		Load("LadhaScene2");
+		Mission.Player.armorPoints = Mission.Armor;
+		Host.RunFrames(1);
+		// Whether each living enemy stands in the far sector.
+		System.Func<bool[]> far = () => Object.FindObjectsOfType<CharacterDamage>().Where(c => c.hitPoints > 0 && !c.GetComponent<CoopAI>())
+			.Select(c => c.transform.position.z > 100f).Distinct().ToArray();
+		Assert.Equal(new[] { false }, far());
+
+		Mission.Player.transform.position = new Vector3(0, 1, 200);
+		Mission.KillWave();
+
+		Assert.Equal(1, GameController.Instance.currentWaveIndex);
+		Assert.Equal(new[] { sectors == 2 }, far());
+	}
+
 	/// <summary>The mission's fps counter (FPSCounter on a GUIText, drawn over the HUD) shows the frame rate.</summary>
 	[Fact]
 	public void TheHudShowsTheFrameRate()
