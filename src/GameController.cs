@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -1914,10 +1915,10 @@ public class GameController : MonoBehaviour
 			Hashtable attackHash = diffHash["Attack"] as Hashtable;
 			
 			int tempBurstShots = int.Parse((string)attackHash["BurstShots"]);
-			float tempDamage = float.Parse((string)attackHash["DMG"]);
-			float tempDamageX = float.Parse((string)attackHash["DistanceDMGX"]);
-			float tempFireRate = float.Parse((string)attackHash["FireRate"]);
-			float tempAccuracy = float.Parse((string)attackHash["Accuracy"]);
+			float tempDamage = float.Parse((string)attackHash["DMG"], CultureInfo.InvariantCulture);
+			float tempDamageX = float.Parse((string)attackHash["DistanceDMGX"], CultureInfo.InvariantCulture);
+			float tempFireRate = float.Parse((string)attackHash["FireRate"], CultureInfo.InvariantCulture);
+			float tempAccuracy = float.Parse((string)attackHash["Accuracy"], CultureInfo.InvariantCulture);
 
 			
 			Hashtable aiHash = diffHash["AI"] as Hashtable;
@@ -1991,8 +1992,8 @@ public class GameController : MonoBehaviour
 			return;
 		}else if(tempDifficulty.Contains("Suicide"))
 		{
-			float tempTimer = float.Parse((string)aiHash["ExplodeTimer"]);
-			float tempRadius = float.Parse((string)attackHash["BlastRadius"]);
+			float tempTimer = float.Parse((string)aiHash["ExplodeTimer"], CultureInfo.InvariantCulture);
+			float tempRadius = float.Parse((string)attackHash["BlastRadius"], CultureInfo.InvariantCulture);
 			eAI.isSuicideBomber = true;
 			
 			eAI.suicideTimer = tempTimer;
@@ -2008,15 +2009,15 @@ public class GameController : MonoBehaviour
 		else if(tempDifficulty.Contains("Stealth"))
 		{
 			eAI.isStealthMode = true;
-			float tempViewAngle = float.Parse((string)aiHash["ViewAngle"]);
+			float tempViewAngle = float.Parse((string)aiHash["ViewAngle"], CultureInfo.InvariantCulture);
 			eAI.viewAngle = tempViewAngle;
 		}
 		
-			float tempShootDurationMin = float.Parse((string)aiHash["ShootDurationMin"]);
-			float tempShootDurationMax = float.Parse((string)aiHash["ShootDurationMax"]);
+			float tempShootDurationMin = float.Parse((string)aiHash["ShootDurationMin"], CultureInfo.InvariantCulture);
+			float tempShootDurationMax = float.Parse((string)aiHash["ShootDurationMax"], CultureInfo.InvariantCulture);
 			int tempStopDistance = int.Parse((string)aiHash["StopDistance"]);
 			int tempDeathAlertRadius = int.Parse((string)aiHash["DeathAlertRadius"]);
-			float tempSpeed = float.Parse((string)aiHash["Speed"]);
+			float tempSpeed = float.Parse((string)aiHash["Speed"], CultureInfo.InvariantCulture);
 
 			cDamage.hitPoints = tempHealth;
 			npcAttack.burstShots = tempBurstShots;
@@ -2052,9 +2053,9 @@ public class GameController : MonoBehaviour
 
 				int tempBurstsInCover = int.Parse((string)aiHash["burstsInCover"]);
 				int tempMinBurstsInCover = int.Parse((string)aiHash["minBurstsInCover"]);
-				float tempStayInCover= float.Parse((string)aiHash["stayInCover"]);
+				float tempStayInCover= float.Parse((string)aiHash["stayInCover"], CultureInfo.InvariantCulture);
 
-				float tempPercentCovRange= float.Parse((string)aiHash["percentageCoverRange"]);
+				float tempPercentCovRange= float.Parse((string)aiHash["percentageCoverRange"], CultureInfo.InvariantCulture);
 
 				EnemyAINew currentCoveringTerrorist = gO.GetComponentInChildren<EnemyAINew>();
 				
@@ -2107,7 +2108,7 @@ public class GameController : MonoBehaviour
 
 				if(aiHash.ContainsKey("viewAngle")){
 					
-					currentCoveringTerrorist.viewAngle= float.Parse((string)aiHash["viewAngle"]);
+					currentCoveringTerrorist.viewAngle= float.Parse((string)aiHash["viewAngle"], CultureInfo.InvariantCulture);
 				}
 
 				if(GameState.GetInstance.currentMission == GameState.AllMissions.k_Peochar_M1)
@@ -2224,11 +2225,11 @@ public class GameController : MonoBehaviour
 				
 				Hashtable grenadeHash = terroristsPresets["Grenade"+intV]as Hashtable;
 				
-				float throwTime = float.Parse((string)grenadeHash["ThrowTime"]);
-				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"]);
-				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"]);
-				float damageRadius = float.Parse((string)grenadeHash["DamageRadius"]);
-				float DMG = float.Parse((string)grenadeHash["DMG"]);
+				float throwTime = float.Parse((string)grenadeHash["ThrowTime"], CultureInfo.InvariantCulture);
+				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"], CultureInfo.InvariantCulture);
+				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"], CultureInfo.InvariantCulture);
+				float damageRadius = float.Parse((string)grenadeHash["DamageRadius"], CultureInfo.InvariantCulture);
+				float DMG = float.Parse((string)grenadeHash["DMG"], CultureInfo.InvariantCulture);
 				
 				currentCoveringTerrorist.grenadeConfig.SetGrenadeConfig(true, throwTime, activeRange,activeDeRange,damageRadius,DMG);
 				return;
@@ -2245,11 +2246,11 @@ public class GameController : MonoBehaviour
 				
 				Hashtable grenadeHash = terroristsPresets["Grenade"+intV]as Hashtable;
 				
-				float throwTime = float.Parse((string)grenadeHash["ThrowTime"]);
-				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"]);
-				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"]);
-				float damageRadius = float.Parse((string)grenadeHash["DamageRadius"]);
-				float DMG = float.Parse((string)grenadeHash["DMG"]);
+				float throwTime = float.Parse((string)grenadeHash["ThrowTime"], CultureInfo.InvariantCulture);
+				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"], CultureInfo.InvariantCulture);
+				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"], CultureInfo.InvariantCulture);
+				float damageRadius = float.Parse((string)grenadeHash["DamageRadius"], CultureInfo.InvariantCulture);
+				float DMG = float.Parse((string)grenadeHash["DMG"], CultureInfo.InvariantCulture);
 				
 				eAI.grenadeConfig.SetGrenadeConfig(true, throwTime, activeRange,activeDeRange,damageRadius,DMG);
 			}
@@ -2259,11 +2260,11 @@ public class GameController : MonoBehaviour
 				
 				Hashtable grenadeHash = terroristsPresets["Grenade"+tempGT]as Hashtable;
 				
-				float throwTime =float.Parse((string)grenadeHash["ThrowTime"]);
-				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"]);
-				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"]);
-				float damageRadius= float.Parse((string)grenadeHash["DamageRadius"]);
-				float DMG = float.Parse((string)grenadeHash["DMG"]);
+				float throwTime =float.Parse((string)grenadeHash["ThrowTime"], CultureInfo.InvariantCulture);
+				float activeRange = float.Parse((string)grenadeHash["ThrowDistanceActivate"], CultureInfo.InvariantCulture);
+				float activeDeRange = float.Parse((string)grenadeHash["ThrowDistanceDeActivate"], CultureInfo.InvariantCulture);
+				float damageRadius= float.Parse((string)grenadeHash["DamageRadius"], CultureInfo.InvariantCulture);
+				float DMG = float.Parse((string)grenadeHash["DMG"], CultureInfo.InvariantCulture);
 				// Static enemies throw grenades only when their entry has canThrowGrenade.
 				if(enemyData.ContainsKey("canThrowGrenade"))
 				{
@@ -2402,7 +2403,7 @@ public class GameController : MonoBehaviour
 				
 
 			if(aiHash.ContainsKey("viewAngle")){
-				eAI.viewAngle= float.Parse((string)aiHash["viewAngle"]);
+				eAI.viewAngle= float.Parse((string)aiHash["viewAngle"], CultureInfo.InvariantCulture);
 			}
 
 

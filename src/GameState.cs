@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 using ArabicSupport;
 
@@ -681,8 +682,8 @@ public class GameState
 
     /// <summary>
     /// Expects three comma-separated numbers, for example "1.5,0,-2" gives (1.5, 0, -2). Fewer than
-    /// three parts throws IndexOutOfRange. float.Parse uses the current culture's decimal
-    /// separator.
+    /// three parts throws IndexOutOfRange. The numbers take a decimal point whatever the device's
+    /// culture.
     /// </summary>
     public Vector3 ParseVector3(string sourceString)
     {
@@ -692,7 +693,7 @@ public class GameState
         newStringArray = new string[0];
         newStringArray = (sourceString.Split(","[0]));
 
-        returnVector = new Vector3(float.Parse(newStringArray[0]), float.Parse(newStringArray[1]), float.Parse(newStringArray[2]));
+        returnVector = new Vector3(float.Parse(newStringArray[0], CultureInfo.InvariantCulture), float.Parse(newStringArray[1], CultureInfo.InvariantCulture), float.Parse(newStringArray[2], CultureInfo.InvariantCulture));
         return returnVector;
     }
     #endregion

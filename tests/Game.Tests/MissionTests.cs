@@ -353,6 +353,31 @@ public class MissionTests : GameTest
 		Assert.Equal(new[] { sectors == 2 }, far());
 	}
 
+	/// <summary>
+	/// On a device whose numbers take a decimal comma (French) a mission reads its configuration as written: the first
+	/// wave stands, its presets' fractions read, an enemy placed at a fractional position (as the editor's export writes
+	/// them) stands there.
+	/// </summary>
+	[Fact]
+	public void ADeviceWithADecimalCommaReadsTheMissionsNumbers()
+	{
+		Hashtable first = (Hashtable)((ArrayList)((ArrayList)GameState.GetInstance.GetLevelData("k_Ladha_M2")["Terrorists"])[0])[0];
+		first["position"] = "-10.5,0,30.25";
+		System.Globalization.CultureInfo device = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+		try
+		{
+			Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = device;
+		}
+
+		Assert.Equal(Mission.WaveSize(GameState.AllMissions.k_Ladha_M2, 0), Mission.Alive());
+		Assert.Contains(Object.FindObjectsOfType<CharacterDamage>(), c => Vector3.Distance(c.transform.position, new Vector3(-10.5f, 0, 30.25f)) < 0.1f);
+	}
+
 	/// <summary>The mission's fps counter (FPSCounter on a GUIText, drawn over the HUD) shows the frame rate.</summary>
 	[Fact]
 	public void TheHudShowsTheFrameRate()
