@@ -326,12 +326,12 @@ public class GameState
 
             case AllMissions.k_JungleDay_Easy:
             case AllMissions.k_JungleDay_Hostages:
+            case AllMissions.k_JungleDaySniper_Legendary:
                 value = "f9cf195099d93e3c016fcae85f2e4eca";
                 break;
             case AllMissions.k_JungleNight_First:
             case AllMissions.k_JungleNight_Sniper:
             case AllMissions.k_JungleNight_Getaway:
-            case AllMissions.k_JungleDaySniper_Legendary:
                 value = "6fe0b9ce564c68d67c0d366239cf45a6";
                 break;
 
