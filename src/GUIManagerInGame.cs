@@ -1228,7 +1228,8 @@ public class GUIManagerInGame : MonoBehaviour
 		if(rewardsArray.Count==1){
 			rewardParent.SetActive(true);
 			RectTransform rt = rewardsArray[0].gameObject.GetComponent<RectTransform>();
-			rt = transformForOne;
+			rt.anchoredPosition = transformForOne.anchoredPosition;
+			rt.localPosition = transformForOne.localPosition;
 			rewardsArray[0].gameObject.SetActive(true);
 		}else if(rewardsArray.Count==2){
 			rewardParent.SetActive(true);
