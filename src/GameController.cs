@@ -1962,7 +1962,7 @@ public class GameController : MonoBehaviour
 			if(spotterEnabled)
 				currentGunner.gameObject.GetComponent<bl_MiniMapItem>().hideIcon = false;
 			else
-				currentGunner.gameObject.GetComponent<bl_MiniMapItem>().hideIcon = false;
+				currentGunner.gameObject.GetComponent<bl_MiniMapItem>().hideIcon = true;
 
 
 			if(spotterEnabledPeochar)
@@ -2765,20 +2765,20 @@ public class GameController : MonoBehaviour
 						closestDistance = distance;
 					}
 				}
+			}
 
-				if(closestEnemy != null)
+			if(closestEnemy != null)
+			{
+				EnemyAI enemyAI = (closestEnemy.transform.GetComponentInParent<EnemyAI>());
+				// A soldier already targeting the hostage tag is not sent again.
+				if(enemyAI != null && !enemyAI.isStaticEnemy && enemyAI.targetTag!=hostageGO.tag)
 				{
-					EnemyAI enemyAI = (closestEnemy.transform.GetComponentInParent<EnemyAI>());
-					// A soldier already targeting the hostage tag is not sent again.
-					if(enemyAI != null && !enemyAI.isStaticEnemy && enemyAI.targetTag!=hostageGO.tag)
-					{
-						enemyAI.target = hostageGO.transform;
-						enemyAI.targetTag = hostageGO.tag;
-						enemyAI.targetPlayer = false;
-						enemyAI.attackRange = 999;
-						enemyAI.GoToAttack();
-						
-					}
+					enemyAI.target = hostageGO.transform;
+					enemyAI.targetTag = hostageGO.tag;
+					enemyAI.targetPlayer = false;
+					enemyAI.attackRange = 999;
+					enemyAI.GoToAttack();
+					
 				}
 			}
 		}
