@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Collects the enemies under each wave object and writes them to a plist text file under
@@ -60,9 +61,9 @@ public class TemperoryEnemyConfiguration : MonoBehaviour {
 				// table.
 				Hashtable _enemy = new Hashtable ();
 				// Components are joined with commas, as in "1.5,0,-3".
-				_enemy.Add ("position", enemy.gameObject.transform.position.x.ToString () + "," + enemy.gameObject.transform.position.y.ToString () + "," + enemy.gameObject.transform.position.z.ToString ());
+				_enemy.Add ("position", enemy.gameObject.transform.position.x.ToString (CultureInfo.InvariantCulture) + "," + enemy.gameObject.transform.position.y.ToString (CultureInfo.InvariantCulture) + "," + enemy.gameObject.transform.position.z.ToString (CultureInfo.InvariantCulture));
 				// Euler angles are in degrees, from 0 to 360.
-				_enemy.Add ("rotation", enemy.gameObject.transform.eulerAngles.x.ToString () + "," + enemy.gameObject.transform.eulerAngles.y.ToString () + "," + enemy.gameObject.transform.eulerAngles.z.ToString ());
+				_enemy.Add ("rotation", enemy.gameObject.transform.eulerAngles.x.ToString (CultureInfo.InvariantCulture) + "," + enemy.gameObject.transform.eulerAngles.y.ToString (CultureInfo.InvariantCulture) + "," + enemy.gameObject.transform.eulerAngles.z.ToString (CultureInfo.InvariantCulture));
 				_enemy.Add ("targetTag", enemy.targetTag);
 				// viewAngle is stored unconverted, while the other fields are strings.
 				_enemy.Add ("viewAngle", enemy.viewAngle);
@@ -83,8 +84,8 @@ public class TemperoryEnemyConfiguration : MonoBehaviour {
 			EnemyAINew[] newenemies = inGameEnemyWaves [i].GetComponentsInChildren<EnemyAINew> ();
 			foreach ( EnemyAINew newenemy in newenemies ) {		
 				Hashtable _newenemy = new Hashtable ();
-				_newenemy.Add ("position", newenemy.gameObject.transform.position.x.ToString () + "," + newenemy.gameObject.transform.position.y.ToString () + "," + newenemy.gameObject.transform.position.z.ToString ());
-				_newenemy.Add ("rotation", newenemy.gameObject.transform.eulerAngles.x.ToString () + "," + newenemy.gameObject.transform.eulerAngles.y.ToString () + "," + newenemy.gameObject.transform.eulerAngles.z.ToString ());
+				_newenemy.Add ("position", newenemy.gameObject.transform.position.x.ToString (CultureInfo.InvariantCulture) + "," + newenemy.gameObject.transform.position.y.ToString (CultureInfo.InvariantCulture) + "," + newenemy.gameObject.transform.position.z.ToString (CultureInfo.InvariantCulture));
+				_newenemy.Add ("rotation", newenemy.gameObject.transform.eulerAngles.x.ToString (CultureInfo.InvariantCulture) + "," + newenemy.gameObject.transform.eulerAngles.y.ToString (CultureInfo.InvariantCulture) + "," + newenemy.gameObject.transform.eulerAngles.z.ToString (CultureInfo.InvariantCulture));
 				_newenemy.Add ("targetTag", newenemy.targetTag);
 				_newenemy.Add ("viewAngle", newenemy.viewAngle);
 				_newenemy.Add ("difficulty", newenemy.enemyDifficulty.ToString ());
@@ -104,8 +105,8 @@ public class TemperoryEnemyConfiguration : MonoBehaviour {
 			EnemyGunnerAI[] gunners = inGameEnemyWaves [i].GetComponentsInChildren<EnemyGunnerAI> ();
 			foreach ( EnemyGunnerAI gunner in gunners ) {		
 				Hashtable _gunner = new Hashtable ();
-				_gunner.Add ("position", gunner.gameObject.transform.position.x.ToString () + "," + gunner.gameObject.transform.position.y.ToString () + "," + gunner.gameObject.transform.position.z.ToString ());
-				_gunner.Add ("rotation", gunner.gameObject.transform.eulerAngles.x.ToString () + "," + gunner.gameObject.transform.eulerAngles.y.ToString () + "," + gunner.gameObject.transform.eulerAngles.z.ToString ());
+				_gunner.Add ("position", gunner.gameObject.transform.position.x.ToString (CultureInfo.InvariantCulture) + "," + gunner.gameObject.transform.position.y.ToString (CultureInfo.InvariantCulture) + "," + gunner.gameObject.transform.position.z.ToString (CultureInfo.InvariantCulture));
+				_gunner.Add ("rotation", gunner.gameObject.transform.eulerAngles.x.ToString (CultureInfo.InvariantCulture) + "," + gunner.gameObject.transform.eulerAngles.y.ToString (CultureInfo.InvariantCulture) + "," + gunner.gameObject.transform.eulerAngles.z.ToString (CultureInfo.InvariantCulture));
 				_gunner.Add ("targetTag", gunner.targetTag);
 				_gunner.Add ("viewAngle", gunner.viewAngle);
 				_gunner.Add ("difficulty", gunner.enemyDifficulty.ToString ());
@@ -124,8 +125,8 @@ public class TemperoryEnemyConfiguration : MonoBehaviour {
 			EnemySniperAI[] snipers = inGameEnemyWaves [i].GetComponentsInChildren<EnemySniperAI> ();
 			foreach ( EnemySniperAI sniper in snipers ) {		
 				Hashtable _sniper = new Hashtable ();
-				_sniper.Add ("position", sniper.gameObject.transform.position.x.ToString () + "," + sniper.gameObject.transform.position.y.ToString () + "," + sniper.gameObject.transform.position.z.ToString ());
-				_sniper.Add ("rotation", sniper.gameObject.transform.eulerAngles.x.ToString () + "," + sniper.gameObject.transform.eulerAngles.y.ToString () + "," + sniper.gameObject.transform.eulerAngles.z.ToString ());
+				_sniper.Add ("position", sniper.gameObject.transform.position.x.ToString (CultureInfo.InvariantCulture) + "," + sniper.gameObject.transform.position.y.ToString (CultureInfo.InvariantCulture) + "," + sniper.gameObject.transform.position.z.ToString (CultureInfo.InvariantCulture));
+				_sniper.Add ("rotation", sniper.gameObject.transform.eulerAngles.x.ToString (CultureInfo.InvariantCulture) + "," + sniper.gameObject.transform.eulerAngles.y.ToString (CultureInfo.InvariantCulture) + "," + sniper.gameObject.transform.eulerAngles.z.ToString (CultureInfo.InvariantCulture));
 				_sniper.Add ("targetTag", sniper.targetTag);
 				_sniper.Add ("viewAngle", sniper.viewAngle);
 				_sniper.Add ("difficulty", sniper.enemyDifficulty.ToString ());
