@@ -127,7 +127,11 @@ public class CrossHairTargeting : MonoBehaviour
 
 		} else {		// if target not found
 			
+			LockedSprite.enabled = false;
+			DontShootPanel.SetActive(false);
 			crossHair.color = unlockStateColor;				// target not found 
+			if (!heliController.IsMissileFollowing)
+				DisableTargetLockedState();
 			hitSuccess = false;
 		}
 	//check if target is locked with lastTarget

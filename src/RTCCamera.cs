@@ -53,8 +53,8 @@ public class RTCCamera : MonoBehaviour {
     void Awake()
     {
         Vector3 angles = this.transform.eulerAngles;
-        this.x = angles.x;
-        this.y = angles.y;
+        this.x = angles.y;
+        this.y = ClampAngle180(angles.x);
 
         if (this.GetComponent<Rigidbody>() != null)
         {
@@ -117,9 +117,9 @@ public class RTCCamera : MonoBehaviour {
             camFrozen = false;
 
             // Until the first drag, yaw and pitch follow the current transform, so orbiting starts
-            // from the current view without a jump.
+            // from the current view without a jump; a pitch read as 350 is taken as -10.
             x = transform.eulerAngles.y;
-            y = transform.eulerAngles.x;
+            y = ClampAngle180(transform.eulerAngles.x);
         }
 
 

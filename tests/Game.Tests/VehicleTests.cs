@@ -110,6 +110,28 @@ public class VehicleTests : GameTest
         Assert.StartsWith(notice, Mission.Text("HUD/Notification/Text"));
     }
 
+    /// <summary>
+    /// From the cockpit the crosshair on a village house shows the don't-shoot panel; on the stronghold, guided rockets
+    /// on, the locked sprite and the lock indicator. Pitched further down at the open ground, none of them stays up.
+    /// </summary>
+    [Theory]
+    [InlineData(8.5f, true, false)]
+    [InlineData(0f, false, true)]
+    public void TheCrosshairDropsWhatItShowedOnceItLooksAtNothing(float pitch, bool dontShoot, bool locked)
+    {
+        FlyCobra();
+        Commands.Call("HelicopterController.SwitchCameras", null);
+        foreach (float angle in new[] { pitch, 20f })
+        {
+            Commands.Call("HeliHUD/Angle:Slider.set_value", angle.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            Commands.Call("HelicopterController.OnAngleontrollerValueChanged", "@HeliHUD/Angle");
+            Host.RunFrames(30);
+            Assert.Equal(dontShoot && angle == pitch, Mission.Shows("HeliHUD/DontShoot"));
+            Assert.Equal(locked && angle == pitch, Mission.At("HeliHUD/Locked").GetComponent<Image>().enabled);
+        }
+        Assert.False(Mission.Shows("HeliHUD/CrossHair/Lock"));
+    }
+
     /// <summary>Once the last wave is cleared the Mi-17 flies to its drop point and sets down its commandos one after another, who walk to their posts; then the mission is won.</summary>
     [Fact]
     public void TheMi17DropsItsCommandosOnceTheLastWaveIsClearedAndTheMissionIsWon()
@@ -277,6 +299,29 @@ public class VehicleTests : GameTest
         Assert.False(idle.enabled);
         Assert.Equal(30f, inUse.turret.localEulerAngles.y, 0);
         Assert.Equal(0f, idle.turret.localEulerAngles.y, 0);
+    }
+
+    /// <summary>
+    /// The anti-aircraft camera looks 15 degrees up (euler pitch 345). Turned on before the first drag, the drag turns it
+    /// from there; turned on after it (the drag has set the cameras orbiting), it starts where it looks.
+    /// </summary>
+    [Theory]
+    [InlineData(false, 30f)]
+    [InlineData(true, 0f)]
+    public void TheAntiAirCameraTurnsFromItsUpwardTilt(bool dragFirst, float heading)
+    {
+        TankManager tank = EnterTank();
+        if (dragFirst)
+            Drag(300f);
+        Commands.Call("TankManager.AntiAirCraftCamera", null);
+        Host.RunFrames(2);
+        if (!dragFirst)
+            Drag(300f);
+        Host.RunFrames(2);
+
+        Vector3 angles = tank.TankAtniAirCamera.transform.eulerAngles;
+        Assert.Equal(345f, angles.x, 1);
+        Assert.Equal(heading, angles.y, 1);
     }
 
     [Theory]
