@@ -24,8 +24,8 @@ public class CutSceneCamControl : MonoBehaviour {
 			SwitchCamera(6);
 		}else if (Input.GetKeyUp(KeyCode.Alpha7)){
 			SwitchCamera(7);
-		}else if (Input.GetKeyUp(KeyCode.Alpha6)){
-			SwitchCamera(7);
+		}else if (Input.GetKeyUp(KeyCode.Alpha8)){
+			SwitchCamera(8);
 		}
 	}
 	void SwitchCamera(int camIndex){

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Explosion : MonoBehaviour {
@@ -16,10 +17,14 @@ public class Explosion : MonoBehaviour {
 
 		if(Sounds.Length>0)//play sound
 			AudioSource.PlayClipAtPoint(Sounds[Random.Range(0,Sounds.Length)], transform.position);
+		List<Rigidbody> pushed = new List<Rigidbody>();
 		foreach (Collider c in cols)//Making explossion forces
 		{				
-			if(c.GetComponent<Rigidbody>()) //not working on kinematic rigidbodies...
-				c.GetComponent<Rigidbody>().AddExplosionForce(Force,pos,Radius,3.0f);
+			if(c.attachedRigidbody && !pushed.Contains(c.attachedRigidbody)) //not working on kinematic rigidbodies...
+			{
+				pushed.Add(c.attachedRigidbody);
+				c.attachedRigidbody.AddExplosionForce(Force,pos,Radius,3.0f);
+			}
 		}
 	}
 	

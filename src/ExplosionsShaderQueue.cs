@@ -15,8 +15,9 @@ public class ExplosionsShaderQueue : MonoBehaviour {
 		rend = GetComponent<Renderer>();
 		if(rend != null)
 		{
-			// This changes the shared material, so every renderer using it is shifted.
-			rend.sharedMaterial.renderQueue += AddQueue; 
+			// This changes the shared material, so every renderer using it is shifted; set from the
+			// shader's own queue, so each new instance gives the same value.
+			rend.sharedMaterial.renderQueue = rend.sharedMaterial.shader.renderQueue + AddQueue; 
 		}else{
 			Invoke("SetProjectorQueue", 0.1f);
 		}
@@ -24,7 +25,7 @@ public class ExplosionsShaderQueue : MonoBehaviour {
 	
 	void SetProjectorQueue()
 	{
-		GetComponent<Projector>().material.renderQueue += AddQueue;
+		GetComponent<Projector>().material.renderQueue = GetComponent<Projector>().material.shader.renderQueue + AddQueue;
 	}
 	
 

@@ -217,6 +217,11 @@ public class GrenadeScript : MonoBehaviour {
 									else if(((Rigidbody)rb).transform.root.name.Contains("EnemySniper"))
 									{
 										EnemySniperAI sAI = ((Rigidbody)rb).transform.root.GetComponentInChildren<EnemySniperAI> ();
+
+										distance = Vector3.Distance (myTransform.position, col.transform.position);
+
+										if(distance < 1)distance = 1;
+
 										float damageRB = 0;
 
 										if(isSuicideBomber || isEnemyGrenade)
@@ -236,7 +241,6 @@ public class GrenadeScript : MonoBehaviour {
 											damageRB = 1000;
 										}
 										sAI.ApplyDamage (damageRB, myTransform.position, myTransform.position, false);
-										rb.AddExplosionForce (power, transform.position, radius, 3.0f, ForceMode.Impulse);
 									}
 									else if(((Rigidbody)rb).transform.root.GetComponentInChildren<BossAI>())
 									{
@@ -290,6 +294,8 @@ public class GrenadeScript : MonoBehaviour {
 									else if(rb.transform.root.name.Contains("EnemyGunner"))
 									{
 										EnemyGunnerAI sAI = rb.transform.root.GetComponentInChildren<EnemyGunnerAI> ();
+
+										distance = Vector3.Distance (myTransform.position, col.transform.position);
 
 										if(distance < 1)distance = 1;
 

@@ -540,7 +540,7 @@ public class HelicopterController : MonoBehaviour {
 
     public void EngineUpPointerDown() {
         IsControllingEnginePower = true;
-        StartCoroutine(ControllEnginePower(25));
+        StartCoroutine("ControllEnginePower", 25f);
     }
     public void EngingUpPointerUp() {
         IsControllingEnginePower = false;
@@ -548,7 +548,7 @@ public class HelicopterController : MonoBehaviour {
     }
     public void EngineDownPointerDown() {
         IsControllingEnginePower = true;
-        StartCoroutine(ControllEnginePower(-25));
+        StartCoroutine("ControllEnginePower", -25f);
     }
     public void EngingDownUpPointerUp() {
         IsControllingEnginePower = false;
@@ -616,7 +616,7 @@ public class HelicopterController : MonoBehaviour {
 		}
 		if ( TrailBullet2 ) {
 			if (CurrentHelliCameraIndex == HelliCameras.GunShipCamera) {
-				TrailBullet2.transform.position = GunShipNozel.transform.position;
+				TrailBullet2.transform.position = GunShipNozel2.transform.position;
 				TrailBullet2.transform.LookAt(GunShipTarget.transform);
 			} else if (CurrentHelliCameraIndex == HelliCameras.CockpitCamera) {
 				TrailBullet2.transform.position = CockpitGunNozel2.transform.position;

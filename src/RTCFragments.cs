@@ -22,9 +22,8 @@ public class RTCFragments : MonoBehaviour
     {
         Debug.DrawRay(transform.position, -transform.forward * 0.35f);
         RaycastHit hit;
-        // The ray has no length limit, so any non-kinematic body anywhere behind the fragment
-        // releases it.
-        if (Physics.Raycast(transform.position, -transform.forward, out hit))
+        // Only a non-kinematic body within 0.35 behind the fragment releases it.
+        if (Physics.Raycast(transform.position, -transform.forward, out hit, 0.35f))
         {
             if (hit.rigidbody && !hit.rigidbody.isKinematic)
             {

@@ -116,7 +116,6 @@ public class RTCTankBullet : MonoBehaviour {
 					                float hitPoints = 0;
 					                hitPoints = 1000.0f;
 					                cDamange2.ApplyDamage(hitPoints, transform.position, transform.position, false);
-					                attachedBody.AddExplosionForce(power, transform.position, radius, 3.0F, ForceMode.Impulse);
 				                }
                                     else if (attachedBody.transform.root.GetComponentInChildren<BossAI>()) //	Apply Damage to boss
                                     {

@@ -114,6 +114,7 @@ public class SmokeGrenadeScript : MonoBehaviour
         else
         {
             Destroy(this.gameObject, 1.0f);
+            Destroy(mat, 1.0f);
         }
     }
 }

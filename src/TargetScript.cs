@@ -49,7 +49,7 @@ public class TargetScript : MonoBehaviour
 		if (health < 0f && health > -10f)
 		{
 			healthSlider.gameObject.SetActive(false);
-			if (GameState.GetInstance.currentMission == GameState.AllMissions.k_JungleNight_Sniper && health == maxHealth)
+			if (GameState.GetInstance.currentMission == GameState.AllMissions.k_JungleNight_Sniper)
 			{
 				base.transform.parent.gameObject.GetComponent<GrenadeScript>().ExplodeCar();
 			}
