@@ -14,11 +14,11 @@ public class ChangeLanguage : MonoBehaviour {
 			// This is a substring test of the label text within the current language name, so
 			// partial names also match.
 			if(I2.Loc.LocalizationManager.CurrentLanguage.Contains(language.LanguageName.text)){
-				language.selectedImage.gameObject.SetActive(false);
-				language.unselectedImage.gameObject.SetActive(true);
-			}else{
 				language.selectedImage.gameObject.SetActive(true);
 				language.unselectedImage.gameObject.SetActive(false);
+			}else{
+				language.selectedImage.gameObject.SetActive(false);
+				language.unselectedImage.gameObject.SetActive(true);
 			}
 		}
 	}

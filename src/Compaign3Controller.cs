@@ -34,6 +34,10 @@ public class Compaign3Controller : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot(btnClick, 0.3f);
         }
+        if (campaign3Locked)
+        {
+            return;
+        }
         // The branch reads the previous selection before it is overwritten below. If 3 is already
         // selected, only the sound plays.
         if (Compaign1Controller.compaingSelected == 1)

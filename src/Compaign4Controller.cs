@@ -15,8 +15,9 @@ public class Compaign4Controller : MonoBehaviour
     void Update()
     {
 
-        // This uses the same key and the same threshold of more than 20 as Compaign3Controller.
-        if (PlayerPrefs.GetInt("campaign2Completed") > 20)
+        // Campaign 4 follows campaign 3's progress, with the same threshold of more than 20 as
+        // Compaign3Controller.
+        if (PlayerPrefs.GetInt("campaign3Completed") > 20)
         {
             GetComponent<GUITexture>().texture = normalTex;
             campaign3Locked = false;
@@ -32,6 +33,10 @@ public class Compaign4Controller : MonoBehaviour
         if (PlayerPrefs.GetInt("soundfx") == 1)
         {
             GetComponent<AudioSource>().PlayOneShot(btnClick, 0.3f);
+        }
+        if (campaign3Locked)
+        {
+            return;
         }
         // The branch swaps to campaign 3's animation, exactly as Compaign3Controller does.
         if (Compaign1Controller.compaingSelected == 1)

@@ -249,7 +249,10 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("firstTimeLanguage"));
         Language french = MenuScene.At("Settings/Languages/French").GetComponent<Language>();
         Language english = MenuScene.At("Settings/Languages/English").GetComponent<Language>();
-        Assert.NotEqual(french.selectedImage.gameObject.activeSelf, english.selectedImage.gameObject.activeSelf);
+        Assert.True(french.selectedImage.gameObject.activeSelf);
+        Assert.False(french.unselectedImage.gameObject.activeSelf);
+        Assert.False(english.selectedImage.gameObject.activeSelf);
+        Assert.True(english.unselectedImage.gameObject.activeSelf);
 
         Mission.Start(GameState.AllMissions.k_Peochar_M1);
         Load("Menu 1", 2);
