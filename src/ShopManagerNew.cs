@@ -443,11 +443,11 @@ public class ShopManagerNew : MonoBehaviour
             primaryText.transform.parent.gameObject.SetActive(true);
             secondaryText.transform.parent.gameObject.SetActive(true);
 
-            // Uses <= rather than <, so an upgrade is still offered when a stat level equals
-            // maxUpgrades. PurchasingWeapon uses the same bound.
-            rangeUpgradeButton.interactable = rangeLevelCheck <= weapons[index].maxUpgrades;
-            damageUpgradeButton.interactable = damageLevelCheck <= weapons[index].maxUpgrades;
-            accuracyUpgradeButton.interactable = accuracyLevelCheck <= weapons[index].maxUpgrades;
+            // An upgrade is offered only while a stat level is below maxUpgrades.
+            // PurchasingWeapon uses the same bound.
+            rangeUpgradeButton.interactable = rangeLevelCheck < weapons[index].maxUpgrades;
+            damageUpgradeButton.interactable = damageLevelCheck < weapons[index].maxUpgrades;
+            accuracyUpgradeButton.interactable = accuracyLevelCheck < weapons[index].maxUpgrades;
 
             buyButton.SetActive(false);
             priceStrip.SetActive(false);
@@ -1290,7 +1290,7 @@ public class ShopManagerNew : MonoBehaviour
         }
         else
         {
-            if (PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0) <= selectedWeapon.maxUpgrades) // level limit not reached
+            if (PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0) < selectedWeapon.maxUpgrades) // level limit not reached
             {
                 itemIndex = PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0);
 

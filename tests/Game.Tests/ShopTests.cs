@@ -226,13 +226,14 @@ public class ShopTests : GameTest
     {
         ShopManagerNew shop = OpenShop();
         int max = shop.scrollItems[0].weapon.maxUpgrades;
-        PlayerPrefs.SetInt("WeaponLevelMp5k_Range", max);
-        PlayerPrefs.SetInt("WeaponLevelMp5k_Damage", max + 1);
+        PlayerPrefs.SetInt("WeaponLevelMp5k_Range", max - 1);
+        PlayerPrefs.SetInt("WeaponLevelMp5k_Damage", max);
+        PlayerPrefs.SetInt("WeaponLevelMp5k_Accuracy", max + 1);
 
         MenuScene.Call("ShopManagerNew.PreviewUpdated");
 
         Assert.True(shop.rangeUpgradeButton.interactable);
         Assert.False(shop.damageUpgradeButton.interactable);
-        Assert.True(shop.accuracyUpgradeButton.interactable);
+        Assert.False(shop.accuracyUpgradeButton.interactable);
     }
 }
