@@ -99,7 +99,7 @@ public class GetLeaderboardWebService : MonoBehaviour
         string JSONStr = easy.JSON.JsonEncode(form);
         Debug.Log("JSON QUERY PARAMETERS = " + JSONStr);
 
-        byte[] pData = Encoding.ASCII.GetBytes(JSONStr.ToCharArray());
+        byte[] pData = Encoding.UTF8.GetBytes(JSONStr.ToCharArray());
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers.Add("Content-Type", "application/json");
 
@@ -110,6 +110,7 @@ public class GetLeaderboardWebService : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.Log("Error" + www.error);
+            loadingScreen.SetActive(false);
         }
         else
         {
@@ -119,6 +120,7 @@ public class GetLeaderboardWebService : MonoBehaviour
             Hashtable rData = (responseJSON["returnData"]) as Hashtable;
             if (rData.Keys.Count == 0)
             {
+                loadingScreen.SetActive(false);
                 yield break;
             }
             string score = string.Empty;
@@ -263,6 +265,10 @@ public class GetLeaderboardWebService : MonoBehaviour
                     allScores.RemoveRange(100, allScores.Count - 100);
                 }
             Invoke("PopulateScrollView", 0.1f);
+            }
+            else
+            {
+                loadingScreen.SetActive(false);
             }
 
         }

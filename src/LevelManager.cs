@@ -1119,6 +1119,7 @@ public class LevelManager : MonoBehaviour
 		downloadText.gameObject.SetActive(value: true);
 		downloadTextHeading.gameObject.SetActive(value: true);
 		Debug.Log("index: " + index);
+		loadlevel = index;
 		downloadBar.fillAmount = 0f;
 		downloadText.text = "0% Done";
 		downloadPanel.SetActive(value: true);
@@ -1138,8 +1139,8 @@ public class LevelManager : MonoBehaviour
 	private void CloseDownloadPanelAfterAWhile()
 	{
 		downloadPanel.SetActive(value: false);
-		// Starts the mission numbered missionsCompleted, not the index passed to DownloadScene.
-		PlayLevel(missionsCompleted);
+		// Starts the mission whose index was passed to DownloadScene.
+		PlayLevel(loadlevel);
 	}
 
 	public void CloseDownloadPanelButton()

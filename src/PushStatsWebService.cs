@@ -59,8 +59,7 @@ public class PushStatsWebService : MonoBehaviour
 		Debug.Log ("JSON = " + JSONStr);
 		
 		
-		// ASCII encoding sends any non-ASCII character as '?'.
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes (JSONStr);
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes (JSONStr);
 		
 		
 		// Make a dictionary of headers

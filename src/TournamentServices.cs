@@ -52,7 +52,7 @@ public class TournamentServices : MonoBehaviour
 		Dictionary<string, string> headers = new Dictionary<string, string>();
 		headers.Add("Content-Type", "application/json");
 
-		WWW www = new WWW(GameState.GetInstance.leaderboardServerURL + "pushTournamentScores", System.Text.Encoding.ASCII.GetBytes(JSONStr), headers);
+		WWW www = new WWW(GameState.GetInstance.leaderboardServerURL + "pushTournamentScores", System.Text.Encoding.UTF8.GetBytes(JSONStr), headers);
 		yield return www;
 		if (!string.IsNullOrEmpty(www.error))
 		{

@@ -67,6 +67,7 @@ public class LeaderboardTests : GameTest, IDisposable
 			.Select(row => row.rankText.text + " " + row.nameText.text + " " + row.scoreText.text).ToArray();
 	}
 
+	/// <summary>The user's name has a letter beyond ASCII: it is listed and found as typed.</summary>
 	[Fact]
 	public void PushedScoresAreListedInRankOrderAndTheUsersStatsComeBack()
 	{
@@ -76,21 +77,21 @@ public class LeaderboardTests : GameTest, IDisposable
 		GameState.GetInstance.SaveRewards(awards);
 		Stats.totalTimePlayed = 600;
 		PlayerPrefs.SetInt("MissionsCompleted", 4);
-		Push("ann", 40, 5);
+		Push("Zoë", 40, 5);
 		Push("bob", 70, 12);
-		Push("ann", 90, 5);
+		Push("Zoë", 90, 5);
 		string rewards = PlayerPrefs.GetString("TGR_Rewards");
 		// A new install: the saved stats are gone, the user signs in again.
 		PlayerPrefs.DeleteAll();
 		Stats.LoadStats();
-		PlayerPrefs.SetString("userNameGooglePlay", "ann");
+		PlayerPrefs.SetString("userNameGooglePlay", "Zoë");
 		GetLeaderboardWebService board = MenuBoard();
 
 		Commands.Call("GUIManager.LeaderBoardButton", null);
 		Settle();
 
-		Assert.Equal(new[] { "1 ann 90", "2 bob 70" }, Rows(board));
-		Assert.Equal("1 ann 90", board.userEntry.rankText.text + " " + board.userEntry.nameText.text + " " + board.userEntry.scoreText.text);
+		Assert.Equal(new[] { "1 Zoë 90", "2 bob 70" }, Rows(board));
+		Assert.Equal("1 Zoë 90", board.userEntry.rankText.text + " " + board.userEntry.nameText.text + " " + board.userEntry.scoreText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("userRankValue"));
 		Assert.Equal(90f, Stats.totalKillPoints);
 		Assert.Equal(5, Stats.totalKills);
@@ -101,7 +102,7 @@ public class LeaderboardTests : GameTest, IDisposable
 		Commands.Call("GetLeaderboardWebService.SwitchList", "5");
 		Settle();
 
-		Assert.Equal(new[] { "1 bob 12", "2 ann 5" }, Rows(board));
+		Assert.Equal(new[] { "1 bob 12", "2 Zoë 5" }, Rows(board));
 	}
 
 	/// <summary>The mission's end screen opens its own board, listing the ranking.</summary>
@@ -139,7 +140,7 @@ public class LeaderboardTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void WithTheServerDownTheListStaysLoadingAndTheUploadStillEnds()
+	public void WithTheServerDownTheLoadingEndsTheTabsStillSwitchAndTheUploadStillEnds()
 	{
 		server.Dispose();
 		Mission.Start(GameState.AllMissions.k_Ladha_M2);
@@ -149,19 +150,23 @@ public class LeaderboardTests : GameTest, IDisposable
 
 		Commands.Call("GUIManager.LeaderBoardButton", null);
 		Settle();
+		Assert.False(board.loadingScreen.activeSelf);
 		Commands.Call("GetLeaderboardWebService.SwitchList", "5");
+		Settle();
 
-		Assert.True(board.loadingScreen.activeSelf);
+		Assert.False(board.loadingScreen.activeSelf);
 		Assert.False(board.scrollview.gameObject.activeSelf);
-		Assert.Equal("points", board.flag);
+		Assert.Equal("totalKills", board.flag);
 		Assert.False(PlayerPrefs.HasKey("userRankValue"));
 	}
 
-	/// <summary>The menu's download of mission 1's two bundles: saved to persistent data, then the panel closes and a mission starts.</summary>
-	[Fact]
-	public void ADownloadedMissionIsSavedAndThenStarted()
+	/// <summary>The menu's download of a mission's two bundles: saved to persistent data, then the panel closes and that mission starts.</summary>
+	[Theory]
+	[InlineData(1, "GameIntro")]
+	[InlineData(2, "MissionIntro")]
+	public void ADownloadedMissionIsSavedAndThenStarted(int mission, string intro)
 	{
-		string level = GameState.GetInstance.SceneName(1).ToLower();
+		string level = GameState.GetInstance.SceneName(mission).ToLower();
 		Directory.CreateDirectory(Path.Combine(files, "Android"));
 		File.WriteAllText(Path.Combine(files, "Android", level + "scene.unity3d"), "Assets/Scenes/" + level + ".unity\n");
 		File.WriteAllText(Path.Combine(files, "Android", level + "resources.unity3d"), "Assets/Prefabs/Missile.prefab\n");
@@ -169,7 +174,7 @@ public class LeaderboardTests : GameTest, IDisposable
 		List<string> asked = MenuScene.RecordSceneLoads();
 		LevelManager levels = LevelManager.Instance;
 
-		Commands.Call("LevelManager.DownloadScene", "1");
+		Commands.Call("LevelManager.DownloadScene", mission.ToString());
 		Settle();
 		Settle();
 		Assert.Equal(1f, levels.downloadBar.fillAmount);
@@ -179,7 +184,8 @@ public class LeaderboardTests : GameTest, IDisposable
 		Assert.Equal("Assets/Scenes/" + level + ".unity\n", File.ReadAllText(Path.Combine(dataFolder, level + "scene.unity3d")));
 		Assert.Equal("Assets/Prefabs/Missile.prefab\n", File.ReadAllText(Path.Combine(dataFolder, level + "resources.unity3d")));
 		Assert.False(levels.downloadPanel.activeSelf);
-		Assert.Equal(new[] { "GameIntro" }, asked);
+		Assert.Equal(mission, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal(new[] { intro }, asked);
 	}
 
 	[Fact]

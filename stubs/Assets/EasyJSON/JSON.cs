@@ -12,8 +12,8 @@ namespace easy
 {
     public static class JSON
     {
-        // Non-ASCII text is written as is, not as \u escapes: the callers send the text ASCII-encoded and
-        // expect a non-ASCII character to go out as '?' (PushStatsWebService.cs, AssetBundleDownloader.cs).
+        // Non-ASCII text is written as is, not as \u escapes: the callers encode the text they send, UTF-8 for
+        // names and stats (PushStatsWebService.cs), ASCII for file names (AssetBundleDownloader.cs).
         static readonly JsonWriterOptions WriterOptions = new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         /// <summary>
