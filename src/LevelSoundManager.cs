@@ -25,15 +25,14 @@ public class LevelSoundManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// GetInt returns 0 when no key is stored, so on a fresh install both sound effects and
-		// music start muted here. PlayLevelAVoiceOver and PlayBackGroundMusic instead default to
-		// 1, so they would play into a muted source.
-		if (PlayerPrefs.GetInt ("soundfx") == 1)
+		// A missing key counts as on, as in PlayLevelAVoiceOver and PlayBackGroundMusic, so a fresh
+		// install starts with sound effects and music heard.
+		if (PlayerPrefs.GetInt ("soundfx", 1) == 1)
 			SoundFxOn ();
 		else
 			SoundFxOff ();
 
-		if (PlayerPrefs.GetInt ("music") == 1)
+		if (PlayerPrefs.GetInt ("music", 1) == 1)
 			MusicOn ();
 		else
 			MusicOff ();

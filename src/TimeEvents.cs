@@ -133,11 +133,6 @@ public class TimeEvents : MonoBehaviour {
 				{ "Mission Count", missions }
 			});
 
-			Analytics.CustomEvent("Missions Played", new Dictionary<string, object>
-			                      {
-				{ "Mission Count", missions }
-			});
-
 			Analytics.CustomEvent("Unique Missions Played", new Dictionary<string, object>
 			                      {
 				{ "Unique Missions", uniqueMissions }

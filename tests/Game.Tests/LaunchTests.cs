@@ -58,7 +58,7 @@ public class LaunchTests : GameTest
     }
 
     /// <summary>
-    /// MissionIntro's loading screen shows one of its images, then the chosen mission loads.
+    /// MissionIntro's loading screen shows one of its images, then the chosen mission loads; on fresh saves its music is heard.
     /// </summary>
     [Fact]
     public void TheMissionLoadingScreenShowsOneOfItsImagesThenLoadsTheMission()
@@ -71,6 +71,10 @@ public class LaunchTests : GameTest
 
         Host.RunFrames(1);
         Assert.Equal("LadhaScene2", SceneManager.GetActiveScene().name);
+
+        Host.RunSeconds(1.5f);
+        Assert.False(LevelSoundManager.Instance.backGroundSource.mute);
+        Assert.True(LevelSoundManager.Instance.backGroundSource.isPlaying);
     }
 
     [Fact]
@@ -109,7 +113,7 @@ public class LaunchTests : GameTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void OnlyTheFirstSessionReportsItsTimePlayedOnceWhenPaused(bool laterLaunch)
+    public void OnlyTheFirstSessionReportsItsTimePlayedAndMissionsOnceWhenPaused(bool laterLaunch)
     {
         if (laterLaunch) PlayerPrefs.SetInt("firstTimeLoaded", 1);
         Analytics.SentEvents.Clear();
@@ -123,6 +127,7 @@ public class LaunchTests : GameTest
 
         var sent = Analytics.SentEvents.Where(e => e.name == "First Session - Time Played").ToList();
         Assert.Equal(laterLaunch ? 0 : 1, sent.Count);
+        Assert.Equal(laterLaunch ? 0 : 1, Analytics.SentEvents.Count(e => e.name == "Missions Played"));
         if (!laterLaunch) Assert.Equal("[10-30]", sent[0].data["Time Duration"]);
     }
 }
