@@ -43,7 +43,7 @@ public class AssetBundleLoader : MonoBehaviour
 			assetBundle = www.assetBundle;
 			// Only resource bundles have all their assets loaded up front. Scene bundles are used
 			// through their scene paths.
-			if (!isScene) {
+			if (!isScene && assetBundle != null) {
 				assetBundle.LoadAllAssets();
 			}
 			www.Dispose();
