@@ -9,9 +9,9 @@ public class Coins : MonoBehaviour
     // Initialization
     void Start()
     {
-        // A missing key reads as 0, so a first run seeds 600. earning picks this up on the next
-        // Update.
-        if (PlayerPrefs.GetInt("Earnings") == 0) {
+        // Only a first run, with no key stored, seeds 600; a spent balance of 0 stays. earning
+        // picks this up on the next Update.
+        if (!PlayerPrefs.HasKey("Earnings")) {
             PlayerPrefs.SetInt("Earnings", 600);
         } else {
             earning = PlayerPrefs.GetInt("Earnings");

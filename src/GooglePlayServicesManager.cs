@@ -109,5 +109,6 @@ public class GooglePlayServicesManager : MonoBehaviour
             Debug.Log("Failed to authenticate");
         }
         openLeaderBoard = false;
+        openTournament = false;
     }
 }
