@@ -443,8 +443,8 @@ public class ShopManagerNew : MonoBehaviour
             primaryText.transform.parent.gameObject.SetActive(true);
             secondaryText.transform.parent.gameObject.SetActive(true);
 
-            // An upgrade is offered only while a stat level is below maxUpgrades.
-            // PurchasingWeapon uses the same bound.
+            // An upgrade is offered only while a stat level is below maxUpgrades, so the upgrade
+            // popup never opens for a stat at its last level.
             rangeUpgradeButton.interactable = rangeLevelCheck < weapons[index].maxUpgrades;
             damageUpgradeButton.interactable = damageLevelCheck < weapons[index].maxUpgrades;
             accuracyUpgradeButton.interactable = accuracyLevelCheck < weapons[index].maxUpgrades;
@@ -1290,7 +1290,7 @@ public class ShopManagerNew : MonoBehaviour
         }
         else
         {
-            if (PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0) < selectedWeapon.maxUpgrades) // level limit not reached
+            if (PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0) <= selectedWeapon.maxUpgrades) // level limit not reached
             {
                 itemIndex = PlayerPrefs.GetInt("WeaponLevel" + selectedWeaponItem.key + _mode.ToString(), 0);
 
