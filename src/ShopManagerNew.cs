@@ -443,11 +443,11 @@ public class ShopManagerNew : MonoBehaviour
             primaryText.transform.parent.gameObject.SetActive(true);
             secondaryText.transform.parent.gameObject.SetActive(true);
 
-            // Uses <= rather than <, so an upgrade is still offered when a stat level equals
-            // maxUpgrades. PurchasingWeapon uses the same bound.
-            rangeUpgradeButton.interactable = rangeLevelCheck <= weapons[index].maxUpgrades;
-            damageUpgradeButton.interactable = damageLevelCheck <= weapons[index].maxUpgrades;
-            accuracyUpgradeButton.interactable = accuracyLevelCheck <= weapons[index].maxUpgrades;
+            // An upgrade is offered only while a stat level is below maxUpgrades, so the upgrade
+            // popup never opens for a stat at its last level.
+            rangeUpgradeButton.interactable = rangeLevelCheck < weapons[index].maxUpgrades;
+            damageUpgradeButton.interactable = damageLevelCheck < weapons[index].maxUpgrades;
+            accuracyUpgradeButton.interactable = accuracyLevelCheck < weapons[index].maxUpgrades;
 
             buyButton.SetActive(false);
             priceStrip.SetActive(false);
