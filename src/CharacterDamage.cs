@@ -142,8 +142,9 @@ public class CharacterDamage : MonoBehaviour
 
             AIComponent.enemyState = EnemyAI.EnemyState.Attack;
 			AIComponent.GoToAttack();
-			//increase attack range after being attacked
-			AIComponent.attackRange = AIComponent.attackRange * 3;
+			//increase attack range after being attacked, once: on the first hit
+			if (AIComponent.hitHeadShotCount + AIComponent.hitBodyShotCount == 1)
+				AIComponent.attackRange = AIComponent.attackRange * 3;
 
             // Only loud weapons alert other enemies; the knife and the M1911S do not. The alert
             // radius is two thirds of each listener's deathRange.
@@ -187,8 +188,9 @@ public class CharacterDamage : MonoBehaviour
                 AIComponentNew.enemyState = EnemyAINew.EnemyState.Attack;
                 AIComponentNew.GoToAttack();
             }
-            //increase attack range after being attacked
-            AIComponentNew.attackRange = AIComponentNew.attackRange * 3;
+            //increase attack range after being attacked, once: on the first hit
+            if (AIComponentNew.hitHeadShotCount + AIComponentNew.hitBodyShotCount == 1)
+                AIComponentNew.attackRange = AIComponentNew.attackRange * 3;
         }
 
         //if no hitpoints left, put dead thing in place, add force

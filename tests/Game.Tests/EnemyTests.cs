@@ -50,6 +50,25 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
+	/// Ladha 2's static soldier, hit three times by the player who stands far off: a hit widens his sight to three times
+	/// its range once, so the player four hundred metres away is out of it and he gives up.
+	/// </summary>
+	[Fact]
+	public void AHitWidensASoldiersSightOnceNotOnEveryHit()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAI soldier = Only<EnemyAI>(e => e.isStaticEnemy);
+		GameController.Instance.player.transform.position = soldier.transform.position + new Vector3(0, 1, -400);
+		Assert.True(400 > soldier.attackRange * 3);
+
+		for (int hit = 0; hit < 3; hit++)
+			soldier.GetComponent<CharacterDamage>().ApplyDamage(1, Vector3.forward, Player.transform.position, false);
+		Host.RunSeconds(2);
+
+		Assert.Equal(EnemyAI.EnemyState.Idle, soldier.enemyState);
+	}
+
+	/// <summary>
 	/// Peochar mission 4's first wave: its two stealth soldiers patrol the mission's route from the way points their
 	/// entries name (GameController.wayPoints 0 and 1); the player stays back. One walks it once, or round and round.
 	/// </summary>
