@@ -101,10 +101,14 @@ public class EnemyGunnerAI : MonoBehaviour
         }
 
         // A dead player, helicopter or tank drops the gunner back to Idle each frame, which stops
-        // fire and the loop sound.
+        // fire, the muzzle flash and the loop sound, and keeps him from attacking again.
         if ((target == null) || (targetTag == "Player" && target.GetComponent<FPSPlayer>().hitPoints < 1) || (heliDamageScript && heliDamageScript.health < 1) || (tankDamageScript && tankDamageScript.health < 1))
         {
             enemyState = EnemyState.Idle;
+            animator.SetInteger("state", 0);
+            muzzle.SetActive(false);
+            GetComponent<AudioSource>().Stop();
+            return;
         }
 
         switch (enemyState)
@@ -430,7 +434,9 @@ public class EnemyGunnerAI : MonoBehaviour
 
         // Signed angle of the gunner relative to where the target faces, used to point the
         // on-screen damage indicator; the sign comes from which side the cross product falls on.
-        // This runs after the wait even if the target is gone.
+        // A target destroyed during the wait leaves nothing to point at.
+        if (target == null)
+            yield break;
         Vector3 tDir = this.transform.position - target.position;
         float tAngle = Vector3.Angle(target.forward, tDir);
 

@@ -205,6 +205,42 @@ public class EnemyTests : GameTest
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<FadeOut>().transform.parent);
 	}
 
+	/// <summary>
+	/// A gunner whose target dies, Peochar 2's player or Peochar 1's Cobra that the player flies, stops firing: his
+	/// muzzle flash and fire pose go and he stays idle.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AGunnerStopsFiringOnceHisTargetIsDead(bool cobra)
+	{
+		if (cobra)
+		{
+			GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
+			Load("PeocharScene", 100);
+			Commands.Call("GUIManagerInGame.JoyStickSelected", null);
+			Commands.Call("GUIManagerInGame.LetsFly", null);
+		}
+		else
+			Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		EnemyGunnerAI gunner = Only<EnemyGunnerAI>();
+		RunUntil(() => gunner.muzzle.activeSelf, 2);
+		Assert.True(gunner.muzzle.activeSelf);
+
+		if (cobra)
+			gunner.heliDamageScript.ApplyDamage(100000);
+		else
+		{
+			Player.armorPoints = 0f;
+			Player.ApplyDamage(100000);
+		}
+		Host.RunFrames(2);
+
+		Assert.Equal(EnemyGunnerAI.EnemyState.Idle, gunner.enemyState);
+		Assert.False(gunner.muzzle.activeSelf);
+		Assert.Equal(0, gunner.animator.GetInteger("state"));
+	}
+
 	/// <summary>Sherdil mission 1's first wave holds a sniper.</summary>
 	[Fact]
 	public void ASniperHitsThePlayerAndAHeadShotKillIsCounted()
