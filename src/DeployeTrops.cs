@@ -5,6 +5,7 @@ public class DeployeTrops : MonoBehaviour
     public Animator anim;
     public float TimerToTakeCover;
     private bool HasTakenCover = false;
+    private bool HasCalledNextTroop = false;
 
     public Transform StartPoint;
     public Transform target;
@@ -56,8 +57,10 @@ public class DeployeTrops : MonoBehaviour
             this.transform.position = Vector3.MoveTowards(this.transform.position, target.transform.position, step);
             float dist= Vector3.Distance(this.transform.position, StartPoint.transform.position);
             Debug.Log(dist);
-            if (dist > MinDistanceForNextSSG)
+            // The next troop is called once, when this one is clear of the start point.
+            if (dist > MinDistanceForNextSSG && HasCalledNextTroop == false)
             {
+                HasCalledNextTroop = true;
                 FindObjectOfType<CargoHelliControl>().GenerateTroop();
             }
             // Cover is reached by distance from the start point, not the target; afterwards Update

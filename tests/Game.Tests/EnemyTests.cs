@@ -215,12 +215,7 @@ public class EnemyTests : GameTest
 	public void AGunnerStopsFiringOnceHisTargetIsDead(bool cobra)
 	{
 		if (cobra)
-		{
-			GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
-			Load("PeocharScene", 100);
-			Commands.Call("GUIManagerInGame.JoyStickSelected", null);
-			Commands.Call("GUIManagerInGame.LetsFly", null);
-		}
+			VehicleTests.FlyCobra();
 		else
 			Mission.Start(GameState.AllMissions.k_Peochar_M2);
 		EnemyGunnerAI gunner = Only<EnemyGunnerAI>();
@@ -239,6 +234,26 @@ public class EnemyTests : GameTest
 		Assert.Equal(EnemyGunnerAI.EnemyState.Idle, gunner.enemyState);
 		Assert.False(gunner.muzzle.activeSelf);
 		Assert.Equal(0, gunner.animator.GetInteger("state"));
+	}
+
+	/// <summary>
+	/// Once Peochar 1's last wave is cleared the Mi-17 sets its commandos down one after another: each calls the next
+	/// once he is clear of the drop point, and the last one's call ends the mission.
+	/// </summary>
+	[Fact]
+	public void TheMi17sCommandosComeOutOneAfterAnother()
+	{
+		VehicleTests.FlyCobra();
+		for (int wave = 0; wave < 4; wave++) Mission.KillWave();
+
+		RunUntil(() => Mission.Shows("SSG/Commando1"), 5);
+		Host.RunFrames(5);
+		Assert.True(Mission.Shows("SSG/Commando1"));
+		Assert.False(Mission.Shows("SSG/Commando2"));
+		Assert.False(GameState.GetInstance.shouldFinishLevel);
+
+		RunUntil(() => GameState.GetInstance.shouldFinishLevel, 5);
+		Assert.True(Mission.Shows("SSG/Commando2"));
 	}
 
 	/// <summary>Sherdil mission 1's first wave holds a sniper.</summary>

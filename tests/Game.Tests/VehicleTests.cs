@@ -13,7 +13,7 @@ public class VehicleTests : GameTest
     // ---- helicopter ----
 
     /// <summary>Loads the helicopter mission, picks the joystick and takes off (after the intro's pause, as the player does).</summary>
-    static HelicopterController FlyCobra()
+    internal static HelicopterController FlyCobra()
     {
         GameState.GetInstance.currentMission = GameState.AllMissions.k_Peochar_M1;
         Load("PeocharScene", 100);
@@ -117,7 +117,7 @@ public class VehicleTests : GameTest
         FlyCobra();
         Assert.False(Mission.Shows("SSG/Commando0"));
         for (int wave = 0; wave < 4; wave++) Mission.KillWave();
-        Host.RunSeconds(6f);
+        Host.RunSeconds(8f);
 
         Vector3 dropZone = Mission.At("DropZone").transform.position;
         Assert.All(new[] { 0, 1, 2 }, k => Assert.True(Mission.Shows("SSG/Commando" + k) && Vector3.Distance(Mission.At("SSG/Commando" + k).transform.position, dropZone) > 5f));
