@@ -256,6 +256,11 @@ public class CharacterDamage : MonoBehaviour
         {
             AIComponent.DieStats();
         }
+        else if (AIComponentCoOp && AIComponentCoOp.coverPoint)
+        {
+            // A fallen ally's cover spot is free for the others.
+            AIComponentCoOp.coverPoint.ReleaseCoverPoint();
+        }
 
         // Death sounds play only when the sound-effects preference is 1 and dieSound is not empty.
         // This is true even for knife kills, which also need dieSoundKnife to be set.

@@ -196,12 +196,17 @@ public class CoopAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks a fresh random follow point and runs if farther than maxDistanceFromPlayer (default
-    /// 125), else walks.
+    /// Frees the cover spot still held, picks a fresh random follow point and runs if farther
+    /// than maxDistanceFromPlayer (default 125), else walks.
     /// </summary>
     public void GoToFollowPlayer()
     {
         EnableGuns(0);
+        if (coverPoint != null)
+        {
+            coverPoint.ReleaseCoverPoint();
+            coverPoint = null;
+        }
         GetValidPlayerFollowPoint();
         aiState = AIState.FollowPlayer;
         float distanceToPlayer = Vector3.Distance(transform.position, playerObj.transform.position);
@@ -298,7 +303,9 @@ public class CoopAI : MonoBehaviour
             GoToFollowTarget();
             return;
         }
-        GetValidPlayerFollowPoint();
+        // A new follow point only once the player has left the circle around the old one.
+        if (Vector3.Distance(playerPointPos, playerObj.transform.position) > playerRadiusToTarget)
+            GetValidPlayerFollowPoint();
     }
 
     public void GoToFollowTarget()
@@ -367,7 +374,7 @@ public class CoopAI : MonoBehaviour
 
         if (agent.CalculatePath(targetPos, path))
         {
-            if (agent.pathStatus == NavMeshPathStatus.PathComplete)
+            if (path.status == NavMeshPathStatus.PathComplete)
             {
                 lastVisiblePosition = targetPos;
             } else
@@ -501,6 +508,8 @@ public class CoopAI : MonoBehaviour
         if (!CanSeeTarget(false) || Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position + targetYOffset) > 1.1*shootRange)
         {
             GoToFollowTarget();
+            coverPoint.ReleaseCoverPoint();
+            coverPoint = null;
             return;
         }
         // delay is added here and again at the end, so it grows twice as fast as in ShootLogic.
@@ -752,7 +761,7 @@ public class CoopAI : MonoBehaviour
         NavMeshPath path = new NavMeshPath();
         if (agent.CalculatePath(t.position, path))
         {
-            if (agent.pathStatus == NavMeshPathStatus.PathComplete)
+            if (path.status == NavMeshPathStatus.PathComplete)
             {
                 return true;
             }

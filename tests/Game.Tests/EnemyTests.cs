@@ -330,8 +330,60 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
-	/// The tank mission's two allies walk to their waypoint and lock the stronghold there for the tank, then fight the
-	/// wave: with its cover soldiers stood aside, they kill its gunner.
+	/// Peochar mission 2's squad, led towards a soldier of the first wave (the rest stood aside), takes covers; the cover
+	/// an ally fights from (his comrade then stood aside too) is free once that soldier dies, or the ally.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AnAllysCoverIsFreeOnceHisFightEnds(bool allyDies)
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		CoopAI[] squad = Object.FindObjectsOfType<CoopAI>();
+		CharacterDamage enemy = Only<EnemyAI>().GetComponent<CharacterDamage>();
+		foreach (CoopAI a in squad) a.gameObject.SetActive(true);
+		Input.SetAxis("Vertical", 1f);
+		Host.RunSeconds(6);
+		Input.SetAxis("Vertical", 0f);
+
+		RunUntil(() => squad.Any(a => a.aiState == CoopAI.AIState.Cover), 20);
+		CoopAI ally = squad.First(a => a.aiState == CoopAI.AIState.Cover);
+		foreach (CoopAI other in squad.Where(a => a != ally)) other.gameObject.SetActive(false);
+		CoverParent cover = ally.coverPoint;
+		Assert.True(cover.occupied);
+		Assert.Equal(enemy.transform, ally.target);
+		(allyDies ? ally.GetComponent<CharacterDamage>() : enemy).ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
+		Host.RunSeconds(1);
+
+		Assert.False(cover.occupied);
+	}
+
+	/// <summary>
+	/// Peochar mission 2's squad, the player stepped back away from them and from the enemy: an ally heads for one point
+	/// beside the player and keeps to it while the player stands.
+	/// </summary>
+	[Fact]
+	public void AnAllyFollowingThePlayerKeepsToOnePointBesideHim()
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		CoopAI ally = Object.FindObjectsOfType<CoopAI>().First();
+		GameController.Instance.player.transform.position = new Vector3(0, 1, -30);
+
+		RunUntil(() => ally.aiState == CoopAI.AIState.FollowPlayer, 6);
+		Host.RunFrames(1);
+		Vector3 point = ally.agent.destination;
+		Assert.True(Vector3.Distance(point, Player.transform.position) <= ally.playerRadiusToTarget);
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Host.RunFrames(1);
+			Assert.Equal(CoopAI.AIState.FollowPlayer, ally.aiState);
+			Assert.Equal(point, ally.agent.destination);
+		}
+	}
+
+	/// <summary>
+	/// The tank mission's two allies walk towards their waypoint and fight the wave in their way: with its cover soldiers
+	/// stood aside, they kill its gunner; then they reach the waypoint and lock the stronghold there for the tank.
 	/// </summary>
 	[Fact]
 	public void AlliesLockTheStrongholdAtTheirWaypointAndKillAnEnemy()
@@ -341,11 +393,11 @@ public class EnemyTests : GameTest
 		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
 		foreach (EnemyAINew soldier in Object.FindObjectsOfType<EnemyAINew>()) soldier.gameObject.SetActive(false);
 
-		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 20);
-		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
 		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 120);
-
 		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
 		Assert.Empty(Object.FindObjectsOfType<EnemyGunnerAI>());
+
+		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 30);
+		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
 	}
 }
