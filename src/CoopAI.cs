@@ -522,7 +522,7 @@ public class CoopAI : MonoBehaviour
             float angle = Mathf.Asin((xDist / ydist)) * Mathf.Rad2Deg;
             float waitTime = UnityEngine.Random.Range(shootDurationMin, shootDurationMax);
             //add cover shooting at least 1 burst
-            waitTime *= UnityEngine.Random.Range(minBurstsInCover, maxBurstsInCover);
+            waitTime *= UnityEngine.Random.Range(minBurstsInCover, maxBurstsInCover + 1);
             if (wait == 0)
             {
                 inShoot = true;

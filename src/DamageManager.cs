@@ -13,7 +13,7 @@ public class DamageManager : MonoBehaviour {
 //Calls when we apply damage
 	public void ApplyDamage (int damage) {
 		
-		if (HP<0) //If target is dead we shall don't damage her
+		if (HP<=0) //If target is dead we shall don't damage her
 			return;
 
 		if(hitsound.Length>0)//play hitsound

@@ -521,7 +521,7 @@ public class EnemyAINew : MonoBehaviour
 						{
 							
 							//complete path does not garuntee the destination
-							if(agent.pathStatus == NavMeshPathStatus.PathComplete) 
+							if(updatePath.status == NavMeshPathStatus.PathComplete) 
 							{ 	
 								lastVisiblePlayerPosition = targetPosition; 
 							}
@@ -664,7 +664,7 @@ public class EnemyAINew : MonoBehaviour
 			if (agent.CalculatePath(targetPosition , path))
 			{
 				//if path is complete, just go and stalk player
-				if (agent.pathStatus==NavMeshPathStatus.PathComplete)
+				if (path.status==NavMeshPathStatus.PathComplete)
 				{
 					lastVisiblePlayerPosition = targetPosition;
 				}
@@ -773,6 +773,8 @@ public class EnemyAINew : MonoBehaviour
 			
 			RotateTowards(target.position);
 			GoToShoot();
+			coverPoint.ReleaseCoverPoint();
+			coverPoint = null;
 		}
 		else 
 		{
@@ -804,7 +806,7 @@ public class EnemyAINew : MonoBehaviour
 
 		//if in shooting range, and can see player we keep shooting
 
-		if (targetTag == "Target1")
+		if (targetTag == "Target1" || targetTag == "Target2")
 		{
 			if (targetScript)
 			{
@@ -1043,7 +1045,7 @@ public class EnemyAINew : MonoBehaviour
 	
 	void CoverShootLogic()
 	{
-		if (bazookaEnemy && targetPlayer && target.GetComponent<FPSPlayer>() && target.GetComponent<FPSPlayer>().hitPoints < 1)
+		if (targetPlayer && target.GetComponent<FPSPlayer>() && target.GetComponent<FPSPlayer>().hitPoints < 1)
 		{
 			GoToIdle();
 			speedAmt = walkSpeed;
@@ -1096,8 +1098,8 @@ public class EnemyAINew : MonoBehaviour
 				float shootDurationBurst = Random.Range(shootDurationMin,shootDurationMax);
 				
 				// In cover one burst is stretched by a whole number of bursts. Random.Range on
-				// ints leaves out the maximum, so with 1 and 3 the factor is 1 or 2.
-				shootDurationBurst *= Random.Range(minBurstsInCover,maxBurstsInCover);
+				// ints leaves out its maximum, so with 1 and 3 the factor is 1, 2 or 3.
+				shootDurationBurst *= Random.Range(minBurstsInCover,maxBurstsInCover + 1);
 				
 				if (wait == 0f)
 				{
