@@ -50,6 +50,25 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
+	/// Ladha 2's static soldier, hit three times by the player who stands far off: a hit widens his sight to three times
+	/// its range once, so the player four hundred metres away is out of it and he gives up.
+	/// </summary>
+	[Fact]
+	public void AHitWidensASoldiersSightOnceNotOnEveryHit()
+	{
+		Mission.Start(GameState.AllMissions.k_Ladha_M2);
+		EnemyAI soldier = Only<EnemyAI>(e => e.isStaticEnemy);
+		GameController.Instance.player.transform.position = soldier.transform.position + new Vector3(0, 1, -400);
+		Assert.True(400 > soldier.attackRange * 3);
+
+		for (int hit = 0; hit < 3; hit++)
+			soldier.GetComponent<CharacterDamage>().ApplyDamage(1, Vector3.forward, Player.transform.position, false);
+		Host.RunSeconds(2);
+
+		Assert.Equal(EnemyAI.EnemyState.Idle, soldier.enemyState);
+	}
+
+	/// <summary>
 	/// Peochar mission 4's first wave: its two stealth soldiers patrol the mission's route from the way points their
 	/// entries name (GameController.wayPoints 0 and 1); the player stays back. One walks it once, or round and round.
 	/// </summary>
@@ -186,6 +205,57 @@ public class EnemyTests : GameTest
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<FadeOut>().transform.parent);
 	}
 
+	/// <summary>
+	/// A gunner whose target dies, Peochar 2's player or Peochar 1's Cobra that the player flies, stops firing: his
+	/// muzzle flash and fire pose go and he stays idle.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AGunnerStopsFiringOnceHisTargetIsDead(bool cobra)
+	{
+		if (cobra)
+			VehicleTests.FlyCobra();
+		else
+			Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		EnemyGunnerAI gunner = Only<EnemyGunnerAI>();
+		RunUntil(() => gunner.muzzle.activeSelf, 2);
+		Assert.True(gunner.muzzle.activeSelf);
+
+		if (cobra)
+			gunner.heliDamageScript.ApplyDamage(100000);
+		else
+		{
+			Player.armorPoints = 0f;
+			Player.ApplyDamage(100000);
+		}
+		Host.RunFrames(2);
+
+		Assert.Equal(EnemyGunnerAI.EnemyState.Idle, gunner.enemyState);
+		Assert.False(gunner.muzzle.activeSelf);
+		Assert.Equal(0, gunner.animator.GetInteger("state"));
+	}
+
+	/// <summary>
+	/// Once Peochar 1's last wave is cleared the Mi-17 sets its commandos down one after another: each calls the next
+	/// once he is clear of the drop point, and the last one's call ends the mission.
+	/// </summary>
+	[Fact]
+	public void TheMi17sCommandosComeOutOneAfterAnother()
+	{
+		VehicleTests.FlyCobra();
+		for (int wave = 0; wave < 4; wave++) Mission.KillWave();
+
+		RunUntil(() => Mission.Shows("SSG/Commando1"), 5);
+		Host.RunFrames(5);
+		Assert.True(Mission.Shows("SSG/Commando1"));
+		Assert.False(Mission.Shows("SSG/Commando2"));
+		Assert.False(GameState.GetInstance.shouldFinishLevel);
+
+		RunUntil(() => GameState.GetInstance.shouldFinishLevel, 5);
+		Assert.True(Mission.Shows("SSG/Commando2"));
+	}
+
 	/// <summary>Sherdil mission 1's first wave holds a sniper.</summary>
 	[Fact]
 	public void ASniperHitsThePlayerAndAHeadShotKillIsCounted()
@@ -260,8 +330,60 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>
-	/// The tank mission's two allies walk to their waypoint and lock the stronghold there for the tank, then fight the
-	/// wave: with its cover soldiers stood aside, they kill its gunner.
+	/// Peochar mission 2's squad, led towards a soldier of the first wave (the rest stood aside), takes covers; the cover
+	/// an ally fights from (his comrade then stood aside too) is free once that soldier dies, or the ally.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AnAllysCoverIsFreeOnceHisFightEnds(bool allyDies)
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		CoopAI[] squad = Object.FindObjectsOfType<CoopAI>();
+		CharacterDamage enemy = Only<EnemyAI>().GetComponent<CharacterDamage>();
+		foreach (CoopAI a in squad) a.gameObject.SetActive(true);
+		Input.SetAxis("Vertical", 1f);
+		Host.RunSeconds(6);
+		Input.SetAxis("Vertical", 0f);
+
+		RunUntil(() => squad.Any(a => a.aiState == CoopAI.AIState.Cover), 20);
+		CoopAI ally = squad.First(a => a.aiState == CoopAI.AIState.Cover);
+		foreach (CoopAI other in squad.Where(a => a != ally)) other.gameObject.SetActive(false);
+		CoverParent cover = ally.coverPoint;
+		Assert.True(cover.occupied);
+		Assert.Equal(enemy.transform, ally.target);
+		(allyDies ? ally.GetComponent<CharacterDamage>() : enemy).ApplyDamage(1000, Vector3.forward, Player.transform.position, false);
+		Host.RunSeconds(1);
+
+		Assert.False(cover.occupied);
+	}
+
+	/// <summary>
+	/// Peochar mission 2's squad, the player stepped back away from them and from the enemy: an ally heads for one point
+	/// beside the player and keeps to it while the player stands.
+	/// </summary>
+	[Fact]
+	public void AnAllyFollowingThePlayerKeepsToOnePointBesideHim()
+	{
+		Mission.Start(GameState.AllMissions.k_Peochar_M2);
+		CoopAI ally = Object.FindObjectsOfType<CoopAI>().First();
+		GameController.Instance.player.transform.position = new Vector3(0, 1, -30);
+
+		RunUntil(() => ally.aiState == CoopAI.AIState.FollowPlayer, 6);
+		Host.RunFrames(1);
+		Vector3 point = ally.agent.destination;
+		Assert.True(Vector3.Distance(point, Player.transform.position) <= ally.playerRadiusToTarget);
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Host.RunFrames(1);
+			Assert.Equal(CoopAI.AIState.FollowPlayer, ally.aiState);
+			Assert.Equal(point, ally.agent.destination);
+		}
+	}
+
+	/// <summary>
+	/// The tank mission's two allies walk towards their waypoint and fight the wave in their way: with its cover soldiers
+	/// stood aside, they kill its gunner; then they reach the waypoint and lock the stronghold there for the tank.
 	/// </summary>
 	[Fact]
 	public void AlliesLockTheStrongholdAtTheirWaypointAndKillAnEnemy()
@@ -271,11 +393,11 @@ public class EnemyTests : GameTest
 		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
 		foreach (EnemyAINew soldier in Object.FindObjectsOfType<EnemyAINew>()) soldier.gameObject.SetActive(false);
 
-		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 20);
-		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
 		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 120);
-
 		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
 		Assert.Empty(Object.FindObjectsOfType<EnemyGunnerAI>());
+
+		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 30);
+		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
 	}
 }
