@@ -243,9 +243,10 @@ public class CoopAI : MonoBehaviour
             }
         }
         // Reaching the sampled follow point idles; with waypoints, the next waypoint becomes
-        // playerObj after a random 0.25 to 0.75 second delay.
+        // playerObj after a random 0.25 to 0.75 second delay. A waypoint reached on the way to
+        // the follow point counts as reached too, else the unit would idle there for good.
         float distToPlayer = Vector3.Distance(transform.position, playerPointPos);
-        if (distToPlayer < followPlayerDistance + 1f)
+        if (distToPlayer < followPlayerDistance + 1f || (followWayPoints && Vector3.Distance(transform.position, playerObj.transform.position) < followPlayerDistance + 1f))
         {
             GoToIdle(aiState);
             if (followWayPoints)

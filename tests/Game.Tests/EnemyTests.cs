@@ -400,4 +400,23 @@ public class EnemyTests : GameTest
 		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 30);
 		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
 	}
+
+	/// <summary>
+	/// The tank mission's ally (the wave and his comrade stood aside) who comes to his waypoint before the point he picked
+	/// beyond it takes the waypoint as reached and locks the stronghold there, rather than idling at it.
+	/// </summary>
+	[Fact]
+	public void AnAllyWhoComesToHisWaypointFirstLocksTheStronghold()
+	{
+		GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
+		Load("SherdilScene2", 10);
+		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
+		CoopAI ally = Only<CoopAI>();
+		Transform waypoint = Mission.At("Waypoints/W0").transform;
+		ally.transform.position = waypoint.position - new Vector3(0, 0, 2);
+		ally.playerPointPos = waypoint.position + new Vector3(0, 0, 20);
+
+		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 5);
+		Assert.True(Mission.At("Stronghold/LockCanvas").activeSelf);
+	}
 }
