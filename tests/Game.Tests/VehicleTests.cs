@@ -259,12 +259,14 @@ public class VehicleTests : GameTest
 
     /// <summary>
     /// The waves aim at the player's body inside the tank: the tank (on the hit layer) takes the fire, wears down on its
-    /// health bar and fails the mission. The HUD's kill counter stands among the tank's controls.
+    /// health bar and fails the mission. The HUD's kill counter stands among the tank's controls. The allies stand aside,
+    /// so they do not clear the wave before its fire ends the tank.
     /// </summary>
     [Fact]
     public void TheWavesFireWearsDownTheTankUntilTheMissionFails()
     {
         EnterTank();
+        foreach (CoopAI ally in Object.FindObjectsOfType<CoopAI>()) ally.gameObject.SetActive(false);
         TankDamage tank = Object.FindObjectOfType<TankDamage>();
         Host.RunSeconds(2f);
         Mission.KillWave();
