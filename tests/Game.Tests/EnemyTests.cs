@@ -408,9 +408,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void AnAllyWhoComesToHisWaypointFirstLocksTheStronghold()
 	{
-		GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
-		Load("SherdilScene2", 10);
-		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
+		VehicleTests.EnterTank();
 		CoopAI ally = Only<CoopAI>();
 		Transform waypoint = Mission.At("Waypoints/W0").transform;
 		ally.transform.position = waypoint.position - new Vector3(0, 0, 2);

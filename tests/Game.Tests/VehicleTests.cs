@@ -236,7 +236,7 @@ public class VehicleTests : GameTest
     // ---- tank ----
 
     /// <summary>Loads the tank mission and closes its help screen, as the player does.</summary>
-    static TankManager EnterTank()
+    internal static TankManager EnterTank()
     {
         GameState.GetInstance.currentMission = GameState.AllMissions.k_Sherdil_M2;
         Load("SherdilScene2", 10);
