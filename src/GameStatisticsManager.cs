@@ -390,7 +390,7 @@ public class GameStatisticsManager : MonoBehaviour
 	
 	public void RewardUpdate(float health ,float totalHealth){
 		Hashtable rewards = GameState.GetInstance.GetRewards();
-		float healthPercentage = ((float) health / (float) totalHealth) * 100f;
+		float healthPercentage = (health / totalHealth) * 100f;
 		print( healthPercentage +" healthPercentage");
 		if( healthPercentage > 20 && healthPercentage <= 50)
 		{
@@ -470,7 +470,7 @@ public class GameStatisticsManager : MonoBehaviour
 		longestShot_Rank =(0.5f *( longestShotDistanceCurrentLevel)/MAX_SHOT_DIST);
 		// A time of 0 makes this infinite, and the clamp then gives 0.5. The 9999 value used for
 		// endless missions also maxes this score for any realistic time.
-		reqTime_taken = 0.5f * ((float)IDEAL_MISSION_TIME/(float)totalTimePlayedCurrentLevel);
+		reqTime_taken = 0.5f * (IDEAL_MISSION_TIME/totalTimePlayedCurrentLevel);
 
 		headKill_TotalKill = Mathf.Clamp(headKill_TotalKill, 0, 1);
 		shotHit_ShotsFired = Mathf.Clamp(shotHit_ShotsFired, 0, 1);

@@ -539,7 +539,7 @@ public class GetLeaderboardWebService : MonoBehaviour
 
     string SecondsToTimeFormat(int seconds)
     {
-        int minutes = (int) seconds / 60;
+        int minutes = seconds / 60;
         seconds %= 60;
         int hours = minutes / 60;
         minutes %= 60;
