@@ -380,16 +380,16 @@ public class GetLeaderboardWebService : MonoBehaviour
                     }
                 }
             }
-            string namis = (string) user["userName"];
-            if (namis.Contains("*"))
+            string nameis = (string) user["userName"];
+            if (nameis.Contains("*"))
             {
-                namis = namis.Split('*') [1];
+                nameis = nameis.Split('*') [1];
             }
-            else if (namis == userFBusedIDis && userFBchangedIDis != string.Empty)
+            else if (nameis == userFBusedIDis && userFBchangedIDis != string.Empty)
             {
-                namis = userFBchangedIDis;
+                nameis = userFBchangedIDis;
             }
-            newScrollItem.GetComponent<LeaderBoardEntry>().PopulateTextItems(user["rank"].ToString(), namis, score);
+            newScrollItem.GetComponent<LeaderBoardEntry>().PopulateTextItems(user["rank"].ToString(), nameis, score);
             newScrollItem.transform.parent = ScrollContent.transform;
             newScrollItem.transform.localScale = new Vector3(1, 1, 1);
         }

@@ -70,9 +70,9 @@ public class GooglePlayServicesManager : MonoBehaviour
             Debug.Log("AUTHENTICATED!");
             if (success)
             {
-                string namiss = Social.Active.localUser.userName;
-                string nameis = namiss;
-                string name_enc = namiss + SystemInfo.deviceUniqueIdentifier;
+                string userName = Social.Active.localUser.userName;
+                string nameis = userName;
+                string name_enc = userName + SystemInfo.deviceUniqueIdentifier;
                 string email_is = PlayerPrefs.GetString("userEmailTGR");
                 PlayerPrefs.SetString("userNameGooglePlay", nameis);
                 PlayerPrefs.SetInt("InputNameUser", 1);
