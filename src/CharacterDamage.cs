@@ -288,7 +288,7 @@ public class CharacterDamage : MonoBehaviour
 
         if (deadReplacement){
 			// Instantiate dead body
-			Transform dead = (Transform) Instantiate(deadReplacement, transform.position + Vector3.up * 0.33f, transform.rotation);
+			Transform dead = Instantiate(deadReplacement, transform.position + Vector3.up * 0.33f, transform.rotation);
 			RemoveBodyComponent = dead.GetComponent<RemoveBody>();
 			// copy bone transforms from degrees and down to ragdoll
 			CopyTransformsRecurse(transform, dead);

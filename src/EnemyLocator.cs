@@ -17,7 +17,7 @@ public class EnemyLocator : MonoBehaviour
     public Transform LocateClosestEnemies(float attackRange)
     {
         Transform closestEnemy = null;
-        Collider[] col = Physics.OverlapSphere(transform.position, attackRange, (int)mask);
+        Collider[] col = Physics.OverlapSphere(transform.position, attackRange, mask);
         foreach (Collider c in col)
         {
             if (c != null)

@@ -15,7 +15,7 @@ public class TargetScript : MonoBehaviour
 	{
 		// The Inspector value of health is overwritten; maxHealth sets the starting health.
 		health = maxHealth;
-		if ((bool)healthSlider)
+		if (healthSlider)
 		{
 			healthSlider.maxValue = maxHealth;
 			healthSlider.value = health;
@@ -31,7 +31,7 @@ public class TargetScript : MonoBehaviour
 	/// </summary>
 	public void ApplyDamage(float damage = 0f)
 	{
-		if ((bool)ttfPlayer && (bool)ttfPlayer.fpsPlayerObject)
+		if (ttfPlayer && ttfPlayer.fpsPlayerObject)
 		{
 			ttfPlayer.ApplyDamage(damage);
 		}

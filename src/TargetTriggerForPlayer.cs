@@ -17,7 +17,7 @@ public class TargetTriggerForPlayer : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider col)
 	{
-		if (col.tag == "Player" && (bool)col.gameObject.GetComponent<FPSPlayer>())
+		if (col.tag == "Player" && col.gameObject.GetComponent<FPSPlayer>())
 		{
 			GetComponent<MeshRenderer>().material.color = Color.red;
 			// The player is held only while inside the trigger; red marks them as inside.
@@ -27,7 +27,7 @@ public class TargetTriggerForPlayer : MonoBehaviour
 
 	private void OnTriggerExit(Collider col)
 	{
-		if (col.tag == "Player" && (bool)col.gameObject.GetComponent<FPSPlayer>())
+		if (col.tag == "Player" && col.gameObject.GetComponent<FPSPlayer>())
 		{
 			GetComponent<MeshRenderer>().material.color = Color.green;
 			fpsPlayerObject = null;
@@ -37,7 +37,7 @@ public class TargetTriggerForPlayer : MonoBehaviour
 	public void ApplyDamage(float damage)
 	{
 		// Outside the trigger, neither damage nor the blood indicator is applied.
-		if ((bool)fpsPlayerObject)
+		if (fpsPlayerObject)
 		{
 			CanvasBloodEffects.Instance.EnableIndicator();
 			fpsPlayerObject.ApplyDamage(damage);
