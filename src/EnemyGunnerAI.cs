@@ -235,7 +235,7 @@ public class EnemyGunnerAI : MonoBehaviour
     {
         isShooting = true;
 
-        LayerMask nPC = 538447360;
+        LayerMask hitMask = 538447360;
 
 
         if (targetTag == "Player")
@@ -271,7 +271,7 @@ public class EnemyGunnerAI : MonoBehaviour
 
 
         RaycastHit hit;
-        if (Physics.Raycast(rayOrigin, targetDir, out hit, shootRange, nPC.value))
+        if (Physics.Raycast(rayOrigin, targetDir, out hit, shootRange, hitMask.value))
         {
             if (hit.rigidbody)
             {
