@@ -457,9 +457,9 @@ public class CoopAI : MonoBehaviour
         if (delay >= delayShootTime)
         {
             RotateTowards(target.position + targetYOffset);
-            float xDist = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
-            float ydist = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position);
-            float angle = Mathf.Asin((xDist / ydist)) * Mathf.Rad2Deg;
+            float height = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
+            float distance = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position);
+            float angle = Mathf.Asin((height / distance)) * Mathf.Rad2Deg;
             float waitTime = UnityEngine.Random.Range(shootDurationMin, shootDurationMax);
             if (wait == 0)
             {
@@ -518,9 +518,9 @@ public class CoopAI : MonoBehaviour
         RotateTowards(target.position + targetYOffset);
         if (delay >= delayShootTime)
         {
-            float xDist = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
-            float ydist = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position + targetYOffset);
-            float angle = Mathf.Asin((xDist / ydist)) * Mathf.Rad2Deg;
+            float height = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
+            float distance = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position + targetYOffset);
+            float angle = Mathf.Asin((height / distance)) * Mathf.Rad2Deg;
             float waitTime = UnityEngine.Random.Range(shootDurationMin, shootDurationMax);
             //add cover shooting at least 1 burst
             waitTime *= UnityEngine.Random.Range(minBurstsInCover, maxBurstsInCover + 1);

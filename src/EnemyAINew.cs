@@ -868,12 +868,12 @@ public class EnemyAINew : MonoBehaviour
 
 				RotateTowards(target.position);
 
-				float shootAngle = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
+				float height = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
 				float shootDistance = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position);
 				// Elevation of the target from the shoot point, in degrees, converted with
 				// 180/3.14. With a rise of -1 over a distance of 2 this is asin(-0.5), about -30
 				// degrees, which is below -22 and selects the aim-down pose.
-				float downAngle = (Mathf.Asin(shootAngle / shootDistance)) * (180f / 3.14f);
+				float downAngle = (Mathf.Asin(height / shootDistance)) * (180f / 3.14f);
 
 				// The shoot distance has to be over 2 for the up or down poses. Closer than that,
 				// the plain shooting pose 5 is used whatever the angle.
@@ -1064,9 +1064,9 @@ public class EnemyAINew : MonoBehaviour
 
 			if(delay >= delayShootTime)
 			{
-				float shootAngle = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
+				float height = target.position.y - GetComponent<NPCAttack>().shootPointObject.position.y;
 				float shootDistance = Vector3.Distance(GetComponent<NPCAttack>().shootPointObject.position, target.position);
-				float downAngle = (Mathf.Asin(shootAngle / shootDistance)) * (180f / 3.14f);
+				float downAngle = (Mathf.Asin(height / shootDistance)) * (180f / 3.14f);
 
 				if (downAngle < -22 && shootDistance > 2)
 				{
