@@ -144,10 +144,10 @@ public class TemperoryEnemyConfiguration : MonoBehaviour {
 			EnemyWaves.Add (_thisWave);
 		}
 		// Resulting shape: { mission name: { "Terrorists": [wave0, wave1, ...] } }.
-		Hashtable _1 = new Hashtable ();
-		_1.Add ("Terrorists", EnemyWaves);
+		Hashtable missionTable = new Hashtable ();
+		missionTable.Add ("Terrorists", EnemyWaves);
 		Hashtable mainReference = new Hashtable ();
-		mainReference.Add (mission.ToString (), _1);
+		mainReference.Add (mission.ToString (), missionTable);
 		LoadGameConfigurations (mainReference);
 	}
 
