@@ -15,11 +15,11 @@ public class AeroPlaneMovement : MonoBehaviour
     /// </summary>
     public static AeroPlaneMovement CallJectStrikes(Transform jetTransform,Vector3 targetPos,float x )
     {
-        GameObject newMissile = Instantiate(Resources.Load("AeroPlane"))as GameObject;
-        AeroPlaneMovement missleScript = newMissile.GetComponent<AeroPlaneMovement>();
-        missleScript.planePosition = jetTransform.position;
-        missleScript.Initialize(x);
-        return missleScript;
+        GameObject newPlane = Instantiate(Resources.Load("AeroPlane"))as GameObject;
+        AeroPlaneMovement planeScript = newPlane.GetComponent<AeroPlaneMovement>();
+        planeScript.planePosition = jetTransform.position;
+        planeScript.Initialize(x);
+        return planeScript;
     }
     void Initialize(float xR)
     {

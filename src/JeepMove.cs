@@ -65,8 +65,8 @@ public class JeepMove : MonoBehaviour
                   canvas.SetActive(true);
                   cube.enabled = true;
 
-                  GameObject asdasds = GameController.Instance.SpawnMissionEnemies();
-                  GameController.Instance.startCam.GetComponent<StartCamScript>().AssignStartCameraTarget(asdasds.transform);
+                  GameObject lastEnemy = GameController.Instance.SpawnMissionEnemies();
+                  GameController.Instance.startCam.GetComponent<StartCamScript>().AssignStartCameraTarget(lastEnemy.transform);
 
                }
             }

@@ -15,13 +15,13 @@ public class UAVCircularMovement : MonoBehaviour
 
     public static UAVCircularMovement CreateDrone(Transform spawnPosition)
     {
-        GameObject newMissile = Instantiate(Resources.Load("Drone")) as GameObject;
+        GameObject newDrone = Instantiate(Resources.Load("Drone")) as GameObject;
 
-        UAVCircularMovement missleScript = newMissile.GetComponent<UAVCircularMovement>();
+        UAVCircularMovement droneScript = newDrone.GetComponent<UAVCircularMovement>();
         // center must be set before Initialize, which copies its position and rotation.
-        missleScript.center = spawnPosition;
-        missleScript.Initialize();
-        return missleScript;
+        droneScript.center = spawnPosition;
+        droneScript.Initialize();
+        return droneScript;
     }
 
     private void Initialize()
@@ -45,16 +45,16 @@ public class UAVCircularMovement : MonoBehaviour
     {
         // With the defaults, the indicators turn on 2 s after spawning.
         yield return new WaitForSeconds(timeToSwitchOnIndicatorAfterDrone);
-        foreach (GameObject na in indicators)
+        foreach (GameObject indicator in indicators)
         {
-            na.SetActive(true);
+            indicator.SetActive(true);
         }
         yield return new WaitForSeconds(timeToSwitchOffIndicatorAfterDrone);
         Destroy(gameObject);
         yield return new WaitForSeconds(timeToSwitchOffIndicatorAfterDrone);
-        foreach (GameObject na in indicators)
+        foreach (GameObject indicator in indicators)
         {
-            na.SetActive(false);
+            indicator.SetActive(false);
         }
     }
 }
