@@ -37,7 +37,7 @@ public class BazookaFire : MonoBehaviour
 		t = trans;
 		yield return new WaitForSeconds(wait);
 
-		GameObject bullet = (GameObject)Instantiate(bulletPrefab, firePosition.position, trans.rotation);
+		GameObject bullet = Instantiate(bulletPrefab, firePosition.position, trans.rotation);
 		// direction is not normalized, so the impulse grows with distance. It is scaled by frame
 		// time, or by a fixed 0.02 at accuracy 100.
 		float mul = Time.deltaTime;

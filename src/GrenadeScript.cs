@@ -79,7 +79,7 @@ public class GrenadeScript : MonoBehaviour {
 			explodeTimer -= Time.deltaTime;
 			if (explodeTimer <= 0) {
 				
-				explosionInstance = Instantiate (explosion, transform.position, Quaternion.identity) as GameObject;
+				explosionInstance = Instantiate (explosion, transform.position, Quaternion.identity);
 
 				broken = true;
 
@@ -183,7 +183,7 @@ public class GrenadeScript : MonoBehaviour {
 								// character root. Other limb bodies take nothing here.
 								if(rb != null && (rb.name == "Bip01_Spine2"  || rb.name == "Bip01_Spine" || rb.name == "Bip001 Spine1"))
 								{
-									CharacterDamage charDamage = ((Rigidbody)rb).transform.root.GetComponent<CharacterDamage> ();
+									CharacterDamage charDamage = rb.transform.root.GetComponent<CharacterDamage> ();
 									if (charDamage)
 									{
 
@@ -214,9 +214,9 @@ public class GrenadeScript : MonoBehaviour {
 										}
 										charDamage.ApplyDamage (damageRB, myTransform.position, myTransform.position, false);
 									}
-									else if(((Rigidbody)rb).transform.root.name.Contains("EnemySniper"))
+									else if(rb.transform.root.name.Contains("EnemySniper"))
 									{
-										EnemySniperAI sAI = ((Rigidbody)rb).transform.root.GetComponentInChildren<EnemySniperAI> ();
+										EnemySniperAI sAI = rb.transform.root.GetComponentInChildren<EnemySniperAI> ();
 
 										distance = Vector3.Distance (myTransform.position, col.transform.position);
 
@@ -242,9 +242,9 @@ public class GrenadeScript : MonoBehaviour {
 										}
 										sAI.ApplyDamage (damageRB, myTransform.position, myTransform.position, false);
 									}
-									else if(((Rigidbody)rb).transform.root.GetComponentInChildren<BossAI>())
+									else if(rb.transform.root.GetComponentInChildren<BossAI>())
 									{
-										CharacterDamage charDamage2 = ((Rigidbody)rb).transform.root.GetComponentInChildren<BossAI> ().gameObject.GetComponent<CharacterDamage>();
+										CharacterDamage charDamage2 = rb.transform.root.GetComponentInChildren<BossAI> ().gameObject.GetComponent<CharacterDamage>();
 
 										distance = Vector3.Distance (myTransform.position, col.transform.position);
 

@@ -27,7 +27,7 @@ public class GrenadeThrow : MonoBehaviour {
 		if (distance > 5)
 		{
 			//Instantiate the Grenade
-			GameObject grenade = (GameObject)Instantiate (GrenadeObject, shootPointObject.transform.position, shootPointObject.transform.rotation);
+			GameObject grenade = Instantiate (GrenadeObject, shootPointObject.transform.position, shootPointObject.transform.rotation);
 			//Set GameObject in grenade script
 			grenade.GetComponent<GrenadeScript> ().player = shootPointObject;
 			//Set the Force Direction

@@ -449,9 +449,9 @@ public class HelicopterController : MonoBehaviour {
     public void FireBullets() {
         GameObject newBullet;
         if (CurrentHelliCameraIndex == HelliCameras.ThirdPersonCamera) {
-            newBullet = Instantiate(bulletPrefabLarge, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity) as GameObject;
+            newBullet = Instantiate(bulletPrefabLarge, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity);
         } else {
-            newBullet = Instantiate(BulletPrefab, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity) as GameObject;
+            newBullet = Instantiate(BulletPrefab, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity);
         }
 
         if (crossHairTargeting.hitSuccess) {
@@ -476,18 +476,18 @@ public class HelicopterController : MonoBehaviour {
         if (CurrentHelliCameraIndex == HelliCameras.ThirdPersonCamera) {
             // Alternates between the two nozzles on each shot.
             if (right) {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right * .5f - transform.forward * .4f, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right * .5f - transform.forward * .4f, Quaternion.identity);
                 right = false;
             } else {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right * .5f - transform.forward * .4f, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right * .5f - transform.forward * .4f, Quaternion.identity);
                 right = true;
             }
         } else {
             if (right) {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right, Quaternion.identity);
                 right = false;
             } else {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right, Quaternion.identity);
                 right = true;
             }
         }

@@ -23,7 +23,7 @@ public class HelliBulletTrailManager : MonoBehaviour
         bulletTrailsPool = new GameObject[poolCount];
         for (int i = 0; i < poolCount; i++)
         {
-            bulletTrailsPool[i] = (GameObject)Instantiate(bulletTrailPrefab);
+            bulletTrailsPool[i] = Instantiate(bulletTrailPrefab);
             bulletTrailsPool[i].SetActive(false);
         }
     }

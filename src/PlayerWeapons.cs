@@ -35,7 +35,7 @@ public class PlayerWeapons : MonoBehaviour
 		GUIManagerInGame.Instance.IncrementGrenades(-1);
 		GUIManagerInGame.Instance.GrenadeThrowSound();
 		Transform view = GameObject.FindWithTag("MainCamera").transform;
-		GameObject grenade = (GameObject)Instantiate(GrenadeObject, view.position + view.forward, view.rotation);
+		GameObject grenade = Instantiate(GrenadeObject, view.position + view.forward, view.rotation);
 		grenade.GetComponent<GrenadeScript>().player = view.gameObject;
 		grenade.GetComponent<GrenadeScript>().grenade = true;
 	}

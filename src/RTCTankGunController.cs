@@ -34,7 +34,7 @@ public class RTCTankGunController : MonoBehaviour {
 			return;
 		}
 		nextFireTime = Time.time + reloadTime;
-		GameObject shell = Instantiate (bullet, barrelOut.position, barrelOut.rotation) as GameObject;
+		GameObject shell = Instantiate (bullet, barrelOut.position, barrelOut.rotation);
 		shell.GetComponent<Rigidbody> ().velocity = barrelOut.forward * bulletVelocity;
 		RTCCreateAudioSource.NewAudioSource (gameObject, "Fire Sound", 10f, 1f, fireSoundClip, false, true, true);
 	}

@@ -37,7 +37,7 @@ public class TertiaryWeaponPickup : MonoBehaviour
 			}
 			// A missing "soundfx" key reads as 0, so there is no sound. PlayClipAtPoint uses its
 			// own temporary source, so the clip survives the Destroy below.
-			if (PlayerPrefs.GetInt("soundfx") == 1 && (bool)pickupSound)
+			if (PlayerPrefs.GetInt("soundfx") == 1 && pickupSound)
 			{
 				AudioSource.PlayClipAtPoint(pickupSound, base.transform.position);
 			}
