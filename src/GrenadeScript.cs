@@ -482,9 +482,9 @@ public class GrenadeScript : MonoBehaviour {
 		explodeTimer = -1;
 		GetComponentInChildren<Canvas> ().enabled = false;
 
-		Renderer[] rend = GetComponentsInChildren<Renderer> ();
-		foreach (Renderer rend2 in rend) {
-			rend2.enabled = false;
+		Renderer[] renderers = GetComponentsInChildren<Renderer> ();
+		foreach (Renderer rend in renderers) {
+			rend.enabled = false;
 		}
 	}
 
@@ -493,9 +493,9 @@ public class GrenadeScript : MonoBehaviour {
 		isTrigger = true;
 		explodeTimer = -1;
 
-		Renderer[] rend = GetComponentsInChildren<Renderer> ();
-		foreach (Renderer rend2 in rend) {
-			rend2.enabled = false;
+		Renderer[] renderers = GetComponentsInChildren<Renderer> ();
+		foreach (Renderer rend in renderers) {
+			rend.enabled = false;
 		}
 	}
 

@@ -61,7 +61,7 @@ public class HelicopterController : MonoBehaviour {
     public bool IsOnGround = true, IsDeaad;
 
     public bool IsMissileFollowing = false, IsGuidedMissileSystemOn;
-    int NoOfmissileFFollowing;
+    int NoOfMissilesFollowing;
 
     private float _engineForce, timerMissile, timer, hTurn;
     bool right;
@@ -515,7 +515,7 @@ public class HelicopterController : MonoBehaviour {
         missleController.heli = this;
         // Counts missiles in flight. MissilHit counts them down, and the lock is cleared only when
         // none remain.
-        NoOfmissileFFollowing++;
+        NoOfMissilesFollowing++;
         IsMissileFollowing = true;
         if (missleController.type == MissileController.MissileType.Guided) {
             if (crossHairTargeting.lastDestroyable) {
@@ -531,8 +531,8 @@ public class HelicopterController : MonoBehaviour {
 		ThirdPersonRocketText.text = NoOfRocketsLeft.ToString ();
     }
     public void MissilHit() {
-        NoOfmissileFFollowing--;
-        if (NoOfmissileFFollowing <= 0) {
+        NoOfMissilesFollowing--;
+        if (NoOfMissilesFollowing <= 0) {
             IsMissileFollowing = false;
             crossHairTargeting.DisableTargetLockedState();
         }
