@@ -31,8 +31,7 @@ public class GrenadeScrollItem : MonoBehaviour
 
     public float CalculateNextLevelDamage()
     {
-        float val = (PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
-        return val;
+        return (PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
 
 
     }
