@@ -61,7 +61,7 @@ public class HelicopterController : MonoBehaviour {
     public bool IsOnGround = true, IsDeaad;
 
     public bool IsMissileFollowing = false, IsGuidedMissileSystemOn;
-    int NoOfmissileFFollowing;
+    int NoOfMissilesFollowing;
 
     private float _engineForce, timerMissile, timer, hTurn;
     bool right;
@@ -449,9 +449,9 @@ public class HelicopterController : MonoBehaviour {
     public void FireBullets() {
         GameObject newBullet;
         if (CurrentHelliCameraIndex == HelliCameras.ThirdPersonCamera) {
-            newBullet = Instantiate(bulletPrefabLarge, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity) as GameObject;
+            newBullet = Instantiate(bulletPrefabLarge, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity);
         } else {
-            newBullet = Instantiate(BulletPrefab, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity) as GameObject;
+            newBullet = Instantiate(BulletPrefab, CockpitGunNozel.transform.position - transform.right / 2f, Quaternion.identity);
         }
 
         if (crossHairTargeting.hitSuccess) {
@@ -476,18 +476,18 @@ public class HelicopterController : MonoBehaviour {
         if (CurrentHelliCameraIndex == HelliCameras.ThirdPersonCamera) {
             // Alternates between the two nozzles on each shot.
             if (right) {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right * .5f - transform.forward * .4f, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right * .5f - transform.forward * .4f, Quaternion.identity);
                 right = false;
             } else {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right * .5f - transform.forward * .4f, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right * .5f - transform.forward * .4f, Quaternion.identity);
                 right = true;
             }
         } else {
             if (right) {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel.transform.position + transform.right, Quaternion.identity);
                 right = false;
             } else {
-                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right, Quaternion.identity) as GameObject;
+                newMissile = Instantiate(MissilePrefab, CockpitGunNozel2.transform.position - transform.right, Quaternion.identity);
                 right = true;
             }
         }
@@ -515,7 +515,7 @@ public class HelicopterController : MonoBehaviour {
         missleController.heli = this;
         // Counts missiles in flight. MissilHit counts them down, and the lock is cleared only when
         // none remain.
-        NoOfmissileFFollowing++;
+        NoOfMissilesFollowing++;
         IsMissileFollowing = true;
         if (missleController.type == MissileController.MissileType.Guided) {
             if (crossHairTargeting.lastDestroyable) {
@@ -531,8 +531,8 @@ public class HelicopterController : MonoBehaviour {
 		ThirdPersonRocketText.text = NoOfRocketsLeft.ToString ();
     }
     public void MissilHit() {
-        NoOfmissileFFollowing--;
-        if (NoOfmissileFFollowing <= 0) {
+        NoOfMissilesFollowing--;
+        if (NoOfMissilesFollowing <= 0) {
             IsMissileFollowing = false;
             crossHairTargeting.DisableTargetLockedState();
         }
