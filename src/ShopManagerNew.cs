@@ -271,8 +271,8 @@ public class ShopManagerNew : MonoBehaviour
 
         // Assumes ScrollContent already holds at least two children from populateScrollView.
         // ResetMenu is therefore called only after the scroll view is built.
-        WeaponScrollItem compareItem1Weapon1 = ScrollContent.transform.GetChild(0).GetComponent<WeaponScrollItem>();
-        WeaponScrollItem compareItem1Weapon18 = ScrollContent.transform.GetChild(1).GetComponent<WeaponScrollItem>();
+        WeaponScrollItem firstItem = ScrollContent.transform.GetChild(0).GetComponent<WeaponScrollItem>();
+        WeaponScrollItem secondItem = ScrollContent.transform.GetChild(1).GetComponent<WeaponScrollItem>();
 
         selectedWeaponItem = scrollItems[0];
         selectedWeaponIndex = 0;
@@ -289,7 +289,7 @@ public class ShopManagerNew : MonoBehaviour
                 // Order matters here. Purchase must mark the weapon bought before SelectPrimary,
                 // because SelectPrimary ignores unpurchased weapons.
                 Purchase(); SelectPrimary(); // Sets initials for the first scroll item
-                PreviewScrollItem(compareItem1Weapon18); Purchase(); SelectSecondary(); // Sets initials for the second scroll item
+                PreviewScrollItem(secondItem); Purchase(); SelectSecondary(); // Sets initials for the second scroll item
 
                 PlayerPrefs.SetInt("FirstLoadTest", 1);
             }
@@ -972,13 +972,13 @@ public class ShopManagerNew : MonoBehaviour
     }
 
     /// <summary>
-    /// _name is cast to BuyModes, and 1 to 5 mean range, damage, accuracy, grenade and armor, as
+    /// buyMode is cast to BuyModes, and 1 to 5 mean range, damage, accuracy, grenade and armor, as
     /// used in SetUpgradeSliderValues. In the tutorial's selected steps the weapon is bought
     /// immediately without a popup. Other non-free states ignore the call.
     /// </summary>
-    public void ConfirmPurchasePopup(int _name)
+    public void ConfirmPurchasePopup(int buyMode)
     {
-        currentBuyMode = (BuyModes)_name;
+        currentBuyMode = (BuyModes)buyMode;
 
         if (tutorialState == TutorialState.primary_selected) { PurchasingWeapon(BuyModes.k_Standard); Purchase(); return; }
         else if (tutorialState == TutorialState.secondary_selected) { PurchasingWeapon(BuyModes.k_Standard); Purchase(); return; }
@@ -989,7 +989,7 @@ public class ShopManagerNew : MonoBehaviour
 
         if (previewType == PreviewType.weapon)
         {
-            isPurchasable = PurchasingWeapon((BuyModes)_name);
+            isPurchasable = PurchasingWeapon((BuyModes)buyMode);
 
             if (PlayerPrefs.GetInt("WeaponPurchased" + selectedWeaponItem.key, 0) != 0)
             {
@@ -1019,7 +1019,7 @@ public class ShopManagerNew : MonoBehaviour
             {
                 confirmUpgrade.SetActive(true);
 
-                SetUpgradeSliderValues(_name);
+                SetUpgradeSliderValues(buyMode);
             }
             else
             {
@@ -1036,13 +1036,13 @@ public class ShopManagerNew : MonoBehaviour
         }
     }
 
-    private void SetUpgradeSliderValues(int _name)
+    private void SetUpgradeSliderValues(int buyMode)
     {
-        if (_name == 3) // Accuracy
+        if (buyMode == 3) // Accuracy
         {
             accuracySliderPop.fillAmount = accuracySlider.fillAmount;
-            accuracySliderPopUpgrade.fillAmount = selectedWeaponItem.CalculateNextLevelAccuracy(_name) / 100;
-            accuracyNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelAccuracy(_name) - selectedWeaponItem.accuracy)).ToString();
+            accuracySliderPopUpgrade.fillAmount = selectedWeaponItem.CalculateNextLevelAccuracy(buyMode) / 100;
+            accuracyNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelAccuracy(buyMode) - selectedWeaponItem.accuracy)).ToString();
 
             // An accuracy gain that rounds up to 0 shows no label. Damage and range always show
             // their "+n".
@@ -1070,11 +1070,11 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 2) // Damage
+        else if (buyMode == 2) // Damage
         {
             damageSliderPop.fillAmount = damageSlider.fillAmount;
-            damageSliderPopUpgrade.fillAmount = (GetAdjustedDamage(selectedWeaponItem.CalculateNextLevelDamage(_name)) / maxDamage);
-            damageNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelDamage(_name) - selectedWeaponItem.damage)).ToString();
+            damageSliderPopUpgrade.fillAmount = (GetAdjustedDamage(selectedWeaponItem.CalculateNextLevelDamage(buyMode)) / maxDamage);
+            damageNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelDamage(buyMode) - selectedWeaponItem.damage)).ToString();
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
             accuracySliderPopUpgrade.gameObject.SetActive(false);
@@ -1095,11 +1095,11 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 1) // Range
+        else if (buyMode == 1) // Range
         {
             rangeSliderPop.fillAmount = rangeSlider.fillAmount;
-            rangeSliderPopUpgrade.fillAmount = GetAdjustedRange(selectedWeaponItem.CalculateNextLevelRange(_name)) / maxRange;
-            rangeNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelRange(_name) - selectedWeaponItem.range)).ToString();
+            rangeSliderPopUpgrade.fillAmount = GetAdjustedRange(selectedWeaponItem.CalculateNextLevelRange(buyMode)) / maxRange;
+            rangeNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelRange(buyMode) - selectedWeaponItem.range)).ToString();
 
             accuracySliderPopUpgrade.gameObject.SetActive(false);
             damageSliderPopUpgrade.gameObject.SetActive(false);
@@ -1120,7 +1120,7 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 4) // Grenade
+        else if (buyMode == 4) // Grenade
         {
             damageSliderPop.fillAmount = grenadeDamageSlider.fillAmount;
 
@@ -1149,7 +1149,7 @@ public class ShopManagerNew : MonoBehaviour
             ArmourLabelPopUp.SetActive(false);
 
         }
-        else if (_name == 5) // Armor
+        else if (buyMode == 5) // Armor
         {
             damageSliderPop.fillAmount = armourDamageSlider.fillAmount;
 
@@ -1627,10 +1627,10 @@ public class ShopManagerNew : MonoBehaviour
         if (tutorialStateAnimators[(int)tState] != null)
             tutorialStateAnimators[(int)tState].enabled = true;
 
-        foreach (Animator tutorialningAnimator in tutorialStateArrows)
+        foreach (Animator arrowAnimator in tutorialStateArrows)
         {
-            if (tutorialningAnimator)
-                tutorialningAnimator.gameObject.SetActive(false);
+            if (arrowAnimator)
+                arrowAnimator.gameObject.SetActive(false);
         }
 
         // The arrow array is indexed by state as well, so it must cover every TutorialState value,
@@ -1771,9 +1771,9 @@ public class ShopManagerNew : MonoBehaviour
             previewObject.SetActive(false);
         }
 
-        foreach (GameObject wearPreviewObject in firstPreviewObjectsToShow)
+        foreach (GameObject previewObjectToShow in firstPreviewObjectsToShow)
         {
-            wearPreviewObject.SetActive(true);
+            previewObjectToShow.SetActive(true);
         }
     }
 
@@ -1784,9 +1784,9 @@ public class ShopManagerNew : MonoBehaviour
             previewObject.SetActive(true);
         }
 
-        foreach (GameObject wearPreviewObject in firstPreviewObjectsToShow)
+        foreach (GameObject previewObjectToShow in firstPreviewObjectsToShow)
         {
-            wearPreviewObject.SetActive(false);
+            previewObjectToShow.SetActive(false);
         }
     }
 
