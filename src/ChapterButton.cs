@@ -42,12 +42,12 @@ public class ChapterButton : MonoBehaviour {
 		else {
 			lockedState.SetActive (true);
 			int levelNumber = chapterNumber;
-			int starsAlreadyCollected = MissionDetails.GetInstance.starsQualificationsList[levelNumber];
+			int starsRequired = MissionDetails.GetInstance.starsQualificationsList[levelNumber];
 			int starsGained = GameState.GetInstance.GetTotalStarsForCurrentMode();
 			// Example: 6 stars gained against a requirement of 12 gives progress 50 and a fill of
 			// 0.5.
-			float progress = (starsGained/(float)starsAlreadyCollected)*100;
-			fractionText.text = starsGained + "/" + starsAlreadyCollected;
+			float progress = (starsGained/(float)starsRequired)*100;
+			fractionText.text = starsGained + "/" + starsRequired;
 			progressIMage.fillAmount = progress / 100;
 		}
 	}

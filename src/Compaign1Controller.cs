@@ -11,13 +11,13 @@ public class Compaign1Controller : MonoBehaviour {
 	/// <summary>
 	/// This is the shared selection, 1 to 3, that all campaign buttons read and write.
 	/// </summary>
-	public static int compaingSelected = 1; // 1, 2, 3
+	public static int compaignSelected = 1; // 1, 2, 3
     public AudioClip btnClick;
 
     // Use this for initialization
     void Start () {
 		// The static value would otherwise carry over from an earlier scene load.
-		compaingSelected = 1;
+		compaignSelected = 1;
 	}
 	
 	// Update is called once per frame
@@ -25,7 +25,7 @@ public class Compaign1Controller : MonoBehaviour {
 		
 		// This runs every frame and overwrites the texture set by OnMouseEnter and OnMouseExit, so
 		// the selected state wins.
-		if (compaingSelected == 1) {
+		if (compaignSelected == 1) {
 			GetComponent<GUITexture> ().texture = hoverTex;
 		} else {
 			GetComponent<GUITexture> ().texture = normalTex;
@@ -44,13 +44,13 @@ public class Compaign1Controller : MonoBehaviour {
         }
 		// The previously shown campaign's animation is stopped before campaign 1 starts. If 1 is
 		// already selected, only the sound plays.
-		if (compaingSelected == 2) {
+		if (compaignSelected == 2) {
 			compaign2Animation c2 = compaign2Levels.GetComponent<compaign2Animation> ();
 			c2.stopanimation ();
 			
 			compaign1Animation c1 = compaign1Levels.GetComponent<compaign1Animation> ();
 			c1.loadAnimation ();
-		}else if(compaingSelected == 3){
+		}else if(compaignSelected == 3){
 			compaign3Animation c3 = compaign3Levels.GetComponent<compaign3Animation> ();
 			c3.stopanimation ();
 			
@@ -58,6 +58,6 @@ public class Compaign1Controller : MonoBehaviour {
 			c1.loadAnimation ();
 		}
 		
-		compaingSelected = 1;
+		compaignSelected = 1;
     }
 }

@@ -31,7 +31,7 @@ public class Compaign2Controller : MonoBehaviour {
 	void Update () {
 		
 		// Like campaign 1, this per-frame check overrides the hover texture unless 2 is selected.
-		if (Compaign1Controller.compaingSelected == 2) {
+		if (Compaign1Controller.compaignSelected == 2) {
             if (!campaign2Locked)
             {
                 GetComponent<GUITexture>().texture = hoverTex;
@@ -65,14 +65,14 @@ public class Compaign2Controller : MonoBehaviour {
         }
         // The branch reads the previous selection, so the selection is written only after the
         // swap. If 2 is already selected, only the sound plays.
-        if (Compaign1Controller.compaingSelected == 1) {
+        if (Compaign1Controller.compaignSelected == 1) {
 			compaign1Animation c1 = compaign1Levels.GetComponent<compaign1Animation> ();
 			c1.stopanimation ();
 		
 			compaign2Animation c2 = compaign2Levels.GetComponent<compaign2Animation> ();
 			c2.loadAnimation ();
 		
-		}else if(Compaign1Controller.compaingSelected == 3){
+		}else if(Compaign1Controller.compaignSelected == 3){
 			compaign3Animation c3 = compaign3Levels.GetComponent<compaign3Animation> ();
 			c3.stopanimation ();
 			
@@ -80,7 +80,7 @@ public class Compaign2Controller : MonoBehaviour {
 			c2.loadAnimation ();
 		}
 		
-		Compaign1Controller.compaingSelected = 2;
+		Compaign1Controller.compaignSelected = 2;
 		
 	}
 }

@@ -40,7 +40,7 @@ public class Compaign3Controller : MonoBehaviour
         }
         // The branch reads the previous selection before it is overwritten below. If 3 is already
         // selected, only the sound plays.
-        if (Compaign1Controller.compaingSelected == 1)
+        if (Compaign1Controller.compaignSelected == 1)
         {
             compaign1Animation c1 = compaign1Levels.GetComponent<compaign1Animation>();
             c1.stopanimation();
@@ -49,7 +49,7 @@ public class Compaign3Controller : MonoBehaviour
             c3.loadAnimation();
 
         }
-        else if (Compaign1Controller.compaingSelected == 2)
+        else if (Compaign1Controller.compaignSelected == 2)
         {
             compaign2Animation c2 = compaign2Levels.GetComponent<compaign2Animation>();
             c2.stopanimation();
@@ -59,7 +59,7 @@ public class Compaign3Controller : MonoBehaviour
         }
 
         // This is written after the swap so that the checks above saw the old value.
-        Compaign1Controller.compaingSelected = 3;
+        Compaign1Controller.compaignSelected = 3;
 
     }
 }

@@ -39,7 +39,7 @@ public class Compaign4Controller : MonoBehaviour
             return;
         }
         // The branch swaps to campaign 3's animation, exactly as Compaign3Controller does.
-        if (Compaign1Controller.compaingSelected == 1)
+        if (Compaign1Controller.compaignSelected == 1)
         {
             compaign1Animation c1 = compaign1Levels.GetComponent<compaign1Animation>();
             c1.stopanimation();
@@ -48,7 +48,7 @@ public class Compaign4Controller : MonoBehaviour
             c3.loadAnimation();
 
         }
-        else if (Compaign1Controller.compaingSelected == 2)
+        else if (Compaign1Controller.compaignSelected == 2)
         {
             compaign2Animation c2 = compaign2Levels.GetComponent<compaign2Animation>();
             c2.stopanimation();
@@ -59,7 +59,7 @@ public class Compaign4Controller : MonoBehaviour
 
         // This sets 3, the same value Compaign3Controller sets, so both buttons select the
         // campaign 3 levels.
-        Compaign1Controller.compaingSelected = 3;
+        Compaign1Controller.compaignSelected = 3;
 
     }
 }

@@ -20,13 +20,13 @@ public class Scrollitems : MonoBehaviour
 		if (transform.position.x < Screen.width * 0.5f - area || transform.position.x > Screen.width * 0.5f + area) {
 			transform.localScale = orignalScale;
 		} else {
-			float distancX = Mathf.Abs (transform.position.x - Screen.width * 0.5f);
+			float distanceX = Mathf.Abs (transform.position.x - Screen.width * 0.5f);
 			
-			distancX = area - distancX;
+			distanceX = area - distanceX;
 			
 			// 1.5x at screen centre, down to 1x at area/3 away; width 1000 gives area 660, so 1x
 			// beyond 220 px.
-			transform.localScale = orignalScale * Mathf.Clamp (1.5f * (distancX / area), 1f, 1.5f);
+			transform.localScale = orignalScale * Mathf.Clamp (1.5f * (distanceX / area), 1f, 1.5f);
 		}
 	}
 }

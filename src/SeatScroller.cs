@@ -71,13 +71,13 @@ public class SeatScroller : MonoBehaviour
 				}
 				scrollObject.transform.parent = ScrollContent.transform;
 				scrollObject.transform.localScale = new Vector3 (1, 1, 1);
-				SeatPrefab obj = scrollObject.GetComponent<SeatPrefab>();
+				SeatPrefab cell = scrollObject.GetComponent<SeatPrefab>();
 				if (k == 0) {
-					obj.AssignRowTitle (TicketsManager.Instance.GetValidRowName (j));
+					cell.AssignRowTitle (TicketsManager.Instance.GetValidRowName (j));
 				} else {
-					obj.AssignSeatData (TicketsManager.Instance.GetObject (k-1, j));
+					cell.AssignSeatData (TicketsManager.Instance.GetObject (k-1, j));
 				}
-				scrollItems.Add (obj);
+				scrollItems.Add (cell);
 			}
 		}
 		int missionCompleted = PlayerPrefs.GetInt ("MissionsCompleted", 1)-1;
