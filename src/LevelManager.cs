@@ -251,7 +251,7 @@ public class LevelManager : MonoBehaviour
 		// Legendary levels are saved after the heroic ones (see PlayLevelLegendary).
 		for (int i = 0; i < rewardStarsLegendary.Length; i++)
 		{
-			rewardStarsLegendary[i].fillAmount = (float)PlayerPrefs.GetInt("rewards" + GameState.GameMode.Legendary + (i + 1 + GameState.GetInstance.totalMissionsHeroic), 0) / 3f;
+			rewardStarsLegendary[i].fillAmount = PlayerPrefs.GetInt("rewards" + GameState.GameMode.Legendary + (i + 1 + GameState.GetInstance.totalMissionsHeroic), 0) / 3f;
 		}
 	}
 
@@ -548,7 +548,7 @@ public class LevelManager : MonoBehaviour
 		// infinite or NaN. For example, 12 stars against 30 required gives 40%, and fill 0.4.
 		int requiredStars = MissionDetails.GetInstance.starsQualificationsList[index];
 		int totalStarsForCurrentMode = GameState.GetInstance.GetTotalStarsForCurrentMode();
-		float percentage = (float)totalStarsForCurrentMode / (float)requiredStars * 100f;
+		float percentage = (float)totalStarsForCurrentMode / requiredStars * 100f;
 		chapterLockText.text = totalStarsForCurrentMode + " / " + requiredStars;
 		chapterLockProgress.fillAmount = percentage / 100f;
 	}
@@ -881,7 +881,7 @@ public class LevelManager : MonoBehaviour
 			for (int i = 0; i < rewardStars[c].Count; i++)
 			{
 				int stars = PlayerPrefs.GetInt("rewards" + GameState.GetInstance.currentGameMode + (MissionDetails.GetInstance.GetSequenceNumber(c, i) + 1), 0);
-				rewardStars[c][i].fillAmount = (float)stars / 3f;
+				rewardStars[c][i].fillAmount = stars / 3f;
 			}
 		}
 	}
@@ -978,7 +978,7 @@ public class LevelManager : MonoBehaviour
 	{
 		// Completion is out of 10 missions. For example, 3 done gives 30, and 0..9 gets a leading
 		// zero so it shows as "00".
-		float percentage = (float)PlayerPrefs.GetInt("MissionsCompleted", 0) * 1f / 10f;
+		float percentage = PlayerPrefs.GetInt("MissionsCompleted", 0) * 1f / 10f;
 		percentage *= 100f;
 		percentage = (int)percentage;
 		if (percentage < 10f)
@@ -1225,7 +1225,7 @@ public class LevelManager : MonoBehaviour
 		int requiredStars = MissionDetails.GetInstance.starsQualificationsList[index];
 		int totalStarsForCurrentMode = GameState.GetInstance.GetTotalStarsForCurrentMode();
 		// Uses the same ratio as EnableChapterLock. The label is truncated, so 29/30 shows 96%.
-		float percentage = (float)totalStarsForCurrentMode / (float)requiredStars * 100f;
+		float percentage = (float)totalStarsForCurrentMode / requiredStars * 100f;
 		percentageText.text = ((int)percentage).ToString() + "%";
 		fractionText.text = totalStarsForCurrentMode + "/" + requiredStars;
 		progressIMage.fillAmount = percentage / 100f;

@@ -214,8 +214,8 @@ public class ShopManagerNew : MonoBehaviour
                 {
                     // Sprites are loaded by the numeric usedGameIndex, so the file names under
                     // Resources/Guns and Guns/Glow must match those indices.
-                    tempWeapon.gunImage = Resources.Load<Sprite>("Guns/" + (int)tempWeapon.usedGameIndex);
-                    tempWeapon.gunGlow = Resources.Load<Sprite>("Guns/Glow/" + (int)tempWeapon.usedGameIndex + "_glow");
+                    tempWeapon.gunImage = Resources.Load<Sprite>("Guns/" + tempWeapon.usedGameIndex);
+                    tempWeapon.gunGlow = Resources.Load<Sprite>("Guns/Glow/" + tempWeapon.usedGameIndex + "_glow");
 
                     weapons.Add(tempWeapon);
                 }
@@ -512,7 +512,7 @@ public class ShopManagerNew : MonoBehaviour
 
         accuracySlider.fillAmount = item.accuracy / 100;
 
-        if ((int)item.weapon.usedGameIndex == (int)GameState.GetInstance.primaryWeapon)
+        if (item.weapon.usedGameIndex == (int)GameState.GetInstance.primaryWeapon)
         {
             primaryText.color = Color.white;
             primaryText.transform.parent.GetComponent<Image>().sprite = selectedImage;
@@ -520,7 +520,7 @@ public class ShopManagerNew : MonoBehaviour
             secondaryText.color = unselectedColor;
             secondaryText.transform.parent.GetComponent<Image>().sprite = unselectedImage;
         }
-        else if ((int)item.weapon.usedGameIndex == (int)GameState.GetInstance.secondaryWeapon)
+        else if (item.weapon.usedGameIndex == (int)GameState.GetInstance.secondaryWeapon)
         {
             primaryText.color = unselectedColor;
             primaryText.transform.parent.GetComponent<Image>().sprite = unselectedImage;
@@ -578,8 +578,8 @@ public class ShopManagerNew : MonoBehaviour
 
         // Fill is level divided by the grenade max. The stored level defaults to 1, so a fresh
         // grenade already shows 1/max rather than empty.
-        grenadeDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("GrenadeLevel", 1)) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates());
-        Debug.LogError((float)PlayerPrefs.GetInt("GrenadeLevel", 1) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates());
+        grenadeDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("GrenadeLevel", 1)) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
+        Debug.LogError((float)PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
 
         for (int i = 0; i < weaponLevelImages.Length; i++)
         {
@@ -666,7 +666,7 @@ public class ShopManagerNew : MonoBehaviour
         armourCurrentLevel.text = "LEVEL " + level.ToString();
         armourNextLevel.text = "LEVEL " + (level + 1).ToString();
 
-        armourDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("ArmorLevel", 1)) / (float)WeaponProperties.GetInstance.ArmorMaxUpdates());
+        armourDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("ArmorLevel", 1)) / WeaponProperties.GetInstance.ArmorMaxUpdates());
 
         for (int i = 0; i < weaponLevelImages.Length; i++)
         {
@@ -1126,7 +1126,7 @@ public class ShopManagerNew : MonoBehaviour
 
             // The preview bar adds a flat 0.25 to the current level fraction and always shows
             // "+25". For example, level 2 of 4 previews 0.5 + 0.25 = 0.75.
-            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("GrenadeLevel", 1) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates();
+            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates();
             damageNumUpgrade.text = "+25";
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
@@ -1153,7 +1153,7 @@ public class ShopManagerNew : MonoBehaviour
         {
             damageSliderPop.fillAmount = armourDamageSlider.fillAmount;
 
-            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("ArmorLevel", 1) / (float)WeaponProperties.GetInstance.ArmorMaxUpdates();
+            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("ArmorLevel", 1) / WeaponProperties.GetInstance.ArmorMaxUpdates();
             damageNumUpgrade.text = "+25";
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
@@ -1488,7 +1488,7 @@ public class ShopManagerNew : MonoBehaviour
         // Spacing shrinks as the aspect ratio widens. At 16:9 (about 1.78) it is 256 - 231 = 25,
         // and at 2:1 it is 256 - 260 = -4, which is then forced to -10. Every negative result
         // becomes -10, never the computed value.
-        int contentSpacing = 256 - (int)((float)Screen.width / (float)Screen.height * 130.0f);
+        int contentSpacing = 256 - (int)((float)Screen.width / Screen.height * 130.0f);
         if (contentSpacing < 0)
         {
             contentSpacing = -10;
@@ -1513,7 +1513,7 @@ public class ShopManagerNew : MonoBehaviour
 
             if (i < items) // weapons
             {
-                item = Instantiate(ScrollItem) as GameObject;
+                item = Instantiate(ScrollItem);
 
                 bool purchased = false;
 
@@ -1559,7 +1559,7 @@ public class ShopManagerNew : MonoBehaviour
             else if (i == items)
             {
                 // grenade
-                item = Instantiate(GScrollItem) as GameObject;
+                item = Instantiate(GScrollItem);
                 selectedGrenadeItem = item.GetComponent<GrenadeScrollItem>();
                 item.GetComponent<Button>().onClick.AddListener(PreviewSelectedGrenade);
 
@@ -1572,7 +1572,7 @@ public class ShopManagerNew : MonoBehaviour
             else
             {
                 // armor
-                item = Instantiate(GScrollItem) as GameObject;
+                item = Instantiate(GScrollItem);
                 selectedArmorItem = item.GetComponent<GrenadeScrollItem>();
                 item.GetComponent<Button>().onClick.AddListener(PreviewSelectedArmor);
 
