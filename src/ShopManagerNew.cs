@@ -1255,13 +1255,13 @@ public class ShopManagerNew : MonoBehaviour
         // The flag must be set before ConfirmPurchasePopup, which uses it to choose between
         // upgrade and buy.
         upgradingGrenade = true;
-        ConfirmPurchasePopup(4);
+        ConfirmPurchasePopup((int)BuyModes.k_Grenade);
     }
 
     public void ConfirmArmourUpgrade()
     {
         upgradingGrenade = true;
-        ConfirmPurchasePopup(5);
+        ConfirmPurchasePopup((int)BuyModes.k_Armor);
     }
 
     /// <summary>
