@@ -214,8 +214,8 @@ public class ShopManagerNew : MonoBehaviour
                 {
                     // Sprites are loaded by the numeric usedGameIndex, so the file names under
                     // Resources/Guns and Guns/Glow must match those indices.
-                    tempWeapon.gunImage = Resources.Load<Sprite>("Guns/" + (int)tempWeapon.usedGameIndex);
-                    tempWeapon.gunGlow = Resources.Load<Sprite>("Guns/Glow/" + (int)tempWeapon.usedGameIndex + "_glow");
+                    tempWeapon.gunImage = Resources.Load<Sprite>("Guns/" + tempWeapon.usedGameIndex);
+                    tempWeapon.gunGlow = Resources.Load<Sprite>("Guns/Glow/" + tempWeapon.usedGameIndex + "_glow");
 
                     weapons.Add(tempWeapon);
                 }
@@ -271,8 +271,8 @@ public class ShopManagerNew : MonoBehaviour
 
         // Assumes ScrollContent already holds at least two children from populateScrollView.
         // ResetMenu is therefore called only after the scroll view is built.
-        WeaponScrollItem compareItem1Weapon1 = ScrollContent.transform.GetChild(0).GetComponent<WeaponScrollItem>();
-        WeaponScrollItem compareItem1Weapon18 = ScrollContent.transform.GetChild(1).GetComponent<WeaponScrollItem>();
+        WeaponScrollItem firstItem = ScrollContent.transform.GetChild(0).GetComponent<WeaponScrollItem>();
+        WeaponScrollItem secondItem = ScrollContent.transform.GetChild(1).GetComponent<WeaponScrollItem>();
 
         selectedWeaponItem = scrollItems[0];
         selectedWeaponIndex = 0;
@@ -289,7 +289,7 @@ public class ShopManagerNew : MonoBehaviour
                 // Order matters here. Purchase must mark the weapon bought before SelectPrimary,
                 // because SelectPrimary ignores unpurchased weapons.
                 Purchase(); SelectPrimary(); // Sets initials for the first scroll item
-                PreviewScrollItem(compareItem1Weapon18); Purchase(); SelectSecondary(); // Sets initials for the second scroll item
+                PreviewScrollItem(secondItem); Purchase(); SelectSecondary(); // Sets initials for the second scroll item
 
                 PlayerPrefs.SetInt("FirstLoadTest", 1);
             }
@@ -512,7 +512,7 @@ public class ShopManagerNew : MonoBehaviour
 
         accuracySlider.fillAmount = item.accuracy / 100;
 
-        if ((int)item.weapon.usedGameIndex == (int)GameState.GetInstance.primaryWeapon)
+        if (item.weapon.usedGameIndex == (int)GameState.GetInstance.primaryWeapon)
         {
             primaryText.color = Color.white;
             primaryText.transform.parent.GetComponent<Image>().sprite = selectedImage;
@@ -520,7 +520,7 @@ public class ShopManagerNew : MonoBehaviour
             secondaryText.color = unselectedColor;
             secondaryText.transform.parent.GetComponent<Image>().sprite = unselectedImage;
         }
-        else if ((int)item.weapon.usedGameIndex == (int)GameState.GetInstance.secondaryWeapon)
+        else if (item.weapon.usedGameIndex == (int)GameState.GetInstance.secondaryWeapon)
         {
             primaryText.color = unselectedColor;
             primaryText.transform.parent.GetComponent<Image>().sprite = unselectedImage;
@@ -578,8 +578,8 @@ public class ShopManagerNew : MonoBehaviour
 
         // Fill is level divided by the grenade max. The stored level defaults to 1, so a fresh
         // grenade already shows 1/max rather than empty.
-        grenadeDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("GrenadeLevel", 1)) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates());
-        Debug.LogError((float)PlayerPrefs.GetInt("GrenadeLevel", 1) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates());
+        grenadeDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("GrenadeLevel", 1)) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
+        Debug.LogError((float)PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates());
 
         for (int i = 0; i < weaponLevelImages.Length; i++)
         {
@@ -666,7 +666,7 @@ public class ShopManagerNew : MonoBehaviour
         armourCurrentLevel.text = "LEVEL " + level.ToString();
         armourNextLevel.text = "LEVEL " + (level + 1).ToString();
 
-        armourDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("ArmorLevel", 1)) / (float)WeaponProperties.GetInstance.ArmorMaxUpdates());
+        armourDamageSlider.fillAmount = ((float)(PlayerPrefs.GetInt("ArmorLevel", 1)) / WeaponProperties.GetInstance.ArmorMaxUpdates());
 
         for (int i = 0; i < weaponLevelImages.Length; i++)
         {
@@ -972,13 +972,13 @@ public class ShopManagerNew : MonoBehaviour
     }
 
     /// <summary>
-    /// _name is cast to BuyModes, and 1 to 5 mean range, damage, accuracy, grenade and armor, as
+    /// buyMode is cast to BuyModes, and 1 to 5 mean range, damage, accuracy, grenade and armor, as
     /// used in SetUpgradeSliderValues. In the tutorial's selected steps the weapon is bought
     /// immediately without a popup. Other non-free states ignore the call.
     /// </summary>
-    public void ConfirmPurchasePopup(int _name)
+    public void ConfirmPurchasePopup(int buyMode)
     {
-        currentBuyMode = (BuyModes)_name;
+        currentBuyMode = (BuyModes)buyMode;
 
         if (tutorialState == TutorialState.primary_selected) { PurchasingWeapon(BuyModes.k_Standard); Purchase(); return; }
         else if (tutorialState == TutorialState.secondary_selected) { PurchasingWeapon(BuyModes.k_Standard); Purchase(); return; }
@@ -989,7 +989,7 @@ public class ShopManagerNew : MonoBehaviour
 
         if (previewType == PreviewType.weapon)
         {
-            isPurchasable = PurchasingWeapon((BuyModes)_name);
+            isPurchasable = PurchasingWeapon((BuyModes)buyMode);
 
             if (PlayerPrefs.GetInt("WeaponPurchased" + selectedWeaponItem.key, 0) != 0)
             {
@@ -1019,7 +1019,7 @@ public class ShopManagerNew : MonoBehaviour
             {
                 confirmUpgrade.SetActive(true);
 
-                SetUpgradeSliderValues(_name);
+                SetUpgradeSliderValues(buyMode);
             }
             else
             {
@@ -1036,13 +1036,13 @@ public class ShopManagerNew : MonoBehaviour
         }
     }
 
-    private void SetUpgradeSliderValues(int _name)
+    private void SetUpgradeSliderValues(int buyMode)
     {
-        if (_name == 3) // Accuracy
+        if (buyMode == 3) // Accuracy
         {
             accuracySliderPop.fillAmount = accuracySlider.fillAmount;
-            accuracySliderPopUpgrade.fillAmount = selectedWeaponItem.CalculateNextLevelAccuracy(_name) / 100;
-            accuracyNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelAccuracy(_name) - selectedWeaponItem.accuracy)).ToString();
+            accuracySliderPopUpgrade.fillAmount = selectedWeaponItem.CalculateNextLevelAccuracy(buyMode) / 100;
+            accuracyNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelAccuracy(buyMode) - selectedWeaponItem.accuracy)).ToString();
 
             // An accuracy gain that rounds up to 0 shows no label. Damage and range always show
             // their "+n".
@@ -1070,11 +1070,11 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 2) // Damage
+        else if (buyMode == 2) // Damage
         {
             damageSliderPop.fillAmount = damageSlider.fillAmount;
-            damageSliderPopUpgrade.fillAmount = (GetAdjustedDamage(selectedWeaponItem.CalculateNextLevelDamage(_name)) / maxDamage);
-            damageNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelDamage(_name) - selectedWeaponItem.damage)).ToString();
+            damageSliderPopUpgrade.fillAmount = (GetAdjustedDamage(selectedWeaponItem.CalculateNextLevelDamage(buyMode)) / maxDamage);
+            damageNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelDamage(buyMode) - selectedWeaponItem.damage)).ToString();
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
             accuracySliderPopUpgrade.gameObject.SetActive(false);
@@ -1095,11 +1095,11 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 1) // Range
+        else if (buyMode == 1) // Range
         {
             rangeSliderPop.fillAmount = rangeSlider.fillAmount;
-            rangeSliderPopUpgrade.fillAmount = GetAdjustedRange(selectedWeaponItem.CalculateNextLevelRange(_name)) / maxRange;
-            rangeNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelRange(_name) - selectedWeaponItem.range)).ToString();
+            rangeSliderPopUpgrade.fillAmount = GetAdjustedRange(selectedWeaponItem.CalculateNextLevelRange(buyMode)) / maxRange;
+            rangeNumUpgrade.text = "+" + (Mathf.CeilToInt(selectedWeaponItem.CalculateNextLevelRange(buyMode) - selectedWeaponItem.range)).ToString();
 
             accuracySliderPopUpgrade.gameObject.SetActive(false);
             damageSliderPopUpgrade.gameObject.SetActive(false);
@@ -1120,13 +1120,13 @@ public class ShopManagerNew : MonoBehaviour
             GrenadeLabelPopUp.SetActive(false);
             ArmourLabelPopUp.SetActive(false);
         }
-        else if (_name == 4) // Grenade
+        else if (buyMode == 4) // Grenade
         {
             damageSliderPop.fillAmount = grenadeDamageSlider.fillAmount;
 
             // The preview bar adds a flat 0.25 to the current level fraction and always shows
             // "+25". For example, level 2 of 4 previews 0.5 + 0.25 = 0.75.
-            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("GrenadeLevel", 1) / (float)WeaponProperties.GetInstance.GrenadeMaxUpdates();
+            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("GrenadeLevel", 1) / WeaponProperties.GetInstance.GrenadeMaxUpdates();
             damageNumUpgrade.text = "+25";
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
@@ -1149,11 +1149,11 @@ public class ShopManagerNew : MonoBehaviour
             ArmourLabelPopUp.SetActive(false);
 
         }
-        else if (_name == 5) // Armor
+        else if (buyMode == 5) // Armor
         {
             damageSliderPop.fillAmount = armourDamageSlider.fillAmount;
 
-            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("ArmorLevel", 1) / (float)WeaponProperties.GetInstance.ArmorMaxUpdates();
+            damageSliderPopUpgrade.fillAmount = 0.25f + (float)PlayerPrefs.GetInt("ArmorLevel", 1) / WeaponProperties.GetInstance.ArmorMaxUpdates();
             damageNumUpgrade.text = "+25";
 
             damageSliderPopUpgrade.gameObject.SetActive(true);
@@ -1255,13 +1255,13 @@ public class ShopManagerNew : MonoBehaviour
         // The flag must be set before ConfirmPurchasePopup, which uses it to choose between
         // upgrade and buy.
         upgradingGrenade = true;
-        ConfirmPurchasePopup(4);
+        ConfirmPurchasePopup((int)BuyModes.k_Grenade);
     }
 
     public void ConfirmArmourUpgrade()
     {
         upgradingGrenade = true;
-        ConfirmPurchasePopup(5);
+        ConfirmPurchasePopup((int)BuyModes.k_Armor);
     }
 
     /// <summary>
@@ -1488,7 +1488,7 @@ public class ShopManagerNew : MonoBehaviour
         // Spacing shrinks as the aspect ratio widens. At 16:9 (about 1.78) it is 256 - 231 = 25,
         // and at 2:1 it is 256 - 260 = -4, which is then forced to -10. Every negative result
         // becomes -10, never the computed value.
-        int contentSpacing = 256 - (int)((float)Screen.width / (float)Screen.height * 130.0f);
+        int contentSpacing = 256 - (int)((float)Screen.width / Screen.height * 130.0f);
         if (contentSpacing < 0)
         {
             contentSpacing = -10;
@@ -1513,7 +1513,7 @@ public class ShopManagerNew : MonoBehaviour
 
             if (i < items) // weapons
             {
-                item = Instantiate(ScrollItem) as GameObject;
+                item = Instantiate(ScrollItem);
 
                 bool purchased = false;
 
@@ -1559,7 +1559,7 @@ public class ShopManagerNew : MonoBehaviour
             else if (i == items)
             {
                 // grenade
-                item = Instantiate(GScrollItem) as GameObject;
+                item = Instantiate(GScrollItem);
                 selectedGrenadeItem = item.GetComponent<GrenadeScrollItem>();
                 item.GetComponent<Button>().onClick.AddListener(PreviewSelectedGrenade);
 
@@ -1572,7 +1572,7 @@ public class ShopManagerNew : MonoBehaviour
             else
             {
                 // armor
-                item = Instantiate(GScrollItem) as GameObject;
+                item = Instantiate(GScrollItem);
                 selectedArmorItem = item.GetComponent<GrenadeScrollItem>();
                 item.GetComponent<Button>().onClick.AddListener(PreviewSelectedArmor);
 
@@ -1627,10 +1627,10 @@ public class ShopManagerNew : MonoBehaviour
         if (tutorialStateAnimators[(int)tState] != null)
             tutorialStateAnimators[(int)tState].enabled = true;
 
-        foreach (Animator tutorialningAnimator in tutorialStateArrows)
+        foreach (Animator arrowAnimator in tutorialStateArrows)
         {
-            if (tutorialningAnimator)
-                tutorialningAnimator.gameObject.SetActive(false);
+            if (arrowAnimator)
+                arrowAnimator.gameObject.SetActive(false);
         }
 
         // The arrow array is indexed by state as well, so it must cover every TutorialState value,
@@ -1771,9 +1771,9 @@ public class ShopManagerNew : MonoBehaviour
             previewObject.SetActive(false);
         }
 
-        foreach (GameObject wearPreviewObject in firstPreviewObjectsToShow)
+        foreach (GameObject previewObjectToShow in firstPreviewObjectsToShow)
         {
-            wearPreviewObject.SetActive(true);
+            previewObjectToShow.SetActive(true);
         }
     }
 
@@ -1784,9 +1784,9 @@ public class ShopManagerNew : MonoBehaviour
             previewObject.SetActive(true);
         }
 
-        foreach (GameObject wearPreviewObject in firstPreviewObjectsToShow)
+        foreach (GameObject previewObjectToShow in firstPreviewObjectsToShow)
         {
-            wearPreviewObject.SetActive(false);
+            previewObjectToShow.SetActive(false);
         }
     }
 
