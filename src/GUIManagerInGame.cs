@@ -2408,7 +2408,7 @@ public class GUIManagerInGame : MonoBehaviour
 	/// </summary>
 	public void RetrySaved(){
 		GameState.GetInstance.overridePlayerPosition = fpsPlayer.transform.position;
-		GameState.GetInstance.overridCurrentWaveIndex = GameController.Instance.currentWaveIndex;
+		GameState.GetInstance.overrideCurrentWaveIndex = GameController.Instance.currentWaveIndex;
 		GameState.GetInstance.missionStartStatus = GameState.MissionStartStatus.mss_SavedRestart;
 
 		RetryFunctionality();

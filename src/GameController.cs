@@ -329,7 +329,7 @@ public class GameController : MonoBehaviour
 			{
 				// Waves before the resumed one count as already generated, which keeps the
 				// enemiesShouldDie minus enemiesGenerated budget in spawnEnemies correct.
-				currentWaveIndex = GameState.GetInstance.overridCurrentWaveIndex;
+				currentWaveIndex = GameState.GetInstance.overrideCurrentWaveIndex;
 				if(currentWaveIndex > 0)
 				{
 					player.transform.position = GameState.GetInstance.overridePlayerPosition; 

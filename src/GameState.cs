@@ -184,7 +184,7 @@ public class GameState
     public int lastMission = 10;
 
     public MissionStartStatus missionStartStatus;
-    public int overridCurrentWaveIndex;
+    public int overrideCurrentWaveIndex;
     public Vector3 overridePlayerPosition;
     public bool isInTutorial;
     public bool isBonusGiven;
@@ -223,7 +223,7 @@ public class GameState
 
                 MissionDetails missionDetails = MissionDetails.GetInstance;
 
-                Achievements.AchievementsManager achievemntsManager = Achievements.AchievementsManager.GetInstance;
+                Achievements.AchievementsManager achievementsManager = Achievements.AchievementsManager.GetInstance;
 
                 BookingInterface bookingInterface = BookingInterface.GetInstance;
             }
