@@ -1158,26 +1158,26 @@ public class GUIManagerInGame : MonoBehaviour
 	/// shown. Only rewards earned by this mission appear.
 	/// </summary>
 	void ShowReward(){
-		Hashtable hashtable = GameState.GetInstance.GetRewards();
-		int redStrip = (int)hashtable["RedStripe"];
-		int goldenStrip = (int)hashtable["GoldenStripe"];
-		int sitaraBasalat = (int)hashtable["Sitara_e_Basalat"];
-		int tamghaBasalat = (int)hashtable["Tamgha_e_Basalat"];
-		int commendation = (int)hashtable["CommendationCard"];
-		int imtiazSanad = (int)hashtable["ImtiaziSanad"];
+		Hashtable rewardsBefore = GameState.GetInstance.GetRewards();
+		int redStrip = (int)rewardsBefore["RedStripe"];
+		int goldenStrip = (int)rewardsBefore["GoldenStripe"];
+		int sitaraBasalat = (int)rewardsBefore["Sitara_e_Basalat"];
+		int tamghaBasalat = (int)rewardsBefore["Tamgha_e_Basalat"];
+		int commendation = (int)rewardsBefore["CommendationCard"];
+		int imtiazSanad = (int)rewardsBefore["ImtiaziSanad"];
 
 		// Mission numbers are 1-based; subtracting 1 gives the missionsList index.
 		int currentMissionIndex = MissionDetails.GetInstance.GetMissionNumberFromEnum (GameState.GetInstance.currentMission)-1;
 		GameStatisticsManager.Instance.RewardUpdate(health,MissionDetails.GetInstance.missionsList[currentMissionIndex].playerHealth);
 
 		//Check Reward Update
-		Hashtable hashtable2 = GameState.GetInstance.GetRewards();
-		int redStrip2 = (int)hashtable2["RedStripe"];
-		int goldenStrip2 = (int)hashtable2["GoldenStripe"];
-		int sitaraBasalat2 = (int)hashtable2["Sitara_e_Basalat"];
-		int tamghaBasalat2 = (int)hashtable2["Tamgha_e_Basalat"];
-		int commendation2 = (int)hashtable2["CommendationCard"];
-		int imtiazSanad2 = (int)hashtable2["ImtiaziSanad"];
+		Hashtable rewardsAfter = GameState.GetInstance.GetRewards();
+		int redStrip2 = (int)rewardsAfter["RedStripe"];
+		int goldenStrip2 = (int)rewardsAfter["GoldenStripe"];
+		int sitaraBasalat2 = (int)rewardsAfter["Sitara_e_Basalat"];
+		int tamghaBasalat2 = (int)rewardsAfter["Tamgha_e_Basalat"];
+		int commendation2 = (int)rewardsAfter["CommendationCard"];
+		int imtiazSanad2 = (int)rewardsAfter["ImtiaziSanad"];
 		
 		if(redStrip!=redStrip2){
 			rewardsArray.Add(this.redStrip);
