@@ -2438,8 +2438,8 @@ public class GUIManagerInGame : MonoBehaviour
 		Time.timeScale = 1;
 		
 		if(GameState.GetInstance.currentMission != GameState.AllMissions.k_Tutorial) {
-			string m1 = GameState.GetInstance.SceneName((int)GameState.GetInstance.currentMission);
-			UnityEngine.SceneManagement.SceneManager.LoadScene(m1);
+			string sceneName = GameState.GetInstance.SceneName((int)GameState.GetInstance.currentMission);
+			UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName);
 		}else {
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("Tutorial");
 		}
@@ -2472,7 +2472,7 @@ public class GUIManagerInGame : MonoBehaviour
 		
 		GameState.GetInstance.isInTutorial = false;
 		
-		string m1 = "PeocharScene";
+		string sceneName = "PeocharScene";
 
 
 		int first = GameState.GetInstance.currentGameMode == GameState.GameMode.Legendary.ToString() ? GameState.GetInstance.totalMissionsHeroic : 0;
@@ -2485,7 +2485,7 @@ public class GUIManagerInGame : MonoBehaviour
 		}
 		Debug.Log("Next = "+((GameState.AllMissions)current));
 
-		m1 = GameState.GetInstance.SceneName(current);
+		sceneName = GameState.GetInstance.SceneName(current);
 
 		PlayerPrefs.SetInt("currentLevel", current+first);
 		
