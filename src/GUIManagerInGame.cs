@@ -628,7 +628,7 @@ public class GUIManagerInGame : MonoBehaviour
 		}
 		
 		// Keeps the screen awake during play on mobile.
-		Screen.sleepTimeout = (int)UnityEngine.SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 		
 		
 		playerObj = GameObject.FindGameObjectWithTag("Player");

@@ -1825,7 +1825,7 @@ public class GameController : MonoBehaviour
 					
 					pos = GameState.GetInstance.ParseVector3(currentPos);
 					
-					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity) as GameObject;
+					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity);
 					
 					if(tempHash.ContainsKey("rotation"))
 					{
@@ -1840,7 +1840,7 @@ public class GameController : MonoBehaviour
 					
 					pos = GameState.GetInstance.ParseVector3(currentPos);
 					
-					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity) as GameObject;
+					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity);
 					
 					if(enemy.ContainsKey("rotation"))
 					{
