@@ -628,7 +628,7 @@ public class GUIManagerInGame : MonoBehaviour
 		}
 		
 		// Keeps the screen awake during play on mobile.
-		Screen.sleepTimeout = (int)UnityEngine.SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 		
 		
 		playerObj = GameObject.FindGameObjectWithTag("Player");
@@ -1158,26 +1158,26 @@ public class GUIManagerInGame : MonoBehaviour
 	/// shown. Only rewards earned by this mission appear.
 	/// </summary>
 	void ShowReward(){
-		Hashtable hashtable = GameState.GetInstance.GetRewards();
-		int redStrip = (int)hashtable["RedStripe"];
-		int goldenStrip = (int)hashtable["GoldenStripe"];
-		int sitaraBasalat = (int)hashtable["Sitara_e_Basalat"];
-		int tamghaBasalat = (int)hashtable["Tamgha_e_Basalat"];
-		int commendation = (int)hashtable["CommendationCard"];
-		int imtiazSanad = (int)hashtable["ImtiaziSanad"];
+		Hashtable rewardsBefore = GameState.GetInstance.GetRewards();
+		int redStrip = (int)rewardsBefore["RedStripe"];
+		int goldenStrip = (int)rewardsBefore["GoldenStripe"];
+		int sitaraBasalat = (int)rewardsBefore["Sitara_e_Basalat"];
+		int tamghaBasalat = (int)rewardsBefore["Tamgha_e_Basalat"];
+		int commendation = (int)rewardsBefore["CommendationCard"];
+		int imtiazSanad = (int)rewardsBefore["ImtiaziSanad"];
 
 		// Mission numbers are 1-based; subtracting 1 gives the missionsList index.
 		int currentMissionIndex = MissionDetails.GetInstance.GetMissionNumberFromEnum (GameState.GetInstance.currentMission)-1;
 		GameStatisticsManager.Instance.RewardUpdate(health,MissionDetails.GetInstance.missionsList[currentMissionIndex].playerHealth);
 
 		//Check Reward Update
-		Hashtable hashtable2 = GameState.GetInstance.GetRewards();
-		int redStrip2 = (int)hashtable2["RedStripe"];
-		int goldenStrip2 = (int)hashtable2["GoldenStripe"];
-		int sitaraBasalat2 = (int)hashtable2["Sitara_e_Basalat"];
-		int tamghaBasalat2 = (int)hashtable2["Tamgha_e_Basalat"];
-		int commendation2 = (int)hashtable2["CommendationCard"];
-		int imtiazSanad2 = (int)hashtable2["ImtiaziSanad"];
+		Hashtable rewardsAfter = GameState.GetInstance.GetRewards();
+		int redStrip2 = (int)rewardsAfter["RedStripe"];
+		int goldenStrip2 = (int)rewardsAfter["GoldenStripe"];
+		int sitaraBasalat2 = (int)rewardsAfter["Sitara_e_Basalat"];
+		int tamghaBasalat2 = (int)rewardsAfter["Tamgha_e_Basalat"];
+		int commendation2 = (int)rewardsAfter["CommendationCard"];
+		int imtiazSanad2 = (int)rewardsAfter["ImtiaziSanad"];
 		
 		if(redStrip!=redStrip2){
 			rewardsArray.Add(this.redStrip);
@@ -2408,7 +2408,7 @@ public class GUIManagerInGame : MonoBehaviour
 	/// </summary>
 	public void RetrySaved(){
 		GameState.GetInstance.overridePlayerPosition = fpsPlayer.transform.position;
-		GameState.GetInstance.overridCurrentWaveIndex = GameController.Instance.currentWaveIndex;
+		GameState.GetInstance.overrideCurrentWaveIndex = GameController.Instance.currentWaveIndex;
 		GameState.GetInstance.missionStartStatus = GameState.MissionStartStatus.mss_SavedRestart;
 
 		RetryFunctionality();
@@ -2438,8 +2438,8 @@ public class GUIManagerInGame : MonoBehaviour
 		Time.timeScale = 1;
 		
 		if(GameState.GetInstance.currentMission != GameState.AllMissions.k_Tutorial) {
-			string m1 = GameState.GetInstance.SceneName((int)GameState.GetInstance.currentMission);
-			UnityEngine.SceneManagement.SceneManager.LoadScene(m1);
+			string sceneName = GameState.GetInstance.SceneName((int)GameState.GetInstance.currentMission);
+			UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName);
 		}else {
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("Tutorial");
 		}
@@ -2472,7 +2472,7 @@ public class GUIManagerInGame : MonoBehaviour
 		
 		GameState.GetInstance.isInTutorial = false;
 		
-		string m1 = "PeocharScene";
+		string sceneName = "PeocharScene";
 
 
 		int first = GameState.GetInstance.currentGameMode == GameState.GameMode.Legendary.ToString() ? GameState.GetInstance.totalMissionsHeroic : 0;
@@ -2485,7 +2485,7 @@ public class GUIManagerInGame : MonoBehaviour
 		}
 		Debug.Log("Next = "+((GameState.AllMissions)current));
 
-		m1 = GameState.GetInstance.SceneName(current);
+		sceneName = GameState.GetInstance.SceneName(current);
 
 		PlayerPrefs.SetInt("currentLevel", current+first);
 		

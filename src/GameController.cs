@@ -329,7 +329,7 @@ public class GameController : MonoBehaviour
 			{
 				// Waves before the resumed one count as already generated, which keeps the
 				// enemiesShouldDie minus enemiesGenerated budget in spawnEnemies correct.
-				currentWaveIndex = GameState.GetInstance.overridCurrentWaveIndex;
+				currentWaveIndex = GameState.GetInstance.overrideCurrentWaveIndex;
 				if(currentWaveIndex > 0)
 				{
 					player.transform.position = GameState.GetInstance.overridePlayerPosition; 
@@ -1825,7 +1825,7 @@ public class GameController : MonoBehaviour
 					
 					pos = GameState.GetInstance.ParseVector3(currentPos);
 					
-					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity) as GameObject;
+					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity);
 					
 					if(tempHash.ContainsKey("rotation"))
 					{
@@ -1840,7 +1840,7 @@ public class GameController : MonoBehaviour
 					
 					pos = GameState.GetInstance.ParseVector3(currentPos);
 					
-					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity) as GameObject;
+					spawnedGO = Instantiate(terrorists[terroristPrefabIndex], pos, Quaternion.identity);
 					
 					if(enemy.ContainsKey("rotation"))
 					{
