@@ -345,8 +345,8 @@ public class CharacterDamage : MonoBehaviour
             // Co-op allies do not add to the kill counts or the wave counter.
             if (!GetComponent<CoopAI>())
             {
-                GUI_Controller.KilledAnimals++;
-                GUIManagerInGame.KilledAnimals++;
+                GUI_Controller.KilledEnemies++;
+                GUIManagerInGame.KilledEnemies++;
                 GameController.waveIndexCounter++;
             }
         }
@@ -354,8 +354,8 @@ public class CharacterDamage : MonoBehaviour
 		{           
             if (!GetComponent<CoopAI>())
             {
-                GUI_Controller.KilledAnimals++;
-                GUIManagerInGame.KilledAnimals++;
+                GUI_Controller.KilledEnemies++;
+                GUIManagerInGame.KilledEnemies++;
                 GameController.waveIndexCounter++;
             }
             else // Killed coop AI is red alert

@@ -682,8 +682,8 @@ public class EnemyGunnerAI : MonoBehaviour
             }
         }
 
-        GUI_Controller.KilledAnimals++;
-        GUIManagerInGame.KilledAnimals++;
+        GUI_Controller.KilledEnemies++;
+        GUIManagerInGame.KilledEnemies++;
 
         GameController.waveIndexCounter++;
 

@@ -173,8 +173,8 @@ public class EnemySniperAI : MonoBehaviour
 			}
 		}
 
-		GUI_Controller.KilledAnimals++;
-		GUIManagerInGame.KilledAnimals++;
+		GUI_Controller.KilledEnemies++;
+		GUIManagerInGame.KilledEnemies++;
 
 		GameController.waveIndexCounter++;
 

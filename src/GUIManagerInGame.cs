@@ -69,7 +69,7 @@ public class GUIManagerInGame : MonoBehaviour
     public static int totalbullets;
 	public static int totalbulletsPerMagazine;
 	public static float health;
-	public static int KilledAnimals;	
+	public static int KilledEnemies;	
 	
 	public GameObject joystick ;
 	public GameObject miniMap;
@@ -714,29 +714,29 @@ public class GUIManagerInGame : MonoBehaviour
             case GameState.AllMissions.k_Peochar_M3:
                 // Winning here needs the level-finish flag set elsewhere, for example by reaching
                 // an extraction point, as well as the kill target.
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(1);
                     calledOnce2 = false;
                 }
 
                 break;
             case GameState.AllMissions.k_Peochar_M4:
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(2);
                     calledOnce2 = false;
                 }
 
                 break;
             case GameState.AllMissions.k_Peochar_M2:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(4);
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
@@ -744,12 +744,12 @@ public class GUIManagerInGame : MonoBehaviour
                 break;
             case GameState.AllMissions.k_Peochar_M1:
                 Debug.LogWarning("Calling For Update");
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(0);
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     // When the helicopter has an end sequence, its controls and camera are
                     // disabled here and the finish flag is left for that sequence to set.
                     // Otherwise the finish flag is set at once, and the win check above passes on
@@ -772,7 +772,7 @@ public class GUIManagerInGame : MonoBehaviour
                 break;
             case GameState.AllMissions.k_Sherdil_M2:
                 Debug.LogWarning("Calling For Update");
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(0);
                     tankControllerUI.SetActive(false);
                     miniMap.SetActive(false);
@@ -780,23 +780,23 @@ public class GUIManagerInGame : MonoBehaviour
                     calledOnce = false;
                     
                 }
-                 if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                 if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(3);
                     calledOnce2 = false;
                 }
                 break;
             case GameState.AllMissions.k_Sherdil_M3:
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(1);
                     calledOnce2 = false;
                 }
                 break;
             case GameState.AllMissions.k_TunnelBombs:
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(2);
 					// The bomb mission wins only when every bomb is defused and the kill target is
 					// met. Killing everyone first only shows a hurry alert.
@@ -805,23 +805,23 @@ public class GUIManagerInGame : MonoBehaviour
 					}
 					calledOnce2 = false;
 				}
-				if (calledOnce && BombManager.Instance.AllBombsDiffused() && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && BombManager.Instance.AllBombsDiffused() && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
                 break;
             case GameState.AllMissions.k_JungleDay_Hostages:
-                if (calledOnce && HostageManager.Instance.AllHostagesSaved() && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && HostageManager.Instance.AllHostagesSaved() && KilledEnemies >= GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ShowNotificiationAlert("Release The last hostage!",1.0f);
 					calledOnce2 = false;
 				}
                 break;
             case GameState.AllMissions.k_CompoundNight_StealthHostage:
-                if (calledOnce && HostageManager.Instance.AllHostagesSaved() && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && HostageManager.Instance.AllHostagesSaved() && KilledEnemies >= GameController.enemiesShouldDie) {
                     // Objective 0 is completed here only if the kill objective has not already
                     // fired in the same frame, which avoids reporting it twice.
                     if(calledOnce2)
@@ -829,7 +829,7 @@ public class GUIManagerInGame : MonoBehaviour
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
 				}
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					// The last-hostage alert is shown only if the win has not already fired this
 					// frame.
@@ -839,12 +839,12 @@ public class GUIManagerInGame : MonoBehaviour
 				}
                 break;
 			case GameState.AllMissions.k_TunnelDark:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					GPSIndicator.Instance.DisableGPSIndicator();
 					StartCoroutine (waitforSuccess2 ());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					ObjectivesManager.Instance.ShowNotificiationAlert (ObjectivesManager.Instance.missionObjectives [2].objective,0.25f);
 					// After the kills, the checkpoint is enabled and the GPS indicator points to
@@ -855,17 +855,17 @@ public class GUIManagerInGame : MonoBehaviour
 				}
 				break;
 			case GameState.AllMissions.k_TunnelHostages_Legendary:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					calledOnce2 = false;
 				}				
 				break;
 			case GameState.AllMissions.k_PathwayRescue_Hostage:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					ObjectivesManager.Instance.ObjectiveCompleted(2);
 					StartCoroutine(waitforSuccess());
@@ -880,11 +880,11 @@ public class GUIManagerInGame : MonoBehaviour
 				}				
 				break;
 			case GameState.AllMissions.k_Sherdil_M4:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					calledOnce2 = false;
 				}				
@@ -894,71 +894,71 @@ public class GUIManagerInGame : MonoBehaviour
                 // finish before the exit, or together with the win when both arrive in the same
                 // frame.
                 if (calledOnce) {
-                    if (GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                    if (GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                         if(calledOnce2)
                         	ObjectivesManager.Instance.ObjectiveCompleted(0);
                         StartCoroutine(waitforSuccess());
                         calledOnce = false;
                     }
-                    if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie && !GameState.GetInstance.shouldFinishLevel) {
+                    if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie && !GameState.GetInstance.shouldFinishLevel) {
 						ObjectivesManager.Instance.ObjectiveCompleted(0);
                         calledOnce2 = false;
                     }
                 }
                 break;
             case GameState.AllMissions.k_JungleNight_First:
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(2);
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     calledOnce2 = false;
                 }
                 break;
             case GameState.AllMissions.k_CompoundNight_Boss:
                 // Strictly greater than the target: the boss is counted as one kill beyond
                 // enemiesShouldDie.
-                if (calledOnce && KilledAnimals > GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies > GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                     ObjectivesManager.Instance.ObjectiveCompleted(1);
                 }
                 break;
             case GameState.AllMissions.k_CompoundNight_Documents:
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ObjectiveCompleted(2);
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
                 }
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     ObjectivesManager.Instance.ShowNotificiationAlert("Reach extraction point!", 1.0f);
                     calledOnce2 = false;
                 }
                 break;
 			case GameState.AllMissions.k_PathwayDocuments:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(2);
 					ObjectivesManager.Instance.ShowNotificiationAlert("Reach extraction point!", 1.0f);
 					calledOnce2 = false;
 				}
 				break;
 			case GameState.AllMissions.k_PathwayBlockage:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					calledOnce2 = false;
 				}
 				break;
             case GameState.AllMissions.k_CompoundDay_Gunners:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                     calledOnce = false;
 					// The inner mission check can never match in this case, so objective 1 is the
@@ -970,7 +970,7 @@ public class GUIManagerInGame : MonoBehaviour
                 }
                 break;
 			case GameState.AllMissions.k_CompoundDay_Bombers:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
@@ -978,7 +978,7 @@ public class GUIManagerInGame : MonoBehaviour
 				break;
             case GameState.AllMissions.k_PathwayToTunnel_Part1:
             case GameState.AllMissions.k_PathwayToTunnel_Part2:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
                     StartCoroutine(waitforSuccess());
                 calledOnce = false;
 					// Both pathway parts complete objective 0; the else branch is not reached for
@@ -991,13 +991,13 @@ public class GUIManagerInGame : MonoBehaviour
                 break;
 
             case GameState.AllMissions.k_JungleNight_Sniper:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					GPSIndicator.Instance.DisableGPSIndicator();
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-                if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
                     // Reaching the kill target unlocks movement and enables wave object index 6 as
                     // the next destination, so EnableWithWaveNumber must hold at least seven
                     // entries.
@@ -1012,18 +1012,18 @@ public class GUIManagerInGame : MonoBehaviour
                 break;
 			case GameState.AllMissions.k_JungleDaySniper_Legendary:
 			case GameState.AllMissions.k_JungleNightStealth_Legendary:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(0);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
 				break;
 			case GameState.AllMissions.k_TunnelCollection:
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					calledOnce2 = false;
 				}
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
@@ -1031,79 +1031,79 @@ public class GUIManagerInGame : MonoBehaviour
 			case GameState.AllMissions.k_TunnelDestruction:
 				// The mid objective needs both the kills and every destructible destroyed; the win
 				// itself only needs kills and the finish flag.
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie && DestructibleManager.Instance.destructedDestructibles >= DestructibleManager.Instance.totalDestructibles) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie && DestructibleManager.Instance.destructedDestructibles >= DestructibleManager.Instance.totalDestructibles) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					calledOnce2 = false;
 				}
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
                 break;
 			case GameState.AllMissions.k_SeaPortFirst:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					calledOnce2 = false;
 				}
 				break;
 			case GameState.AllMissions.k_SeaPortSecond:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
                 break;
             case GameState.AllMissions.k_SeaPortCollection:
-                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(2);
 					calledOnce2 = false;
 				}
 				break;
             case GameState.AllMissions.k_SeaPortSniper:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
 				break;
             case GameState.AllMissions.k_SeaPortSniper2:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
                 break;
             case GameState.AllMissions.k_SeaPortEnemySnipers:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
 				break;
             case GameState.AllMissions.k_SeaPortEnemyBazookas:
-                if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+                if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(1);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
 				break;
 			case GameState.AllMissions.k_SeaPortNight_CarGunners:
-				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && GameState.GetInstance.shouldFinishLevel && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
-				if (calledOnce2 && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce2 && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(2);
 					calledOnce2 = false;
 				}
 				break;
 			case GameState.AllMissions.k_Ladha_M1:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					ObjectivesManager.Instance.ObjectiveCompleted(0);
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
@@ -1112,7 +1112,7 @@ public class GUIManagerInGame : MonoBehaviour
 			// Missions without a case win as soon as the kill target is reached, with no objective
 			// update.
 			default:
-				if (calledOnce && KilledAnimals >= GameController.enemiesShouldDie) {
+				if (calledOnce && KilledEnemies >= GameController.enemiesShouldDie) {
 					StartCoroutine(waitforSuccess());
 					calledOnce = false;
 				}
@@ -1398,11 +1398,11 @@ public class GUIManagerInGame : MonoBehaviour
             // The boss mission needs one kill more than enemiesShouldDie, because its end check
             // uses >, so the counter's target is shown as enemiesShouldDie + 1.
             if (GameState.GetInstance.currentMission == GameState.AllMissions.k_CompoundNight_Boss)
-                killCounter.text = KilledAnimals.ToString() + " / " + (GameController.enemiesShouldDie+1).ToString();
+                killCounter.text = KilledEnemies.ToString() + " / " + (GameController.enemiesShouldDie+1).ToString();
 			else if(GameController.Instance.isEndless)
-				killCounter.text = KilledAnimals.ToString() + " / ∞";
+				killCounter.text = KilledEnemies.ToString() + " / ∞";
             else
-                killCounter.text = KilledAnimals.ToString() + " / " + GameController.enemiesShouldDie.ToString();
+                killCounter.text = KilledEnemies.ToString() + " / " + GameController.enemiesShouldDie.ToString();
 
 			if(GameState.GetInstance.currentMission!= GameState.AllMissions.k_Tutorial){
 				int currentMissionIndex = MissionDetails.GetInstance.GetMissionNumberFromEnum (GameState.GetInstance.currentMission)-1;
@@ -1989,14 +1989,14 @@ public class GUIManagerInGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Counts kills one per step with a wait of 1 / KilledAnimals, so the whole count takes about
+	/// Counts kills one per step with a wait of 1 / KilledEnemies, so the whole count takes about
 	/// one second.
 	/// </summary>
 	IEnumerator KillsCountUp(int total =0){
 		total++;
-		yield return new WaitForSeconds(1.0f / KilledAnimals);
+		yield return new WaitForSeconds(1.0f / KilledEnemies);
 		totalKillsEndlessText.text  = total.ToString();
-		if (total < KilledAnimals) {
+		if (total < KilledEnemies) {
 			StartCoroutine(KillsCountUp(total));
 		}
 	}
@@ -2827,7 +2827,7 @@ public class GUIManagerInGame : MonoBehaviour
 	/// comparison instead.
 	/// </summary>
 	public bool AllKilled(){
-		return KilledAnimals >= GameController.enemiesShouldDie;
+		return KilledEnemies >= GameController.enemiesShouldDie;
 	}
 
 

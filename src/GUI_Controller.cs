@@ -6,5 +6,5 @@ public static class GUI_Controller
 {
 	public static bool resume;
 	public static bool missionfailed;
-	public static int KilledAnimals;
+	public static int KilledEnemies;
 }

@@ -318,7 +318,7 @@ public class GameController : MonoBehaviour
 		enemiesGenerated = 0;
 		generatedInThisWave = 0;
 		enemiesShouldDie = 0;
-		GUIManagerInGame.KilledAnimals = 0;
+		GUIManagerInGame.KilledEnemies = 0;
 
 		// A saved restart resumes at the stored wave and player position. These two missions
 		// always start from wave 0.
@@ -335,7 +335,7 @@ public class GameController : MonoBehaviour
 					player.transform.position = GameState.GetInstance.overridePlayerPosition; 
 					for(int i=0;i<currentWaveIndex;i++)
 					{
-						GUIManagerInGame.KilledAnimals += (enemyWaves[i] as ArrayList).Count;
+						GUIManagerInGame.KilledEnemies += (enemyWaves[i] as ArrayList).Count;
 
 						// On this mission a lab repository belongs to each pair of waves. Every
 						// second skipped wave destroys one.
@@ -362,7 +362,7 @@ public class GameController : MonoBehaviour
 						ObjectivesManager.Instance.ShowNotificiationAlert ("Approach the next lab",1f);
 						ObjectivesManager.Instance.ShowNotificiationAlert ("Destroy all enemy ammunition supplies",7);
 					}
-					enemiesGenerated = GUIManagerInGame.KilledAnimals;
+					enemiesGenerated = GUIManagerInGame.KilledEnemies;
 				}
 			}
 		}

@@ -527,7 +527,7 @@ public class GameStatisticsManager : MonoBehaviour
 	/// Changes medals one step per fixed update. Calls are serialized through the flag, and
 	/// SaveStats runs at the end.
 	/// </summary>
-	private IEnumerator UpdateTotalMedals(int num,bool positive)
+	private IEnumerator UpdateTotalMedals(int num,bool subtract)
 	{
 		
 		while(updatingPrevMeds)
@@ -539,7 +539,7 @@ public class GameStatisticsManager : MonoBehaviour
 		
 		for(int i=0;i<num;i++)
 		{
-				if(positive)
+				if(subtract)
 					totalMedals--;
 				else
 					totalMedals++;

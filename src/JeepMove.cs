@@ -72,7 +72,7 @@ public class JeepMove : MonoBehaviour
             }
          }
       }
-      else if (GameState.GetInstance.currentMission == GameState.AllMissions.k_JungleNight_Sniper && carstopped && GUIManagerInGame.KilledAnimals >= GameController.enemiesShouldDie && canvas.activeSelf)
+      else if (GameState.GetInstance.currentMission == GameState.AllMissions.k_JungleNight_Sniper && carstopped && GUIManagerInGame.KilledEnemies >= GameController.enemiesShouldDie && canvas.activeSelf)
       {
          canvas.SetActive(false);
       }

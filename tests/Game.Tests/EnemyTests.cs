@@ -44,7 +44,7 @@ public class EnemyTests : GameTest
 		Host.RunSeconds(1);
 
 		Assert.False(soldier);
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 		Assert.Equal(1, GameStatisticsManager.Instance.killsCurrentLevel);
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<RagdollManager>().transform.parent);
 	}
@@ -201,7 +201,7 @@ public class EnemyTests : GameTest
 		Host.RunSeconds(1);
 
 		Assert.False(nest);
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 		Assert.Equal(GameObject.FindWithTag("DeadBodies").transform, Object.FindObjectOfType<FadeOut>().transform.parent);
 	}
 
@@ -272,7 +272,7 @@ public class EnemyTests : GameTest
 		Host.RunSeconds(1);
 
 		Assert.False(post);
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 		Assert.Equal(1, GameController.waveIndexCounter);
 		Assert.Equal(1, GameStatisticsManager.Instance.headKillsCurrentLevel);
 		Assert.False(sniper.animator.enabled);
@@ -322,11 +322,11 @@ public class EnemyTests : GameTest
 		Input.SetAxis("Vertical", 1f);
 		Host.RunSeconds(6);
 		Input.SetAxis("Vertical", 0f);
-		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 40);
+		RunUntil(() => GUIManagerInGame.KilledEnemies > 0, 40);
 
 		Assert.Equal(2, squad.Length);
 		Assert.All(squad, ally => Assert.True(ally.transform.position.z > 15f, "at " + ally.transform.position));
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 	}
 
 	/// <summary>
@@ -393,8 +393,8 @@ public class EnemyTests : GameTest
 		Commands.Call("GUIManagerInGame.SwitchOffHelpScreen", null);
 		foreach (EnemyAINew soldier in Object.FindObjectsOfType<EnemyAINew>()) soldier.gameObject.SetActive(false);
 
-		RunUntil(() => GUIManagerInGame.KilledAnimals > 0, 120);
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		RunUntil(() => GUIManagerInGame.KilledEnemies > 0, 120);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 		Assert.Empty(Object.FindObjectsOfType<EnemyGunnerAI>());
 
 		RunUntil(() => Mission.At("Stronghold/LockCanvas").activeSelf, 30);

@@ -315,7 +315,7 @@ public class MissionTests : GameTest
 		Commands.Call("GUIManagerInGame.Retry", null);
 		Host.RunFrames(2);
 		Assert.Equal(0, GameController.Instance.currentWaveIndex);
-		Assert.Equal(0, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(0, GUIManagerInGame.KilledEnemies);
 	}
 
 	/// <summary>

@@ -99,7 +99,7 @@ public class PlayerTests : GameTest
 
 		Assert.Equal(1, GameStatisticsManager.Instance.killsCurrentLevel);
 		Assert.Equal(1, GameStatisticsManager.Instance.headKillsCurrentLevel);
-		Assert.Equal(1, GUIManagerInGame.KilledAnimals);
+		Assert.Equal(1, GUIManagerInGame.KilledEnemies);
 	}
 
 	[Fact]
